@@ -1,0 +1,13 @@
+using System;
+
+namespace HealthBooking.BL.Enum
+{
+	/// <summary>
+	/// Integer values map to the server's gender codes.
+	/// </summary>
+	public enum Gender : int
+	{
+		MALE = 0,
+		FEMALE = 1
+	}
+}
