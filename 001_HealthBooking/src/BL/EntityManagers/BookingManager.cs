@@ -1,6 +1,5 @@
 using System;
 
-using PCLCrypto;
 using Plugin.Permissions;
 
 using HealthBooking.BL.Models.Booking;

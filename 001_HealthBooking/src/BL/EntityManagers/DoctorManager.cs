@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 
-using PCLCrypto;
 using Plugin.Permissions;
 
 using HealthBooking.BL.Models.Users;

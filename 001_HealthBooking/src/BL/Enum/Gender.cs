@@ -8,6 +8,8 @@ namespace HealthBooking.BL.Enum
 	public enum Gender : int
 	{
 		MALE = 0,
-		FEMALE = 1
+		FEMALE = 1,
+		Male = MALE,
+		Female = FEMALE
 	}
 }

@@ -12,6 +12,8 @@ namespace HealthBooking.BL.Enum
 		/// </summary>
 		Standard = 0, // email based user
 		Facebook = 1, // Facebook login
-		Google = 2 // Google+ login
+		Google = 2, // Google+ login
+		email = Standard,
+		Normal = Standard
 	}
 }

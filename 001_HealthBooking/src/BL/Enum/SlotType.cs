@@ -10,6 +10,24 @@ namespace HealthBooking.BL.Enum
 		ALL = -1,
 		HOME = 0,
 		CLINIC = 1,
-		SERVICE = 2
+		SERVICE = 2,
+
+		/// <summary>
+		/// Names the app's screens use for the same four values: search modes and slot kinds.
+		/// </summary>
+		NONE = ALL,
+		Offline = ALL,
+		URGENT = HOME,
+		Tele_Consultation = HOME,
+		Remote = HOME,
+		MEDIC = CLINIC,
+		Clinic = CLINIC,
+		Consult = CLINIC,
+		Care = CLINIC,
+		DOCTOR_AT_HOME = SERVICE,
+		DoctorAtHome = SERVICE,
+		HOMECARE = SERVICE,
+		Service = SERVICE,
+		ImediateService = SERVICE
 	}
 }

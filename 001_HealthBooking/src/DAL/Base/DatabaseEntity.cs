@@ -52,7 +52,7 @@ namespace HealthBooking.DAL.Base
         {
             lock (Lock)
             {
-                return dbConnection.Table<T>().Select(i => i);
+                return dbConnection.Table<T>();
             }
         }
 

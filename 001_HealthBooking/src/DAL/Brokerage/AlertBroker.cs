@@ -17,17 +17,17 @@ namespace HealthBooking.DAL.Brokerage
         protected override string EntityRelativeUrl { get { return string.Empty; } }
         
         //Security & Civil Alerts
-        string SecurityApiURL = "https://api.predicthq.com/v1/events/?category=disasters&country="; 
-        string CivilApiURL = "https://api.predicthq.com/v1/events/?category=severe-weather&country=";
+        string SecurityApiURL = AppUtils.WebAddress("https://api.predicthq.com/v1/events/?category=disasters&country="); 
+        string CivilApiURL = AppUtils.WebAddress("https://api.predicthq.com/v1/events/?category=severe-weather&country=");
         
         
         //Terrorism 
-        string TerrorismApiURL = "https://api.predicthq.com/v1/events/?category=terror&country=";
+        string TerrorismApiURL = AppUtils.WebAddress("https://api.predicthq.com/v1/events/?category=terror&country=");
         
         //Travel Advisory
-        string TravelApiURL = "https://www.travel-advisory.info/api";
+        string TravelApiURL = AppUtils.WebAddress("https://www.travel-advisory.info/api");
         
-        string PreTravelApiURL = "https://api.joinsherpa.com/v2/";
+        string PreTravelApiURL = AppUtils.WebAddress("https://api.joinsherpa.com/v2/");
          
         /// <summary>
         /// Disaster events for a destination. The country code is appended raw to the query string.

@@ -9,6 +9,7 @@ namespace HealthBooking.BL.Models.Login
 		/// Numeric values are what the server expects and should not change.
 		/// </summary>
 		STANDARD = 0, // email + password
-		SOCIAL_COMMUNITY = 1 // for Facebook users
+		SOCIAL_COMMUNITY = 1, // for Facebook users
+		LoginTypeDefault = STANDARD
 	}
 }

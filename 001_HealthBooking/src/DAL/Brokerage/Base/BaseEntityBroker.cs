@@ -36,12 +36,13 @@ namespace HealthBooking.DAL.Brokerage.Base
 
 
         /// <summary>
-        /// Only ProdServer and ProdHTTPSServer are ever read; the other address fields are used
-        /// nowhere in this class.
+        /// Only ProdServer and ProdHTTPSServer are ever read, unless the setting
+        /// HEALTHBOOKING_SERVER names the backend; the other address fields are used nowhere in
+        /// this class.
         /// </summary>
-        protected readonly string BaseURL = ProdServer;
+        protected readonly string BaseURL = Environment.GetEnvironmentVariable("HEALTHBOOKING_SERVER") ?? ProdServer;
 
-        protected readonly string BaseProtectedURL = ProdHTTPSServer;
+        protected readonly string BaseProtectedURL = Environment.GetEnvironmentVariable("HEALTHBOOKING_SERVER") ?? ProdHTTPSServer;
 
         protected HttpClient client { get; }
 

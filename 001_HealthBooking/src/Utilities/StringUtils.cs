@@ -1,0 +1,43 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+namespace HealthBooking.Utilities
+{
+    /// <summary>
+    /// Texts of addresses, distances and waiting times.
+    /// </summary>
+    public static class StringUtils
+    {
+        /// <summary>
+        /// "Street 1, 1000-001 Lisboa, Portugal" gives "Lisboa, Portugal": the last two parts of the
+        /// address, without the postal code.
+        /// </summary>
+        public static string GetCityAndCountry(this string address)
+        {
+            if (string.IsNullOrWhiteSpace(address))
+                return string.Empty;
+
+            var parts = address.Split(',').Select(p => Regex.Replace(p, @"\d+(-\d+)?", string.Empty).Trim())
+                .Where(p => p.Length > 0).ToArray();
+            return string.Join(", ", parts.Skip(Math.Max(0, parts.Length - 2)));
+        }
+
+        /// <summary>
+        /// A distance in kilometres: metres below 1 km, one decimal above.
+        /// </summary>
+        public static string GetFormattedDistance(this double kilometres) =>
+            kilometres < 1 ? Math.Round(kilometres * 1000) + " m" : kilometres.ToString("0.#") + " km";
+
+        /// <summary>
+        /// A waiting time in minutes: "45 min", "1h 30min".
+        /// </summary>
+        public static string GetFormattedWaitTime(double minutes)
+        {
+            var time = TimeSpan.FromMinutes(minutes);
+            if (time.TotalHours < 1)
+                return (int)time.TotalMinutes + " min";
+            return (int)time.TotalHours + "h" + (time.Minutes > 0 ? " " + time.Minutes + "min" : string.Empty);
+        }
+    }
+}
