@@ -24,10 +24,10 @@ namespace HealthBooking.Utilities
         }
 
         /// <summary>
-        /// A distance in kilometres: metres below 1 km, one decimal above.
+        /// A distance in metres: "850 m" below 1 km, "2.4 km" above.
         /// </summary>
-        public static string GetFormattedDistance(this double kilometres) =>
-            kilometres < 1 ? Math.Round(kilometres * 1000) + " m" : kilometres.ToString("0.#") + " km";
+        public static string GetFormattedDistance(this double metres) =>
+            metres < 1000 ? Math.Round(metres) + " m" : (metres / 1000).ToString("0.#") + " km";
 
         /// <summary>
         /// A waiting time in minutes: "45 min", "1h 30min".

@@ -48,6 +48,7 @@ using HealthBooking.Droid.Support.Services;
 using HealthBooking.Droid.Support.UI;
 using HealthBooking.Droid.Support.Utils;
 using HealthBooking.Utilities;
+using StringUtils = HealthBooking.Droid.Support.Utils.StringUtils;
 using HealthBooking.Utilities.Models;
 using Newtonsoft.Json;
 using WindowsAzure.Messaging;

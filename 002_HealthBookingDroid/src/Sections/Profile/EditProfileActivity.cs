@@ -26,6 +26,7 @@ using HealthBooking.Droid.Support.UI;
 using HealthBooking.Droid.Support.UI.Drawables;
 using HealthBooking.Droid.Support.Utils;
 using HealthBooking.Utilities;
+using StringUtils = HealthBooking.Droid.Support.Utils.StringUtils;
 using Java.IO;
 using Java.Lang;
 using System;

@@ -22,6 +22,7 @@ using HealthBooking.Droid.Support.UI;
 using HealthBooking.Droid.Support.UI.Drawables;
 using HealthBooking.Droid.Support.Utils;
 using HealthBooking.Utilities;
+using StringUtils = HealthBooking.Droid.Support.Utils.StringUtils;
 using Plugin.FacebookClient;
 using Activity = Android.App.Activity;
 

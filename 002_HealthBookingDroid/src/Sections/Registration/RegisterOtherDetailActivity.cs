@@ -18,6 +18,7 @@ using HealthBooking.Droid.Support.UI;
 using HealthBooking.Droid.Support.Utils;
 using HealthBooking.Localization.Locale;
 using HealthBooking.Utilities;
+using StringUtils = HealthBooking.Droid.Support.Utils.StringUtils;
 using Newtonsoft.Json;
 using Android.Support.V7.App;
 

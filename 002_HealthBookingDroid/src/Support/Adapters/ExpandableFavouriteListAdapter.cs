@@ -12,6 +12,7 @@ using HealthBooking.Droid.Sections.SearchList;
 using HealthBooking.Droid.Support.UI;
 using HealthBooking.Droid.Support.Utils;
 using HealthBooking.Utilities;
+using StringUtils = HealthBooking.Droid.Support.Utils.StringUtils;
 using HealthBooking.Utilities.Models;
 using Newtonsoft.Json;
 using System;

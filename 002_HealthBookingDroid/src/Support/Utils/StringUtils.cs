@@ -10,7 +10,7 @@ namespace HealthBooking.Droid.Support.Utils
 {
     public static class StringUtils
     {
-        public static string GetLinkedLanguage(string[] input, string separator)
+        public static string GetLinkedLanguage(this string[] input, string separator = " / ")
         {
             var output = string.Empty;
 
