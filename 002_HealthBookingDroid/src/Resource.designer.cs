@@ -320,6 +320,100 @@ namespace HealthBooking.Droid {
 			
 			public const int warnings_child = 2131558557;
 			
+			public const int activity_appoitment_confirm = 2131558558;
+			
+			public const int activity_changepassword = 2131558559;
+			
+			public const int activity_dashboard = 2131558560;
+			
+			public const int activity_list = 2131558561;
+			
+			public const int activity_listview = 2131558562;
+			
+			public const int activity_other_details = 2131558563;
+			
+			public const int activity_service_appointment = 2131558564;
+			
+			public const int activity_signin = 2131558565;
+			
+			public const int activity_signin_home = 2131558566;
+			
+			public const int ActivityCompanyFilter = 2131558567;
+			
+			public const int ActivityFindService = 2131558568;
+			
+			public const int adapter_comment_list_details = 2131558569;
+			
+			public const int adapter_comment_list_section = 2131558570;
+			
+			public const int adapter_doctor_list_details = 2131558571;
+			
+			public const int adapter_doctor_list_section = 2131558572;
+			
+			public const int adapter_experience_list_details = 2131558573;
+			
+			public const int adapter_section_textview = 2131558574;
+			
+			public const int appointment = 2131558575;
+			
+			public const int appointment_cancel = 2131558576;
+			
+			public const int appointment_complete = 2131558577;
+			
+			public const int AppointmentAddress = 2131558578;
+			
+			public const int CalenderLayout = 2131558579;
+			
+			public const int countrylistviewlayout = 2131558580;
+			
+			public const int FindSpecialtyHeader = 2131558581;
+			
+			public const int HomeAppointment = 2131558582;
+			
+			public const int ItemSpealitiesAutoComplete = 2131558583;
+			
+			public const int list_child_checkbox = 2131558584;
+			
+			public const int list_group_availability_services = 2131558585;
+			
+			public const int list_group_warning = 2131558586;
+			
+			public const int list_header_view = 2131558587;
+			
+			public const int list_item_search_doctor = 2131558588;
+			
+			public const int list_item_warning = 2131558589;
+			
+			public const int ListLayout_Notification = 2131558590;
+			
+			public const int ListLayout_Section = 2131558591;
+			
+			public const int ListView_Favourite = 2131558592;
+			
+			public const int lytProfileDetailAdapterItem = 2131558593;
+			
+			public const int lytSectionAdapterItem = 2131558594;
+			
+			public const int marker_image = 2131558595;
+			
+			public const int MarkerDoctor = 2131558596;
+			
+			public const int ProfilePhotoLayout = 2131558597;
+			
+			public const int RegisterPersonalDetailLayout = 2131558598;
+			
+			public const int sectionviewlayout = 2131558599;
+			
+			public const int text_list_item = 2131558600;
+			
+			public const int View_Info_Map = 2131558601;
+			
+			public const int view_profile_marker = 2131558602;
+			
+			public const int WarningChildLayout = 2131558603;
+			
+			public const int WarningLayout = 2131558604;
+			
 			static Layout()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -561,6 +655,18 @@ namespace HealthBooking.Droid {
 			public const int splash = 2131689576;
 			
 			public const int style = 2131689577;
+			
+			public const int ic_check_circle_8dp = 2131689578;
+			
+			public const int ic_check_empty_circle_8dp = 2131689579;
+			
+			public const int ic_hospital = 2131689580;
+			
+			public const int ic_store = 2131689581;
+			
+			public const int singlearrowforward = 2131689582;
+			
+			public const int tick = 2131689583;
 			
 			static Mipmap()
 			{
@@ -1280,12 +1386,1068 @@ namespace HealthBooking.Droid {
 			
 			public const int zip_helper = 2131755360;
 			
+			public const int age_x = 2131755361;
+			
+			public const int AlertsCivil = 2131755362;
+			
+			public const int AlertsHealth = 2131755363;
+			
+			public const int AlertsSecurity = 2131755364;
+			
+			public const int AlertsTerrorism = 2131755365;
+			
+			public const int AlertsTitle = 2131755366;
+			
+			public const int AlertsTravel = 2131755367;
+			
+			public const int appointment = 2131755368;
+			
+			public const int appointment_error = 2131755369;
+			
+			public const int AvailabilityTitle = 2131755370;
+			
+			public const int birthdayMandatoryFieldMinimum = 2131755371;
+			
+			public const int book = 2131755372;
+			
+			public const int camera_permission_message = 2131755373;
+			
+			public const int cameraPermissionError = 2131755374;
+			
+			public const int CanAccessNotification = 2131755375;
+			
+			public const int CannotGetUserDataFacebook = 2131755376;
+			
+			public const int change_photo_collection = 2131755377;
+			
+			public const int change_photo_take = 2131755378;
+			
+			public const int change_photo_title = 2131755379;
+			
+			public const int comments = 2131755380;
+			
+			public const int consultation_language_unavailable = 2131755381;
+			
+			public const int consultation_speciality_unavailable = 2131755382;
+			
+			public const int CostTitle = 2131755383;
+			
+			public const int could_not_find_country = 2131755384;
+			
+			public const int creatingPaymentNonce = 2131755385;
+			
+			public const int dashboard_appointment = 2131755386;
+			
+			public const int dashboard_doctor = 2131755387;
+			
+			public const int dashboard_filter_title_availability = 2131755388;
+			
+			public const int dashboard_filter_title_cost = 2131755389;
+			
+			public const int dashboard_filter_title_proximity = 2131755390;
+			
+			public const int dashboard_filter_title_rating = 2131755391;
+			
+			public const int dialog_invalid_title = 2131755392;
+			
+			public const int doctor = 2131755393;
+			
+			public const int doctor_name_unavailable = 2131755394;
+			
+			public const int doctor_no_description = 2131755395;
+			
+			public const int Error = 2131755396;
+			
+			public const int error = 2131755397;
+			
+			public const int error_title = 2131755398;
+			
+			public const int ErrorAppointmentPayTitle = 2131755399;
+			
+			public const int ErrorContent = 2131755400;
+			
+			public const int ErrorDefaultTitle = 2131755401;
+			
+			public const int estimated = 2131755402;
+			
+			public const int experience = 2131755403;
+			
+			public const int explanation_location_permission = 2131755404;
+			
+			public const int FavouriteDoctors = 2131755405;
+			
+			public const int FindServiceActivity_GroupKeyString = 2131755406;
+			
+			public const int general_practitioner = 2131755407;
+			
+			public const int GeneralPractitioner = 2131755408;
+			
+			public const int generic_endedin = 2131755409;
+			
+			public const int generic_free = 2131755410;
+			
+			public const int generic_generalpractice = 2131755411;
+			
+			public const int generic_min = 2131755412;
+			
+			public const int generic_normal = 2131755413;
+			
+			public const int geolocationpermission_denied_message = 2131755414;
+			
+			public const int geolocationpermission_granted_message = 2131755415;
+			
+			public const int GrantedAccess = 2131755416;
+			
+			public const int HealthStoreTitle = 2131755417;
+			
+			public const int hint_nif = 2131755418;
+			
+			public const int HospitalTitle = 2131755419;
+			
+			public const int HowItAccess = 2131755420;
+			
+			public const int invalidCard = 2131755421;
+			
+			public const int location_message = 2131755422;
+			
+			public const int location_perm_granted = 2131755423;
+			
+			public const int LocationCannotBeCero = 2131755424;
+			
+			public const int LocationDisclaimerBooking = 2131755425;
+			
+			public const int LocationGranted = 2131755426;
+			
+			public const int LocationGrantedPermissionText = 2131755427;
+			
+			public const int LocationGrantedPermissionTitle = 2131755428;
+			
+			public const int login_refresh_error = 2131755429;
+			
+			public const int mandatoryFieldMessage = 2131755430;
+			
+			public const int medicalHistory = 2131755431;
+			
+			public const int MensajeErrors_NeedUserLocation = 2131755432;
+			
+			public const int menu_licenses = 2131755433;
+			
+			public const int message_location_permission_deny = 2131755434;
+			
+			public const int message_location_permission_grant = 2131755435;
+			
+			public const int message_location_permission_not_available_title = 2131755436;
+			
+			public const int message_location_permission_not_supported_title = 2131755437;
+			
+			public const int NoHostiles = 2131755438;
+			
+			public const int notifications = 2131755439;
+			
+			public const int Ok = 2131755440;
+			
+			public const int Oops = 2131755441;
+			
+			public const int permission_denied = 2131755442;
+			
+			public const int permission_location_available = 2131755443;
+			
+			public const int permission_location_camera_available = 2131755444;
+			
+			public const int permission_location_rationale = 2131755445;
+			
+			public const int permission_location_request = 2131755446;
+			
+			public const int permission_location_required = 2131755447;
+			
+			public const int PermissionLocationGranted = 2131755448;
+			
+			public const int PermissionLocationRationale = 2131755449;
+			
+			public const int photoDialogOptionOne = 2131755450;
+			
+			public const int photoDialogOptionTwo = 2131755451;
+			
+			public const int photoDialogTitle = 2131755452;
+			
+			public const int profile_birthday_age_restriction = 2131755453;
+			
+			public const int ProximityTitle = 2131755454;
+			
+			public const int purchaseSuccessfull = 2131755455;
+			
+			public const int RatingTitle = 2131755456;
+			
+			public const int registration_mandatory_field = 2131755457;
+			
+			public const int search_doctor_book = 2131755458;
+			
+			public const int search_doctor_languages = 2131755459;
+			
+			public const int search_doctor_name = 2131755460;
+			
+			public const int search_doctor_profile = 2131755461;
+			
+			public const int search_doctor_specialty = 2131755462;
+			
+			public const int search_doctor_type = 2131755463;
+			
+			public const int see_profile = 2131755464;
+			
+			public const int SendEmailInstructionsCompleted = 2131755465;
+			
+			public const int service_caption_unavailable = 2131755466;
+			
+			public const int service_without_appointments = 2131755467;
+			
+			public const int SpecialityNoDefined = 2131755468;
+			
+			public const int title_book_appoitment_error = 2131755469;
+			
+			public const int title_error = 2131755470;
+			
+			public const int title_legal_text = 2131755471;
+			
+			public const int title_no_languages = 2131755472;
+			
+			public const int title_profile = 2131755473;
+			
+			public const int UnknownLocation = 2131755474;
+			
+			public const int version = 2131755475;
+			
+			public const int wait_time_unavailable = 2131755476;
+			
 			static String()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 			
 			private String()
+			{
+			}
+		}
+		
+		public partial class Array {
+			
+			public const int languages = 2130903040;
+			
+			public const int specialties = 2130903041;
+			
+			static Array()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Array()
+			{
+			}
+		}
+		
+		public partial class Attribute {
+			
+			public const int civ_border = 2130968576;
+			
+			public const int civ_border_width = 2130968577;
+			
+			public const int civ_gradient1 = 2130968578;
+			
+			public const int civ_gradient2 = 2130968579;
+			
+			static Attribute()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Attribute()
+			{
+			}
+		}
+		
+		public partial class Color {
+			
+			public const int baby_blue = 2131099648;
+			
+			public const int colorAccent = 2131099649;
+			
+			public const int colorLightAccent = 2131099650;
+			
+			public const int colorPrimary = 2131099651;
+			
+			public const int colorPrimaryDark = 2131099652;
+			
+			public const int detail = 2131099653;
+			
+			public const int Primary = 2131099654;
+			
+			public const int primary = 2131099655;
+			
+			public const int whiteColor = 2131099656;
+			
+			static Color()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Color()
+			{
+			}
+		}
+		
+		public partial class Drawable {
+			
+			public const int appointment_star_filled = 2131230720;
+			
+			public const int BallHeartGray = 2131230721;
+			
+			public const int BallHeartRed = 2131230722;
+			
+			public const int BallStarOrange = 2131230723;
+			
+			public const int check = 2131230724;
+			
+			public const int check_icon = 2131230725;
+			
+			public const int checked_off = 2131230726;
+			
+			public const int checked_on = 2131230727;
+			
+			public const int Favourites = 2131230728;
+			
+			public const int Favourites_Inactive = 2131230729;
+			
+			public const int ic_arrow_down = 2131230730;
+			
+			public const int ic_arrow_top = 2131230731;
+			
+			public const int ic_checkbox_checked = 2131230732;
+			
+			public const int ic_checkbox_unchecked = 2131230733;
+			
+			public const int ic_circle_status_blue = 2131230734;
+			
+			public const int ic_circle_status_green = 2131230735;
+			
+			public const int ic_favorite_clicked = 2131230736;
+			
+			public const int ic_favorite_unclicked = 2131230737;
+			
+			public const int ic_filter = 2131230738;
+			
+			public const int ic_gps_not_fixed_black_24px = 2131230739;
+			
+			public const int ic_heart_animation = 2131230740;
+			
+			public const int ic_icon_star = 2131230741;
+			
+			public const int ic_like_selected = 2131230742;
+			
+			public const int ic_list = 2131230743;
+			
+			public const int ic_list_selected = 2131230744;
+			
+			public const int ic_map = 2131230745;
+			
+			public const int ic_map_selected = 2131230746;
+			
+			public const int ic_my_location_black_24px = 2131230747;
+			
+			public const int ic_selected_speciality = 2131230748;
+			
+			public const int ic_selection_address = 2131230749;
+			
+			public const int ic_star_off = 2131230750;
+			
+			public const int ic_star_on = 2131230751;
+			
+			public const int ic_warning_advice = 2131230752;
+			
+			public const int ic_warning_alert = 2131230753;
+			
+			public const int ic_warning_origin = 2131230754;
+			
+			public const int ic_warning_pandemic = 2131230755;
+			
+			public const int ic_warning_spain = 2131230756;
+			
+			public const int star_empty = 2131230757;
+			
+			public const int star_filled = 2131230758;
+			
+			public const int star_yellow = 2131230759;
+			
+			public const int StarVote = 2131230760;
+			
+			static Drawable()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Drawable()
+			{
+			}
+		}
+		
+		public partial class Id {
+			
+			public const int actionEdit = 2131361792;
+			
+			public const int address = 2131361793;
+			
+			public const int ageTextView = 2131361794;
+			
+			public const int approducts_map = 2131361795;
+			
+			public const int availabilitySlider = 2131361796;
+			
+			public const int BackButton = 2131361797;
+			
+			public const int backButton = 2131361798;
+			
+			public const int birthday = 2131361799;
+			
+			public const int birthdayEditText = 2131361800;
+			
+			public const int birthdayErrorMessage = 2131361801;
+			
+			public const int birthdayErrorTextView = 2131361802;
+			
+			public const int bottom_navigation = 2131361803;
+			
+			public const int btn_apply = 2131361804;
+			
+			public const int btn_cancel = 2131361805;
+			
+			public const int btn_confirm = 2131361806;
+			
+			public const int btn_save = 2131361807;
+			
+			public const int btn_send = 2131361808;
+			
+			public const int btnBook = 2131361809;
+			
+			public const int btnCancel = 2131361810;
+			
+			public const int btnConfirm = 2131361811;
+			
+			public const int btnContinue = 2131361812;
+			
+			public const int btnDocIdioms = 2131361813;
+			
+			public const int btnNo = 2131361814;
+			
+			public const int btnOk = 2131361815;
+			
+			public const int btnProfile = 2131361816;
+			
+			public const int btnRead = 2131361817;
+			
+			public const int btnReadMore = 2131361818;
+			
+			public const int btnSave = 2131361819;
+			
+			public const int btnWarningback = 2131361820;
+			
+			public const int btnYes = 2131361821;
+			
+			public const int Button_Back = 2131361822;
+			
+			public const int button_back = 2131361823;
+			
+			public const int button_next = 2131361824;
+			
+			public const int Button_Save = 2131361825;
+			
+			public const int buttonDone = 2131361826;
+			
+			public const int buttonSave = 2131361827;
+			
+			public const int calendarView = 2131361828;
+			
+			public const int cancel = 2131361829;
+			
+			public const int cancelImageButton = 2131361830;
+			
+			public const int card = 2131361831;
+			
+			public const int changePasswordButton = 2131361832;
+			
+			public const int closeButton = 2131361833;
+			
+			public const int confirm = 2131361834;
+			
+			public const int contBanner = 2131361835;
+			
+			public const int costSlider = 2131361836;
+			
+			public const int countryEditText = 2131361837;
+			
+			public const int countryErrorTextView = 2131361838;
+			
+			public const int countryTextView = 2131361839;
+			
+			public const int drawer_layout = 2131361840;
+			
+			public const int drawerLayout = 2131361841;
+			
+			public const int editText_SearchTerm = 2131361842;
+			
+			public const int edt_message = 2131361843;
+			
+			public const int edt_subject = 2131361844;
+			
+			public const int edtAddress = 2131361845;
+			
+			public const int edtName = 2131361846;
+			
+			public const int emailErrorText = 2131361847;
+			
+			public const int emailText = 2131361848;
+			
+			public const int emailTextView = 2131361849;
+			
+			public const int emergencyButton = 2131361850;
+			
+			public const int et_search = 2131361851;
+			
+			public const int etSearch = 2131361852;
+			
+			public const int expandableListView = 2131361853;
+			
+			public const int facebookButton = 2131361854;
+			
+			public const int forgotPasswodButton = 2131361855;
+			
+			public const int googleButton = 2131361856;
+			
+			public const int goToProfileBtn = 2131361857;
+			
+			public const int gridLayout = 2131361858;
+			
+			public const int gridSearch = 2131361859;
+			
+			public const int HScrollViewMain = 2131361860;
+			
+			public const int id_btn_back = 2131361861;
+			
+			public const int id_btn_menu = 2131361862;
+			
+			public const int id_btn_seemore = 2131361863;
+			
+			public const int id_drawer_layout = 2131361864;
+			
+			public const int id_img_doctor = 2131361865;
+			
+			public const int id_img_fav = 2131361866;
+			
+			public const int id_img_star1 = 2131361867;
+			
+			public const int id_img_star2 = 2131361868;
+			
+			public const int id_img_star3 = 2131361869;
+			
+			public const int id_img_star4 = 2131361870;
+			
+			public const int id_img_star5 = 2131361871;
+			
+			public const int id_img_video = 2131361872;
+			
+			public const int id_rel_top = 2131361873;
+			
+			public const int id_txt_language = 2131361874;
+			
+			public const int id_txt_name = 2131361875;
+			
+			public const int id_txt_specility = 2131361876;
+			
+			public const int id_txt_top = 2131361877;
+			
+			public const int image_DoctorProfile = 2131361878;
+			
+			public const int imageArrow = 2131361879;
+			
+			public const int imageBack = 2131361880;
+			
+			public const int imageClearDate = 2131361881;
+			
+			public const int imageClearLanguage = 2131361882;
+			
+			public const int imageClearNearme = 2131361883;
+			
+			public const int imageClearSpecialization = 2131361884;
+			
+			public const int imageFilter = 2131361885;
+			
+			public const int imageList = 2131361886;
+			
+			public const int imageMap = 2131361887;
+			
+			public const int imageMenu = 2131361888;
+			
+			public const int imageNearMe = 2131361889;
+			
+			public const int imageUser = 2131361890;
+			
+			public const int img_rating1 = 2131361891;
+			
+			public const int img_rating2 = 2131361892;
+			
+			public const int img_rating3 = 2131361893;
+			
+			public const int img_rating4 = 2131361894;
+			
+			public const int img_rating5 = 2131361895;
+			
+			public const int imgArrowIcon = 2131361896;
+			
+			public const int imgBack = 2131361897;
+			
+			public const int imgBanner = 2131361898;
+			
+			public const int imgCancel = 2131361899;
+			
+			public const int imgClose = 2131361900;
+			
+			public const int imgDelete = 2131361901;
+			
+			public const int imgDoctor = 2131361902;
+			
+			public const int imgDoctorProfile = 2131361903;
+			
+			public const int imgFav = 2131361904;
+			
+			public const int imgFavorite = 2131361905;
+			
+			public const int imgFavourite = 2131361906;
+			
+			public const int imgInfo = 2131361907;
+			
+			public const int imgLogoHome = 2131361908;
+			
+			public const int imgLogoHome2 = 2131361909;
+			
+			public const int imgPicture = 2131361910;
+			
+			public const int imgProfile = 2131361911;
+			
+			public const int imgProfileImage = 2131361912;
+			
+			public const int imgRating = 2131361913;
+			
+			public const int imgRating1 = 2131361914;
+			
+			public const int imgRating2 = 2131361915;
+			
+			public const int imgRating3 = 2131361916;
+			
+			public const int imgRating4 = 2131361917;
+			
+			public const int imgStar1 = 2131361918;
+			
+			public const int imgStar2 = 2131361919;
+			
+			public const int imgStar3 = 2131361920;
+			
+			public const int imgStar4 = 2131361921;
+			
+			public const int imgStar5 = 2131361922;
+			
+			public const int imgType = 2131361923;
+			
+			public const int imgWarningIcon = 2131361924;
+			
+			public const int ItemName = 2131361925;
+			
+			public const int ItemStarDoc1 = 2131361926;
+			
+			public const int ItemStarDoc2 = 2131361927;
+			
+			public const int ItemStarDoc3 = 2131361928;
+			
+			public const int ItemStarDoc4 = 2131361929;
+			
+			public const int ItemStarDoc5 = 2131361930;
+			
+			public const int ivMarkerProfileImage = 2131361931;
+			
+			public const int languagesEditText = 2131361932;
+			
+			public const int languagesErrorTextView = 2131361933;
+			
+			public const int languageTextView = 2131361934;
+			
+			public const int lbl_disclaimer = 2131361935;
+			
+			public const int lbl_title_privacy = 2131361936;
+			
+			public const int lbl_version = 2131361937;
+			
+			public const int linearLayoutExpandableList = 2131361938;
+			
+			public const int lineLanguage = 2131361939;
+			
+			public const int logoutButton = 2131361940;
+			
+			public const int lvExp = 2131361941;
+			
+			public const int lvSearch = 2131361942;
+			
+			public const int mainNestedScrollView = 2131361943;
+			
+			public const int map = 2131361944;
+			
+			public const int MenuButton = 2131361945;
+			
+			public const int nameEditText = 2131361946;
+			
+			public const int nameErrorTextView = 2131361947;
+			
+			public const int nameTextText = 2131361948;
+			
+			public const int nameTextTextErrorMessage = 2131361949;
+			
+			public const int nameTextView = 2131361950;
+			
+			public const int navigation_agenda = 2131361951;
+			
+			public const int navigation_dashboard = 2131361952;
+			
+			public const int navigation_favourite = 2131361953;
+			
+			public const int navigation_history = 2131361954;
+			
+			public const int navigation_notification = 2131361955;
+			
+			public const int navigation_profile = 2131361956;
+			
+			public const int nextButton = 2131361957;
+			
+			public const int nextImageButton = 2131361958;
+			
+			public const int nifEditText = 2131361959;
+			
+			public const int nifErrorTextView = 2131361960;
+			
+			public const int nifTextView = 2131361961;
+			
+			public const int noResultsTxt = 2131361962;
+			
+			public const int notificationsRecyclerView = 2131361963;
+			
+			public const int parentView = 2131361964;
+			
+			public const int passwordErrorText = 2131361965;
+			
+			public const int passwordText = 2131361966;
+			
+			public const int phoneEditText = 2131361967;
+			
+			public const int phoneErrorTextView = 2131361968;
+			
+			public const int phonenumberTextView = 2131361969;
+			
+			public const int progressBar = 2131361970;
+			
+			public const int proximitySlider = 2131361971;
+			
+			public const int radio_female = 2131361972;
+			
+			public const int radio_male = 2131361973;
+			
+			public const int radioButtonFemale = 2131361974;
+			
+			public const int radioButtonMale = 2131361975;
+			
+			public const int ratingFifth = 2131361976;
+			
+			public const int ratingFirst = 2131361977;
+			
+			public const int ratingFourth = 2131361978;
+			
+			public const int ratingSecond = 2131361979;
+			
+			public const int ratingSlider = 2131361980;
+			
+			public const int ratingThird = 2131361981;
+			
+			public const int rcvItemsList = 2131361982;
+			
+			public const int rcvListView = 2131361983;
+			
+			public const int recy_comments = 2131361984;
+			
+			public const int recy_data = 2131361985;
+			
+			public const int recy_experience = 2131361986;
+			
+			public const int relative = 2131361987;
+			
+			public const int relativeDate = 2131361988;
+			
+			public const int RelativeDoctorAtHome = 2131361989;
+			
+			public const int relativeFilter = 2131361990;
+			
+			public const int RelativeFindDoctor = 2131361991;
+			
+			public const int relativeLanguage = 2131361992;
+			
+			public const int relativeLayout = 2131361993;
+			
+			public const int relativeList = 2131361994;
+			
+			public const int relativeLocation = 2131361995;
+			
+			public const int relativeLsit = 2131361996;
+			
+			public const int relativeMap = 2131361997;
+			
+			public const int RelativeService = 2131361998;
+			
+			public const int relativeSpecialization = 2131361999;
+			
+			public const int RelativeWarning = 2131362000;
+			
+			public const int resetPasswordButton = 2131362001;
+			
+			public const int rltrv = 2131362002;
+			
+			public const int saveButton = 2131362003;
+			
+			public const int searchEditText = 2131362004;
+			
+			public const int signInButton = 2131362005;
+			
+			public const int takePhoto = 2131362006;
+			
+			public const int text_favourite_title = 2131362007;
+			
+			public const int text_no_results = 2131362008;
+			
+			public const int textComments = 2131362009;
+			
+			public const int textView_countryEditText = 2131362010;
+			
+			public const int textView_countryError = 2131362011;
+			
+			public const int textView_languagesEditText = 2131362012;
+			
+			public const int textView_languagesError = 2131362013;
+			
+			public const int textView_NIFError = 2131362014;
+			
+			public const int textView_PhoneError = 2131362015;
+			
+			public const int textViewTitle = 2131362016;
+			
+			public const int titleText = 2131362017;
+			
+			public const int tv_clean = 2131362018;
+			
+			public const int tvAbout = 2131362019;
+			
+			public const int tvContactUs = 2131362020;
+			
+			public const int tvDate = 2131362021;
+			
+			public const int tvDisclaimer = 2131362022;
+			
+			public const int tvFilter = 2131362023;
+			
+			public const int tvLanguage = 2131362024;
+			
+			public const int tvLicenses = 2131362025;
+			
+			public const int tvList = 2131362026;
+			
+			public const int tvMap = 2131362027;
+			
+			public const int tvNearMe = 2131362028;
+			
+			public const int tvOnCall = 2131362029;
+			
+			public const int tvProfile = 2131362030;
+			
+			public const int tvSettingsPrivacy = 2131362031;
+			
+			public const int tvSpecialization = 2131362032;
+			
+			public const int txt_Address = 2131362033;
+			
+			public const int txt_Clean = 2131362034;
+			
+			public const int txt_Cost = 2131362035;
+			
+			public const int txt_DoctorName = 2131362036;
+			
+			public const int txt_Expertise = 2131362037;
+			
+			public const int txt_LocalName = 2131362038;
+			
+			public const int txt_WaitTime = 2131362039;
+			
+			public const int txtAbout = 2131362040;
+			
+			public const int txtAccount = 2131362041;
+			
+			public const int txtAddress = 2131362042;
+			
+			public const int txtAdvice = 2131362043;
+			
+			public const int txtAlertAdvice = 2131362044;
+			
+			public const int txtAlertDate = 2131362045;
+			
+			public const int txtAlertLevel = 2131362046;
+			
+			public const int txtAlertTitle = 2131362047;
+			
+			public const int txtAlphabate = 2131362048;
+			
+			public const int txtBadgeCount = 2131362049;
+			
+			public const int txtBannerSubtitle = 2131362050;
+			
+			public const int txtBannerText = 2131362051;
+			
+			public const int txtBannerTitle = 2131362052;
+			
+			public const int txtClinic = 2131362053;
+			
+			public const int txtComment = 2131362054;
+			
+			public const int txtCommentCount = 2131362055;
+			
+			public const int txtCommentsCount = 2131362056;
+			
+			public const int txtContact = 2131362057;
+			
+			public const int txtDate = 2131362058;
+			
+			public const int txtDay = 2131362059;
+			
+			public const int txtDescription = 2131362060;
+			
+			public const int txtDetailPrice = 2131362061;
+			
+			public const int txtDetails = 2131362062;
+			
+			public const int txtDisclaimer = 2131362063;
+			
+			public const int txtDistance = 2131362064;
+			
+			public const int txtDistanceSlot = 2131362065;
+			
+			public const int txtDocIdioms = 2131362066;
+			
+			public const int txtDocName = 2131362067;
+			
+			public const int txtDocSpeciality = 2131362068;
+			
+			public const int txtDoctorName = 2131362069;
+			
+			public const int txtDoctorPriceSymbolSlot = 2131362070;
+			
+			public const int txtExpertise = 2131362071;
+			
+			public const int txtFees = 2131362072;
+			
+			public const int txtFunction = 2131362073;
+			
+			public const int txtHospitalName = 2131362074;
+			
+			public const int txtHour = 2131362075;
+			
+			public const int txtHourSlot = 2131362076;
+			
+			public const int txtImediateServiceTitle = 2131362077;
+			
+			public const int txtItem = 2131362078;
+			
+			public const int txtItemName = 2131362079;
+			
+			public const int txtLanguage = 2131362080;
+			
+			public const int txtLanguageAvailability = 2131362081;
+			
+			public const int txtLanguages = 2131362082;
+			
+			public const int txtLevel = 2131362083;
+			
+			public const int txtLocation = 2131362084;
+			
+			public const int txtLocationAddress = 2131362085;
+			
+			public const int txtLocationName = 2131362086;
+			
+			public const int txtName = 2131362087;
+			
+			public const int txtname = 2131362088;
+			
+			public const int txtOtherInfo = 2131362089;
+			
+			public const int txtPayment = 2131362090;
+			
+			public const int txtPolicy = 2131362091;
+			
+			public const int txtPrice = 2131362092;
+			
+			public const int txtShowContent = 2131362093;
+			
+			public const int txtSOS = 2131362094;
+			
+			public const int txtSpeciality = 2131362095;
+			
+			public const int txtSpecialty = 2131362096;
+			
+			public const int txtTime = 2131362097;
+			
+			public const int txtTitle = 2131362098;
+			
+			public const int txtWarningGroup = 2131362099;
+			
+			public const int txtWhen = 2131362100;
+			
+			public const int urgentSwitch = 2131362101;
+			
+			public const int view_Color = 2131362102;
+			
+			public const int viewLineSeparator = 2131362103;
+			
+			public const int warningTxt = 2131362104;
+			
+			static Id()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Id()
+			{
+			}
+		}
+		
+		public partial class Styleable {
+			
+			public static int[] CircularImageView = new int[] {
+					2130968576,
+					2130968577,
+					2130968578,
+					2130968579};
+			
+			public const int CircularImageView_civ_border = 0;
+			
+			public const int CircularImageView_civ_border_width = 1;
+			
+			public const int CircularImageView_civ_gradient1 = 2;
+			
+			public const int CircularImageView_civ_gradient2 = 3;
+			
+			static Styleable()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Styleable()
 			{
 			}
 		}
