@@ -16,13 +16,13 @@ namespace HealthBooking.BL.Models.Generic
     public class GenericUser : IEntity
     {
         [PrimaryKey]
-        public string Id { get; private set; }
-        public string Email { get; private set; }
-        public string Image { get; private set; }
-        public string Name { get; private set; }
-        public Gender Gender { get; private set; }
-        public long Birthday { get; private set; }
-        public string Country { get; private set; }
+        public string Id { get; set; }
+        public string Email { get; set; }
+        public string Image { get; set; }
+        public string Name { get; set; }
+        public Gender Gender { get; set; }
+        public long Birthday { get; set; }
+        public string Country { get; set; }
 
         [Ignore]
         private string[] languages { get; set; }
@@ -55,11 +55,11 @@ namespace HealthBooking.BL.Models.Generic
                 this.languages = value;
             }
         }
-        public bool WantsPushNotifications { get; private set; }
+        public bool WantsPushNotifications { get; set; }
 
-        public string SecurityToken { get; private set; }
+        public string SecurityToken { get; set; }
 
-        public string Password { get; private set; }
+        public string Password { get; set; }
 
 
         /// <summary>

@@ -19,10 +19,10 @@ namespace HealthBooking.BL.Models.Users
     /// </summary>
     public class User : GenericUser
     {
-        public string Phonenumber { get; private set; }
-        public string NIF { get; private set; }
-        public string PaymentMethod { get; private set; }
-        public string SearchHistory { get; private set; }
+        public string Phonenumber { get; set; }
+        public string NIF { get; set; }
+        public string PaymentMethod { get; set; }
+        public string SearchHistory { get; set; }
 
         /// <summary>
         /// Not a column; loaded lazily from the UserFavorite table.

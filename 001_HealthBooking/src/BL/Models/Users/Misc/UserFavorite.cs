@@ -15,13 +15,13 @@ namespace HealthBooking.BL.Models.Users.Misc
         /// duplicate rows.
         /// </summary>
         [PrimaryKey, AutoIncrement]
-        public int Id { get; private set; }
+        public int Id { get; set; }
 
-        public string DoctorId { get; private set; }
+        public string DoctorId { get; set; }
 
-        public string Location { get; private set; }
+        public string Location { get; set; }
 
-        public string UserId { get; private set; }
+        public string UserId { get; set; }
 
         /// <summary>
         /// Used by SQLite-net when it builds rows from query results.

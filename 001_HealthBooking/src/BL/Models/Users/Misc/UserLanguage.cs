@@ -11,11 +11,11 @@ namespace HealthBooking.BL.Models.Users.Misc
     {
 
         [PrimaryKey, AutoIncrement]
-        public int Id { get; private set; }
+        public int Id { get; set; }
 
-        public string Language { get; private set; }
+        public string Language { get; set; }
 
-        public string UserId { get; private set; }
+        public string UserId { get; set; }
 
 
         /// <summary>

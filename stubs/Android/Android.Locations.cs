@@ -1,0 +1,28 @@
+// Stand-in for Android.Locations: Geocoder and Address. Geocoding answers from a small table of places
+// shipped with the stand-in; until a section adds that table (Host.Places), the geocoder finds nothing.
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.Content;
+
+namespace Android.Locations
+{
+    public partial class Address : Java.Lang.Object
+    {
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
+        public string CountryName { get; set; }
+        public string CountryCode { get; set; }
+        public string Locality { get; set; }
+        public string FeatureName { get; set; }
+    }
+
+    public partial class Geocoder : Java.Lang.Object
+    {
+        /// <summary>Reverse geocoding (latitude, longitude, max results) → addresses, nearest first; set by the section that ships the places table.</summary>
+        public static System.Func<double, double, int, IList<Address>> Reverse = (lat, lon, max) => new List<Address>();
+        public Geocoder(Context context) { }
+        public IList<Address> GetFromLocation(double latitude, double longitude, int maxResults) => Reverse(latitude, longitude, maxResults).Take(maxResults).ToList();
+        public Task<IList<Address>> GetFromLocationAsync(double latitude, double longitude, int maxResults) => Task.FromResult(GetFromLocation(latitude, longitude, maxResults));
+    }
+}

@@ -1,0 +1,246 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using HealthBooking.BL;
+using HealthBooking.BL.Enum;
+using HealthBooking.BL.EntityManagers;
+using HealthBooking.BL.Models.Appointements;
+using HealthBooking.BL.Models.Booking;
+using HealthBooking.BL.Models.Doctor;
+using HealthBooking.BL.Models.Login;
+using HealthBooking.BL.Models.Profile;
+using HealthBooking.BL.Models.Users;
+using HealthBooking.BL.Models.Users.Requests;
+using HealthBooking.DAL;
+using HealthBooking.DAL.Base;
+using HealthBooking.DAL.Brokerage;
+using HealthBooking.DAL.Models;
+using HealthBooking.DAL.Models.Alerts;
+using HealthBooking.DAL.Models.Booking;
+using HealthBooking.DAL.Models.Doctor;
+using HealthBooking.DAL.Models.Payments;
+using HealthBooking.DAL.Models.Profile;
+using HealthBooking.DAL.Models.Users;
+using HealthBooking.Utilities;
+using SQLite;
+using Xunit;
+
+namespace HealthBooking.Tests.Server
+{
+    /// <summary>
+    /// The calls of the shared layer that no screen makes, and the error branches the jobs rest on,
+    /// each through its manager against the replacement server. Bookings use the seeded doctor
+    /// James Carter, so the other doctors' slots stay free for the screens' tests.
+    /// </summary>
+    public class SharedLayerCallTests
+    {
+        const string Doctor = "doc-james", DoctorEmail = "james.carter@example.org", DoctorPassword = "doctor-secret";
+
+        class PhotoFiles : IProfilePhotoNativeHelper
+        {
+            public string StoreProfilePicture(byte[] photo)
+            {
+                var path = Path.Combine(Path.GetTempPath(), "hb-photo-" + Guid.NewGuid().ToString("N") + ".jpg");
+                File.WriteAllBytes(path, photo);
+                return path;
+            }
+        }
+
+        public SharedLayerCallTests()
+        {
+            TestServer.EnsureStarted();
+            if (StorageManager.Instance.DBConnection == null)
+                StorageManager.Instance.Init(new SQLiteConnection(Path.Combine(Path.GetTempPath(), "hb-server-tests-" + Guid.NewGuid().ToString("N") + ".db")));
+        }
+
+        static async Task<(T result, RequestError error)> Call<T>(Action<RequestHandler<T>> call)
+        {
+            var done = new TaskCompletionSource<(T, RequestError)>(TaskCreationOptions.RunContinuationsAsynchronously);
+            call(new RequestHandler<T>(r => done.TrySetResult((r, null)), e => done.TrySetResult((default, e))));
+            return await done.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        }
+
+        static async Task<T> Ok<T>(Action<RequestHandler<T>> call)
+        {
+            var (result, error) = await Call(call);
+            Assert.True(error == null, error == null ? null : error.ErrorCode + " " + error.Message);
+            return result;
+        }
+
+        static async Task<int> ErrorCode<T>(Action<RequestHandler<T>> call)
+        {
+            var (_, error) = await Call(call);
+            Assert.NotNull(error);
+            return error.ErrorCode;
+        }
+
+        static string Hash(string password) => Encryption.GenerateHash(password, AppUtils.PrivateKey);
+
+        static async Task<UserLoginDetails> Register(string email = null)
+        {
+            var request = new UserRegistrationRequest(email ?? "patient-" + Guid.NewGuid().ToString("N") + "@example.org", Hash("secret1"));
+            return (await Ok<UserLoginResponse>(h => LoginManager.UserRegistration(request, h))).UserLoginDetails;
+        }
+
+        static async Task<AvailabilitySlot> FreeSlot() =>
+            (await Ok<GetSlotsResponse>(h => BookingManager.GetAppointments(new GetSlotsRequest(Doctor, DateTime.Now, 1), h))).Slots.Single();
+
+        static Task<BookingResponse> Book(UserLoginDetails user, AvailabilitySlot slot) =>
+            Ok<BookingResponse>(h => BookingManager.BookAppointment(new BookingRequest(Doctor, user.Id, user.Email, slot.Id), h));
+
+        static async Task<AvailabilitySlot> PaidBooking()
+        {
+            var user = await Register();
+            var slot = await FreeSlot();
+            await Ok<PurchaseResponse>(h => PaymentsManager.CreatePurchase(new PurchaseRequest("tok_visa", slot.Cost, user.Id, slot.Id), h));
+            await Book(user, slot);
+            return slot;
+        }
+
+        static Task<DoctorLoginResponse> LoginDoctor() =>
+            Ok<DoctorLoginResponse>(h => LoginManager.LoginDoctor(new DoctorLoginRequest(DoctorEmail, DoctorPassword), h));
+
+        [Fact]
+        public async Task LoginDoctor_StoresTheSignedInDoctor()
+        {
+            await LoginDoctor();
+            Assert.Equal(DoctorEmail, DoctorManager.Instance.ActiveUser.Email);
+            Assert.Equal("DER", DoctorManager.Instance.ActiveUser.Specialization);
+        }
+
+        [Fact]
+        public async Task DoctorResetPassword_AcceptsTheDoctorsEmail() =>
+            await Ok<ResetPasswordResponse>(h => DoctorManager.ResetPassword(new ResetPasswordRequest(DoctorEmail), h));
+
+        [Fact]
+        public async Task DoctorUpdatePersonalInfo_KeepsTheServersAnswer()
+        {
+            var doctor = (await LoginDoctor()).DoctorLoginDetails;
+            var birthday = new DateTime(1969, 2, 1);
+            await Ok<DoctorProfileUpdateResponse>(h => DoctorManager.UpdateDoctorProfileInfo(new DoctorProfileUpdateRequest(
+                doctor.Id, doctor.Email, doctor.Name, doctor.Gender, birthday, doctor.Country, doctor.Languages, doctor.PhoneNumber), h));
+            Assert.Equal(birthday.Ticks, DoctorManager.Instance.ActiveUser.Birthday);
+            Assert.Equal(birthday.Ticks, (await LoginDoctor()).DoctorLoginDetails.Birthday);
+        }
+
+        [Fact]
+        public async Task DoctorUploadPhoto_IsStoredOnTheServer()
+        {
+            await LoginDoctor();
+            var photo = new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3 };
+            await DoctorManager.UpdateProfilePhoto(photo, new PhotoFiles());
+            var stored = (await LoginDoctor()).DoctorLoginDetails.Image;
+            Assert.Equal(photo, await new CommonBroker().DownloadImageWithGUID(stored));
+        }
+
+        [Fact]
+        public async Task AddComment_IsListedAndRecomputesTheRating()
+        {
+            var user = await Register();
+            var added = await Ok<AddCommentResponse>(h => DoctorProfileManager.AddComment(new AddCommentRequest(Doctor, user.Id, "Rui", 2, "Explained the treatment well."), h));
+            var comments = (await Ok<DoctorCommentsResponse>(h => DoctorProfileManager.GetComments(new DoctorCommentsRequest(Doctor), h))).Comments;
+            Assert.Contains(comments, c => c.UserId == user.Id && c.Classification == 2);
+            Assert.Equal((int)Math.Round(comments.Average(c => c.Classification)), added.Rating);
+        }
+
+        [Fact]
+        public async Task GetRequestedAppointments_ListsAnUnpaidBooking()
+        {
+            var user = await Register();
+            var slot = await FreeSlot();
+            await Book(user, slot);
+            var requested = (await Ok<GetRequestedAppointmentsResponse>(h => BookingManager.GetRequestedAppointments(new GetRequestedAppointmentsRequest(Doctor), h))).RequestedAppointments;
+            Assert.Contains(requested, s => s.Id == slot.Id && s.Appointment.UserId == user.Id && !s.Appointment.Paid);
+        }
+
+        [Fact]
+        public async Task GetAllBookedAppointments_ListsAPaidBooking()
+        {
+            var slot = await PaidBooking();
+            var booked = (await Ok<GetAllBookedAppointmentsResponse>(h => BookingManager.GetAllBookedAppointments(new GetAllBookedAppointmentsRequest(Doctor), h))).BookedAppointments;
+            Assert.Contains(booked, s => s.Id == slot.Id && s.Appointment.Paid);
+        }
+
+        [Fact]
+        public async Task GetBookedAppointmentsByDay_ListsOnlyThatDay()
+        {
+            var slot = await PaidBooking();
+            Task<GetBookedAppointmentsResponse> onDay(DateTime day) =>
+                Ok<GetBookedAppointmentsResponse>(h => BookingManager.GetBookedAppointmentsByDay(new GetBookedAppointmentsRequest(Doctor, day), h));
+            Assert.Contains((await onDay(slot.DateStart.Date)).BookedAppointments, s => s.Id == slot.Id);
+            Assert.DoesNotContain((await onDay(slot.DateStart.Date.AddDays(1))).BookedAppointments, s => s.Id == slot.Id);
+        }
+
+        [Fact]
+        public async Task ManageAppointment_ApprovesARequest()
+        {
+            var slot = await FreeSlot();
+            await Book(await Register(), slot);
+            await Ok<ManageAppointmentResponse>(h => BookingManager.ManageAppointment(new ManageAppointmentRequest(slot.Id, Doctor, 1), h));
+            var booked = (await Ok<GetAllBookedAppointmentsResponse>(h => BookingManager.GetAllBookedAppointments(new GetAllBookedAppointmentsRequest(Doctor), h))).BookedAppointments;
+            Assert.Contains(booked, s => s.Id == slot.Id);
+        }
+
+        [Fact]
+        public async Task RemoveFavorites_DropsThemOnTheServerAndLocally()
+        {
+            var user = await Register();
+            await Ok<ToggleFavoriteResponse>(h => UserManager.ToogleFavorite(new ToggleFavoriteRequest(Doctor, user.Id, "Almada, Portugal"), h));
+            var left = await Ok<RemoveFavoritesResponse>(h => UserManager.RemoveFavorites(new RemoveFavoritesRequest(new() { Doctor }, user.Id), h));
+            Assert.Empty(left.Favorites);
+            Assert.Empty(UserManager.Instance.ActiveUser.Favorites);
+            Assert.Empty((await Ok<GetFavoritesResponse>(h => UserManager.GetFavorites(new GetFavoritesRequest(user.Id), h))).Favorites);
+        }
+
+        [Fact]
+        public async Task GetUser_ReturnsTheRegisteredUser()
+        {
+            var user = await Register();
+            var found = await User.GetUser(user.Id);
+            Assert.Equal(user.Id, found.user.Id);
+            Assert.Equal(user.Email, found.user.Email);
+        }
+
+        [Fact]
+        public async Task GetPreTravelAlerts_GivesTheEntryRequirementForTheOrigin()
+        {
+            var (result, error) = await Call<TravelAdvisoryResponse>(h => AlertManager.GetPreTravelAlertsForCountry("ES", "PT", h));
+            Assert.Null(error);
+            Assert.Contains("ID card", result.data["PT"].advisory.message);
+        }
+
+        [Fact]
+        public async Task CommonBroker_DownloadsStoredImagesByIdAndByAddress()
+        {
+            var byId = await new CommonBroker().DownloadImageWithGUID("doctor.png");
+            Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, byId.Take(4));
+            Assert.Equal(byId, await new CommonBroker().DownloadExternalImage(AppUtils.AzureStorageEndPoint_Doctor + "doctor.png"));
+        }
+
+        [Fact]
+        public async Task Registration_WithAnEmailInUse_AnswersAlreadyRegistered()
+        {
+            var user = await Register();
+            var request = new UserRegistrationRequest(user.Email, Hash("secret1"));
+            Assert.Equal(ErrorCodes.AlreadyRegistered, await ErrorCode<UserLoginResponse>(h => LoginManager.UserRegistration(request, h)));
+        }
+
+        [Fact]
+        public async Task Login_WithAWrongPassword_AnswersWrongCredentials()
+        {
+            var user = await Register();
+            var request = new LoginRequest(LoginType.STANDARD, LoginTypeDetail.Standard, user.Email, Hash("wrong1"));
+            Assert.Equal(3, await ErrorCode<UserLoginResponse>(h => LoginManager.Login(request, h)));
+        }
+
+        [Fact]
+        public async Task Booking_ATakenSlot_IsRefused()
+        {
+            var slot = await FreeSlot();
+            await Book(await Register(), slot);
+            var other = await Register();
+            Assert.Equal(7, await ErrorCode<BookingResponse>(h => BookingManager.BookAppointment(new BookingRequest(Doctor, other.Id, other.Email, slot.Id), h)));
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Linq;
+using HealthBooking.Server;
+
+namespace HealthBooking.Tests.Server
+{
+    /// <summary>
+    /// One replacement server (stubs/Server) per test process, on a free loopback port; the
+    /// settings HEALTHBOOKING_SERVER and HEALTHBOOKING_WEB point the shared layer at it.
+    /// </summary>
+    public static class TestServer
+    {
+        static readonly Lazy<string> started = new Lazy<string>(() =>
+        {
+            var app = ReplacementServer.Build("http://127.0.0.1:0");
+            app.StartAsync().GetAwaiter().GetResult();
+            var url = app.Urls.First().TrimEnd('/') + "/";
+            Environment.SetEnvironmentVariable("HEALTHBOOKING_SERVER", url + "api/");
+            Environment.SetEnvironmentVariable("HEALTHBOOKING_WEB", url);
+            return url;
+        });
+
+        /// <summary>Starts the server on first use; returns its base url, e.g. http://127.0.0.1:PORT/.</summary>
+        public static string EnsureStarted() => started.Value;
+    }
+}
