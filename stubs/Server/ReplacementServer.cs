@@ -282,6 +282,8 @@ public static class ReplacementServer
         });
 
         // Search and slots.
+        // One result per free slot; AvailabilityRange is in hours from now to the slot's start, ProximityRange
+        // in km from UserLocation (ignored without a location), RatingRange on the doctor's rating.
         Post(app, store, "Slots/SlotSearch", j =>
         {
             var at = j.V<Loc>("UserLocation");

@@ -24,6 +24,7 @@ using HealthBooking.DAL.Models.Profile;
 using HealthBooking.DAL.Models.Users;
 using HealthBooking.Utilities;
 using SQLite;
+using static HealthBooking.DAL.Enum.ResponseCodes;
 using Xunit;
 
 namespace HealthBooking.Tests.Server
@@ -33,7 +34,7 @@ namespace HealthBooking.Tests.Server
     /// each through its manager against the replacement server. Bookings use the seeded doctor
     /// James Carter, so the other doctors' slots stay free for the screens' tests.
     /// </summary>
-    public class SharedLayerCallTests
+    public class SharedLayerCallTests : IDisposable
     {
         const string Doctor = "doc-james", DoctorEmail = "james.carter@example.org", DoctorPassword = "doctor-secret";
 
@@ -52,6 +53,13 @@ namespace HealthBooking.Tests.Server
             TestServer.EnsureStarted();
             if (StorageManager.Instance.DBConnection == null)
                 StorageManager.Instance.Init(new SQLiteConnection(Path.Combine(Path.GetTempPath(), "hb-server-tests-" + Guid.NewGuid().ToString("N") + ".db")));
+        }
+
+        /// <summary>Signs the local patient and doctor out again, so later tests start signed out.</summary>
+        public void Dispose()
+        {
+            UserManager.Instance.RemoveActiveUser();
+            DoctorManager.Instance.RemoveActiveUser();
         }
 
         static async Task<(T result, RequestError error)> Call<T>(Action<RequestHandler<T>> call)
@@ -231,7 +239,7 @@ namespace HealthBooking.Tests.Server
         {
             var user = await Register();
             var request = new LoginRequest(LoginType.STANDARD, LoginTypeDetail.Standard, user.Email, Hash("wrong1"));
-            Assert.Equal(3, await ErrorCode<UserLoginResponse>(h => LoginManager.Login(request, h)));
+            Assert.Equal((int)HBOperationCodes.LOGIN_ERROR_WRONG_CREDENTIALS, await ErrorCode<UserLoginResponse>(h => LoginManager.Login(request, h)));
         }
 
         [Fact]
@@ -240,7 +248,7 @@ namespace HealthBooking.Tests.Server
             var slot = await FreeSlot();
             await Book(await Register(), slot);
             var other = await Register();
-            Assert.Equal(7, await ErrorCode<BookingResponse>(h => BookingManager.BookAppointment(new BookingRequest(Doctor, other.Id, other.Email, slot.Id), h)));
+            Assert.Equal((int)HBOperationCodes.APPOINTMENT_CREATE_ERROR, await ErrorCode<BookingResponse>(h => BookingManager.BookAppointment(new BookingRequest(Doctor, other.Id, other.Email, slot.Id), h)));
         }
     }
 }
