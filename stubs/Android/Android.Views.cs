@@ -89,7 +89,10 @@ namespace Android.Views
             child.ParentView?.RemoveView(child);
             if (index < 0 || index > children.Count) children.Add(child); else children.Insert(index, child);
             child.ParentView = this;
+            child.LayoutParameters ??= GenerateDefaultLayoutParams();
         }
+        /// <summary>The layout parameters a child gets from this group when it has none (as addView does).</summary>
+        protected virtual LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
         public void AddView(View child, LayoutParams @params) { child.LayoutParameters = @params; AddView(child); }
         public virtual void RemoveView(View child) { if (children.Remove(child)) child.ParentView = null; }
         public virtual void RemoveAllViews() { foreach (var c in children) c.ParentView = null; children.Clear(); }

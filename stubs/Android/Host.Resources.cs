@@ -101,6 +101,7 @@ namespace Stubs
         /// <summary>A colour resource as #AARRGGBB text (null if unknown).</summary>
         public static string GetColorText(int id)
         {
+            if (FrameworkColors.TryGetValue(id, out var framework)) return framework;
             LoadValues();
             var n = ResourceName(id)?.name;
             return n != null && colors.TryGetValue(n, out var c) ? (c.StartsWith("@color/") ? colors.GetValueOrDefault(c.Substring(7)) : c) : null;
@@ -144,6 +145,7 @@ namespace Stubs
                 return inc;
             }
             var attrs = new AttributeSet(e.Attributes().ToDictionary(a => a.Name.LocalName, a => a.Value));
+            if (e.Name.LocalName == "fragment") return InflateFragment(context, attrs.Values);
             var type = ViewType(e.Name.LocalName, e.HasElements);
             var ctor = type.GetConstructor(new[] { typeof(Context), typeof(Android.Util.IAttributeSet) });
             var view = ctor != null ? (View)ctor.Invoke(new object[] { context, attrs }) : (View)Activator.CreateInstance(type, context);

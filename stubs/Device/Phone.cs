@@ -36,9 +36,9 @@ namespace Stubs.Device
         {
             Host.Reset();
             Host.DataDir = DataFolder;
-            // The app's personal folder is <data>/files, as on the phone (FileAccessUtils puts the database beside it).
-            Directory.CreateDirectory(Path.Combine(DataFolder, "files"));
-            Environment.SetEnvironmentVariable("HOME", Path.Combine(DataFolder, "files"));
+            // The app's personal folder (SpecialFolder.Personal, on .NET $HOME/Documents) is <data>/Documents (FileAccessUtils puts the database beside it).
+            Directory.CreateDirectory(Path.Combine(DataFolder, "Documents"));
+            Environment.SetEnvironmentVariable("HOME", DataFolder);
             App = Host.App = Assembly.Load("HealthBooking.Droid");
             var launcher = App.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
                 ?? throw new InvalidOperationException("no activity has MainLauncher = true");

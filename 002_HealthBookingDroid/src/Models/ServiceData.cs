@@ -2,7 +2,7 @@ namespace HealthBooking.Droid.Models
 {
     /// <summary>
     /// A kind of nearby place the user can look for ("hospital", "pharmacy"), and whether it is
-    /// chosen.
+    /// chosen (every kind is, until the user unticks it).
     /// </summary>
     public class ServiceData
     {
@@ -10,7 +10,7 @@ namespace HealthBooking.Droid.Models
 
         public string Type { get; set; }
 
-        public bool Active { get; set; }
+        public bool Active { get; set; } = true;
 
         public ServiceData(string name, string type)
         {

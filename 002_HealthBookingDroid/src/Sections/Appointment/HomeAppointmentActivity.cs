@@ -516,7 +516,7 @@ namespace HealthBooking.Droid.Sections.Appointment
 
         }
 
-        public void OnStatusChanged(string provider, [GeneratedEnum] Availability status, Bundle extras)
+        public void OnStatusChanged(string provider, [GeneratedEnum] Android.Locations.Availability status, Bundle extras)
         {
 
         }

@@ -22,7 +22,6 @@ using HealthBooking.BL.Models.Users;
 using HealthBooking.DAL;
 using HealthBooking.DAL.Base;
 using HealthBooking.DAL.Models.Profile;
-using HealthBooking.Droid.Helpers.Configs;
 using HealthBooking.Droid.Sections.Registration;
 using HealthBooking.Droid.Support.UI;
 using HealthBooking.Droid.Support.UI.Drawables;

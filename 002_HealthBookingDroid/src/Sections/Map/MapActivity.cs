@@ -22,7 +22,7 @@ using HealthBooking.BL.Models.Appointements;
 using HealthBooking.DAL;
 using HealthBooking.DAL.Models.Alerts;
 using HealthBooking.Droid.Models;
-using HealthBooking.PCL;
+using HealthBooking.DAL.Base;
 using HealthBooking.Droid.Support.Adapters;
 using HealthBooking.Droid.Support.Utils;
 using Xamarin.Essentials;

@@ -32,7 +32,6 @@ namespace HealthBooking.Droid.Sections.Profile
     using System.Collections.Generic;
     using Xamarin.Essentials;
     using AndroidApp = Android.Support.V7.App.AppCompatActivity;
-    using AppDoctor = HealthBooking.BL.Models.Doctor.Doctor;
 
     /// <summary>
     /// Portrait-only doctor profile screen. It is launched with a serialized "Doctor" extra and an
@@ -60,7 +59,7 @@ namespace HealthBooking.Droid.Sections.Profile
 
         private ImageView imgFavorite;
 
-        private Location currentLocation;
+        private Xamarin.Essentials.Location currentLocation;
 
         private DoctorData data;
 

@@ -18,7 +18,6 @@ namespace HealthBooking.Droid.Sections.Profile
     using HealthBooking.BL.Models.Booking;
     using HealthBooking.DAL;
     using HealthBooking.DAL.Base;
-    using HealthBooking.Droid.Sections.Base;
     using HealthBooking.Droid.Support.Adapters;
     using HealthBooking.Droid.Support.UI;
     using HealthBooking.Droid.Support.Utils;
@@ -46,7 +45,7 @@ namespace HealthBooking.Droid.Sections.Profile
 
         DateTime date;
 
-        Location currentLocation;
+        Xamarin.Essentials.Location currentLocation;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {

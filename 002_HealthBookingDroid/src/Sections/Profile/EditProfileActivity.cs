@@ -286,6 +286,8 @@ namespace HealthBooking.Droid.Sections.Profile
             countryEditText.Text = user.Country;
             phoneEditText.Text = phonePrefix + user.Phonenumber;
             nifEditText.Text = string.IsNullOrEmpty(user.NIF) ? "" : user.NIF;
+            // Saving sends gender, so it starts as the stored one rather than the default.
+            gender = user.Gender;
 
             // With no languages the field shows a placeholder text, and languages is left unset.
             if (user.Languages.Length == 0)

@@ -16,7 +16,6 @@ using HealthBooking.DAL.Models.Profile;
 using HealthBooking.Droid.Sections.Dashboard;
 using HealthBooking.Droid.Support.UI;
 using HealthBooking.Droid.Support.Utils;
-using HealthBooking.Localization.Locale;
 using HealthBooking.Utilities;
 using StringUtils = HealthBooking.Droid.Support.Utils.StringUtils;
 using Newtonsoft.Json;

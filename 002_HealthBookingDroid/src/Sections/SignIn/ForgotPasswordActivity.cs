@@ -10,7 +10,7 @@ using HealthBooking.BL.Models.Users.Requests;
 using HealthBooking.DAL;
 using HealthBooking.DAL.Base;
 using HealthBooking.DAL.Models.Users;
-using HealthBooking.Droid.Sections.Support;
+using Android.Views;
 using HealthBooking.Droid.Support.UI;
 using HealthBooking.Utilities;
 

@@ -4,6 +4,7 @@ using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Android.Support.V7.App;
+using Android.Views;
 using Android.Widget;
 using HealthBooking.BL.EntityManagers;
 using HealthBooking.BL.Enum;

@@ -24,7 +24,7 @@ using HealthBooking.DAL.Models.Facebook;
 using HealthBooking.Droid.Models;
 using HealthBooking.Droid.Sections.Camera;
 using HealthBooking.Droid.Sections.Dashboard;
-using HealthBooking.Droid.Sections.Support;
+using Android.Views;
 using HealthBooking.Droid.Support.UI;
 using HealthBooking.Droid.Support.Utils;
 using HealthBooking.Utilities;
@@ -367,7 +367,7 @@ namespace HealthBooking.Droid.Sections.SignIn
 
                         if (!string.IsNullOrEmpty(countryName))
                         {
-                            EmergencyData data = FileAccessUtils.GetEmergencyCodeFromJson(Assets, "EmergencyNumbers.json", "Portugal");
+                            EmergencyData data = FileAccessUtils.GetEmergencyCodeFromJson(Assets, "EmergencyNumbers.json", countryName);
                             code = data != null ? data.dial_code : "";
                             emergencyButton.Text = countryName + " - " + code;
                         }

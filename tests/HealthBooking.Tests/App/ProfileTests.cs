@@ -1,0 +1,150 @@
+using System;
+using System.Threading.Tasks;
+using HealthBooking.BL;
+using HealthBooking.BL.Enum;
+using HealthBooking.BL.EntityManagers;
+using HealthBooking.BL.Models.Login;
+using HealthBooking.BL.Models.Profile;
+using HealthBooking.BL.Models.Users;
+using HealthBooking.DAL;
+using HealthBooking.DAL.Models;
+using HealthBooking.DAL.Models.Profile;
+using HealthBooking.Droid.Support.Utils;
+using HealthBooking.Tests.Server;
+using HealthBooking.Utilities;
+using Stubs;
+using Stubs.Device;
+using Xunit;
+
+namespace HealthBooking.Tests.App
+{
+    /// <summary>My profile: view, edit, log out, and the screens its menu opens.</summary>
+    [Collection("Phone")]
+    public class ProfileTests
+    {
+        // As the sign-in screen sends it: hashed with the app's key.
+        static readonly string Password = Encryption.GenerateHash("Secret123", AppUtils.PrivateKey);
+
+        static T Call<T>(Action<RequestHandler<T>> call)
+        {
+            var done = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+            call(new RequestHandler<T>(r => done.TrySetResult(r), e => done.TrySetException(new Exception(e.ErrorCode + " " + e.Message))));
+            return done.Task.Wait(TimeSpan.FromSeconds(20)) ? done.Task.Result : throw new TimeoutException();
+        }
+
+        /// <summary>
+        /// Signs a new patient up on the server as the sign-in and registration screens do (through the shared
+        /// layer, so the phone's database keeps the user): a complete profile, and a photo if asked.
+        /// </summary>
+        static Phone SignedIn(string email, bool photo = false)
+        {
+            TestServer.EnsureStarted();
+            var phone = new Phone();
+            phone.Start();
+            Call<UserLoginResponse>(h => LoginManager.UserRegistration(new UserRegistrationRequest(email, Password), h));
+            var user = UserManager.Instance.ActiveUser;
+            Call<UserProfileUpdateResponse>(h => UserManager.UpdateUserProfileInfo(new UserProfileUpdateRequest(user.Id, email, "Rita Sousa",
+                Gender.FEMALE, new DateTime(1990, 5, 1).Ticks, "Portugal", new[] { "pt", "en" }, "912345678", "123456789", 0), h));
+            if (photo) UserManager.UpdateProfilePhoto(Host.BlankPhoto, new ImageUtils(), null).Wait();
+            return phone;
+        }
+
+        static string NewEmail() => "rita." + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.org";
+
+        static string OpenProfile(Phone phone)
+        {
+            phone.Run("tap MenuButton");
+            return phone.Run("tap txtAccount");
+        }
+
+        [Fact]
+        public void Job23_ProfileShowsTheUserAndDownloadsTheirPhotoOnANewPhone()
+        {
+            var email = NewEmail();
+            SignedIn(email, photo: true);
+            // Another phone: the same user signs in there, where no photo is kept yet.
+            var phone = new Phone();
+            phone.Start();
+            Call<UserLoginResponse>(h => LoginManager.Login(new LoginRequest(LoginType.LoginTypeDefault, LoginTypeDetail.Normal, email, Password), h));
+            Assert.False(ImageUtils.UserProfilePhotoExists());
+
+            var screen = OpenProfile(phone);
+
+            Assert.StartsWith("screen ProfileActivity", screen);
+            Assert.Contains("CircularImageView imageUser image bitmap 64x64", screen);
+            Assert.True(ImageUtils.UserProfilePhotoExists());
+            Assert.Equal("Rita Sousa", phone.Text("nameTextView"));
+            Assert.Equal("Portugal", phone.Text("countryTextView"));
+            Assert.Equal(email, phone.Text("emailTextView"));
+            Assert.Equal("+351 912345678", phone.Text("phonenumberTextView"));
+        }
+
+        [Fact]
+        public void Job24_EditedProfileAndPhotoAreSentKeptAndShown()
+        {
+            var email = NewEmail();
+            var phone = SignedIn(email);
+            OpenProfile(phone);
+            phone.Run("tap actionEdit");
+            phone.Run("type nameEditText Rita Maria Sousa");
+            phone.Run("type nifEditText 987654321");
+            phone.Run("tap imageUser");
+            phone.Run("button positive");
+            phone.Run("photo");
+
+            var screen = phone.Run("tap saveButton");
+
+            Assert.StartsWith("screen ProfileActivity", screen);
+            Assert.Equal("Rita Maria Sousa", phone.Text("nameTextView"));
+            Assert.Contains("imageUser image bitmap 64x64", screen);
+            var details = Call<UserLoginResponse>(h => LoginManager.Login(new LoginRequest(LoginType.LoginTypeDefault, LoginTypeDetail.Normal, email, Password), h)).UserLoginDetails;
+            Assert.Equal("Rita Maria Sousa", details.Name);
+            Assert.Equal("987654321", details.NIF);
+            Assert.Equal(Gender.FEMALE, details.Gender);
+            Assert.False(string.IsNullOrEmpty(details.Image));
+        }
+
+        [Fact]
+        public void EditingWithABadPhoneNumberShowsItsErrorAndSendsNothing()
+        {
+            var email = NewEmail();
+            var phone = SignedIn(email);
+            OpenProfile(phone);
+            phone.Run("tap actionEdit");
+            phone.Run("type nameEditText Other Name");
+            phone.Run("type phoneEditText +351 12");
+
+            var screen = phone.Run("tap saveButton");
+
+            Assert.Contains("phoneErrorTextView", screen);
+            Assert.StartsWith("screen EditProfileActivity", phone.Screen());
+            var details = Call<UserLoginResponse>(h => LoginManager.Login(new LoginRequest(LoginType.LoginTypeDefault, LoginTypeDetail.Normal, email, Password), h)).UserLoginDetails;
+            Assert.Equal("Rita Sousa", details.Name);
+            Assert.Equal("912345678", details.PhoneNumber);
+        }
+
+        [Fact]
+        public void Job25_LogoutForgetsTheUserAndPhotoAndReturnsHome()
+        {
+            var phone = SignedIn(NewEmail(), photo: true);
+            OpenProfile(phone);
+
+            Assert.StartsWith("screen HomeActivity", phone.Run("tap logoutButton"));
+            Assert.False(UserManager.Instance.HasActiveUser);
+            Assert.False(ImageUtils.UserProfilePhotoExists());
+            Assert.StartsWith("screen SignInHomeActivity", OpenProfile(phone));
+        }
+
+        [Fact]
+        public void Job32_ChangePasswordOpensFromEditProfileAndGoesBack()
+        {
+            var phone = SignedIn(NewEmail());
+            OpenProfile(phone);
+            phone.Run("tap actionEdit");
+
+            Assert.StartsWith("screen ChangepasswordActivity", phone.Run("tap changePasswordButton"));
+            Assert.StartsWith("screen EditProfileActivity", phone.Run("tap id_btn_back"));
+            Assert.StartsWith("screen ProfileActivity", phone.Run("tap closeButton"));
+        }
+    }
+}

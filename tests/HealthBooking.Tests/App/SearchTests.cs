@@ -1,0 +1,195 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using HealthBooking.BL.Enum;
+using HealthBooking.BL.EntityManagers;
+using HealthBooking.BL.Models.Login;
+using HealthBooking.DAL;
+using HealthBooking.BL.Models.Profile;
+using HealthBooking.DAL.Models;
+using HealthBooking.DAL.Models.Profile;
+using HealthBooking.Tests.Server;
+using HealthBooking.Utilities;
+using Stubs;
+using Stubs.Device;
+using Xunit;
+
+namespace HealthBooking.Tests.App
+{
+    /// <summary>Searching doctors, services and places (jobs 9 to 12, 18, 20, 27), with the phone in Lisboa.</summary>
+    [Collection("Phone")]
+    public class SearchTests : IDisposable
+    {
+        readonly string oldLocation = Environment.GetEnvironmentVariable("HEALTHBOOKING_LOCATION");
+        public SearchTests() => Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", "38.7223,-9.1393");
+        public void Dispose() => Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", oldLocation);
+
+        static Phone AtDashboard(string tile = "RelativeFindDoctor", string dataFolder = null)
+        {
+            TestServer.EnsureStarted();
+            var phone = new Phone(dataFolder);
+            phone.Start();
+            Assert.StartsWith("screen DashboardActivity", phone.Run("tap " + tile));
+            return phone;
+        }
+
+        /// <summary>The doctors' names of the result list, in order (section rows have none).</summary>
+        static string[] Names(string screen) => Regex.Matches(screen, "TextView txtname \"([^\"]+)\"").Select(m => m.Groups[1].Value).ToArray();
+        static string[] Fees(string screen) => Regex.Matches(screen, "TextView txtFees \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
+
+        [Fact]
+        public void Job9_DoctorsAndFreeSlotsNearTheDeviceAsAListAndOnTheMap()
+        {
+            var phone = AtDashboard();
+            var list = phone.Screen();
+
+            Assert.Contains("Ana Ferreira", Names(list));
+            Assert.Contains("TextView txtDistance \"1.3 km\"", list);
+            var screen = phone.Run("tap relativeMap");
+            Assert.Contains("Marker - #0 \"", screen);
+            Assert.Equal(Names(list).Length, Regex.Matches(screen, "Marker - #").Count);
+
+            Assert.StartsWith("screen DoctorProfileActivity", phone.Run("marker 0"));
+        }
+
+        [Fact]
+        public void Job10_ASearchAroundATypedPlaceWithNoDoctorsNearItShowsNone()
+        {
+            var phone = AtDashboard();
+            Assert.NotEmpty(Names(phone.Screen()));
+
+            Assert.StartsWith("screen AutoCompleteListActivity", phone.Run("tap relativeLocation"));
+            Assert.Contains("TextView txtItem \"Porto, Portugal\"", phone.Run("type et_search Por"));
+            phone.Run("pick rcvListView 1");
+            var screen = phone.Run("tap Button_Save");
+
+            Assert.StartsWith("screen DashboardActivity", screen);
+            Assert.Equal("Porto, Portugal", phone.Text("tvNearMe"));
+            Assert.Contains("RecyclerView lvSearch (0 items)", screen);
+            Assert.DoesNotContain("Marker - #", phone.Run("tap relativeMap"));
+        }
+
+        [Fact]
+        public void Job11_NarrowingByDateAndSpecialty()
+        {
+            var phone = AtDashboard();
+            var all = Names(phone.Screen());
+            var day = DateTime.Today.AddDays(2);
+
+            Assert.StartsWith("screen CalenderActivity", phone.Run("tap relativeDate"));
+            phone.Run($"date {day.Year} {day.Month} {day.Day}");
+            var byDate = phone.Run("tap btn_apply");
+            Assert.Equal(DateUtils.FormatDateTimeSimple(day), phone.Text("tvDate"));
+            Assert.InRange(Names(byDate).Length, 1, all.Length - 1);
+            Assert.Single(Regex.Matches(byDate, "TextView txtDate "));
+
+            Assert.StartsWith("screen SpecializationListActivity", phone.Run("tap relativeSpecialization"));
+            phone.Run("pick rcvItemsList 1");
+            var bySpecialty = phone.Run("tap buttonDone");
+            Assert.Equal("Cardiology", phone.Text("tvSpecialization"));
+            Assert.All(Names(bySpecialty), n => Assert.Equal("Miguel Santos", n));
+            Assert.InRange(Names(bySpecialty).Length, 1, Names(byDate).Length - 1);
+        }
+
+        [Fact]
+        public void Job12_AdvancedFiltersNarrowTheResultsAndAreKeptForTheNextRun()
+        {
+            var phone = AtDashboard();
+            Assert.StartsWith("screen FilterActivity", phone.Run("tap relativeFilter"));
+            phone.Run("range costSlider 50 70");
+            var screen = phone.Run("tap btn_save");
+            Assert.NotEmpty(Fees(screen));
+            Assert.All(Fees(screen), f => Assert.InRange(int.Parse(f.TrimEnd('€')), 50, 70));
+
+            // The app again, with the same data folder: the search uses the kept range.
+            var again = AtDashboard(dataFolder: phone.DataFolder);
+            Assert.Equal(Fees(screen), Fees(again.Screen()));
+            Assert.Contains("RangeSliderControl costSlider 50€ - 70€ (of 0..200)", again.Run("tap relativeFilter"));
+        }
+
+        [Fact]
+        public void ClearingTheFiltersBringsEveryRangeBackToItsDefaults()
+        {
+            var phone = AtDashboard();
+            phone.Run("tap relativeFilter");
+            var all = Fees(phone.Run("tap btn_save"));
+            phone.Run("tap relativeFilter");
+            phone.Run("range costSlider 50 70");
+            phone.Run("range ratingSlider 4 5");
+            phone.Run("tap btn_save");
+
+            phone.Run("tap relativeFilter");
+            var cleared = phone.Run("tap tv_clean");
+            Assert.Contains("costSlider 0€ - 200€ (of 0..200)", cleared);
+            Assert.Contains("ratingSlider 0 - 5 (of 0..5)", cleared);
+            var screen = phone.Run("tap btn_save");
+
+            Assert.Equal(all, Fees(screen));
+            Assert.Equal(200, Xamarin.Essentials.Preferences.Get("filter_max_cost", -1));
+            Assert.Equal(0, Xamarin.Essentials.Preferences.Get("filter_min_rating", -1));
+        }
+
+        [Fact]
+        public void Job18_DoctorAtHomeServicesWithWaitTimeAndCost()
+        {
+            var phone = AtDashboard("RelativeDoctorAtHome");
+            var screen = phone.Screen();
+
+            Assert.Equal("Doctor at home", phone.Text("textViewTitle"));
+            Assert.Equal(new[] { "Doctor at home", "Paediatrician at home" }, Names(screen));
+            Assert.Contains("TextView txtDistance \"30 min - 2h 30min estimated\"", screen);
+            Assert.Contains("TextView txtFees \"100€\"", screen);
+            Assert.Contains("Button btnBook \"Book\"", screen);
+        }
+
+        [Fact]
+        public void Job20_MyFavouriteDoctorsWithTheirNextSlot()
+        {
+            TestServer.EnsureStarted();
+            var phone = new Phone();
+            phone.Start();
+            var email = "fav-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+            string failure = null;
+            Host.Post(() => LoginManager.UserRegistration(new UserRegistrationRequest(email, Encryption.GenerateHash("secret123", AppUtils.PrivateKey)),
+                new RequestHandler<UserLoginResponse>(r => UserManager.UpdateUserProfileInfo(
+                    new UserProfileUpdateRequest(r.UserLoginDetails.Id, email, "Rui Favas", Gender.MALE, new DateTime(1985, 2, 3).Ticks, "Portugal", new[] { "pt" }, "912345678", "", 0),
+                    new RequestHandler<UserProfileUpdateResponse>(_ => { }, e => failure = e.Message)), e => failure = e.Message)));
+            Host.Looper.Pump();
+            Assert.Null(failure);
+
+            phone.Run("tap RelativeFindDoctor");
+            Assert.Equal("Ana Ferreira", phone.Text("txtname"));
+            phone.Run("press lvSearch 1 imgFav");
+            var screen = phone.Run("tap navigation_favourite");
+
+            Assert.StartsWith("screen FavouriteActivity", screen);
+            Assert.Contains("ListView expandableListView (1 items)", screen);
+            Assert.Equal("Ana Ferreira", phone.Text("txtTitle"));
+            Assert.Equal("General Practice", phone.Text("txtSpecialty"));
+            Assert.Contains("ImageView imgFavorite image @drawable/ic_star_on", screen);
+        }
+
+        [Fact]
+        public void Job27_NearbyHospitalsAndPharmaciesOnTheMapAroundTheDeviceAndATypedPlace()
+        {
+            TestServer.EnsureStarted();
+            var phone = new Phone();
+            phone.Start();
+            var screen = phone.Run("tap RelativeService");
+            Assert.StartsWith("screen FindSeviceActivity", screen);
+            Assert.Contains("\"Hospital de Santa Maria : Av. Prof. Egas Moniz, Lisboa, Portugal\" (38.7486, -9.1606) icon @mipmap/ic_hospital", screen);
+            Assert.Contains("\"Farmacia Estacio : Praca Dom Pedro IV 62, Lisboa, Portugal\" (38.7139, -9.1399) icon @mipmap/ic_store", screen);
+
+            phone.Run("pick lvExp 0");
+            phone.Run("pick lvExp 0 1");
+            Assert.DoesNotContain("ic_store", phone.Screen());
+
+            phone.Run("tap etSearch");
+            phone.Run("type et_search Cascais");
+            phone.Run("pick rcvListView 1");
+            screen = phone.Run("tap Button_Save");
+            Assert.Contains("MapView map camera (38.6979, -9.4215) zoom 10", screen);
+            Assert.Equal(new[] { "Hospital de Cascais" }, Regex.Matches(screen, "Marker - #\\d+ \"([^:]+) :").Select(m => m.Groups[1].Value).ToArray());
+        }
+    }
+}
