@@ -1,57 +1,251 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.Views;
+using Android.Widget;
+using Com.Stripe.Android;
 using HealthBooking.BL.Enum;
 using HealthBooking.BL.EntityManagers;
+using HealthBooking.BL.Models.Booking;
 using HealthBooking.BL.Models.Login;
 using HealthBooking.BL.Models.Profile;
+using HealthBooking.BL.Models.Users.Requests;
 using HealthBooking.DAL;
 using HealthBooking.DAL.Models;
+using HealthBooking.DAL.Brokerage;
+using HealthBooking.DAL.Models.Booking;
+using HealthBooking.DAL.Models.Payments;
 using HealthBooking.DAL.Models.Profile;
+using HealthBooking.DAL.Models.Users;
 using HealthBooking.Tests.Server;
 using HealthBooking.Utilities;
 using Stubs;
 using Stubs.Device;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace HealthBooking.Tests.App
 {
+    /// <summary>
+    /// Doctor profiles, booking, paying and cancelling (jobs 13-17, 19, 21, 22), with the phone at Lisbon's
+    /// centre. Each test uses its own doctor's slots: Ana's stay free (13, 14, refused card), Miguel's clinic
+    /// slots are booked by 16 and taken in the server's refusal, Sofia's by 17, 21 and 22.
+    /// </summary>
     [Collection("Phone")]
-    public class BookingTests
+    public class BookingTests : IDisposable
     {
-        readonly ITestOutputHelper output;
-        public BookingTests(ITestOutputHelper output) { this.output = output; }
+        readonly string oldLocation = Environment.GetEnvironmentVariable("HEALTHBOOKING_LOCATION");
+        public BookingTests() => Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", "38.7223,-9.1393");
+        public void Dispose() => Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", oldLocation);
+
+        /// <summary>A call of the shared layer on the phone's main thread, as the app makes it.</summary>
+        static T Call<T>(Action<RequestHandler<T>> call)
+        {
+            T result = default; string failure = null;
+            Host.Post(() => call(new RequestHandler<T>(r => result = r, e => failure = e.ErrorCode + " " + e.Message)));
+            Host.Looper.Pump();
+            Assert.Null(failure);
+            return result;
+        }
 
         /// <summary>
-        /// A phone at Home with a signed-in patient whose profile is complete: registered and updated
-        /// through the shared layer on the phone's main thread, so the user is kept in the phone's database.
+        /// A phone at Home with a signed-in patient whose profile is complete, registered and updated through
+        /// the shared layer so the user is kept in the phone's database.
         /// </summary>
-        static Phone SignedInPhone()
+        static (Phone phone, string userId) SignedIn()
         {
             TestServer.EnsureStarted();
             var phone = new Phone();
             phone.Start();
             var email = "booker-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
-            string failure = null;
-            Host.Post(() => LoginManager.UserRegistration(new UserRegistrationRequest(email, Encryption.GenerateHash("secret123", AppUtils.PrivateKey)),
-                new RequestHandler<UserLoginResponse>(r => UserManager.UpdateUserProfileInfo(
-                    new UserProfileUpdateRequest(r.UserLoginDetails.Id, email, "Paula Booker", Gender.FEMALE, new DateTime(1990, 5, 4).Ticks, "Portugal", new[] { "en" }, "912345678", "", 0),
-                    new RequestHandler<UserProfileUpdateResponse>(_ => { }, e => failure = e.Message)), e => failure = e.Message)));
-            Host.Looper.Pump();
-            Assert.Null(failure);
-            Assert.True(UserManager.Instance.ActiveUser.IsProfileComplete());
-            return phone;
+            var id = Call<UserLoginResponse>(h => LoginManager.UserRegistration(new UserRegistrationRequest(email, Encryption.GenerateHash("secret123", AppUtils.PrivateKey)), h)).UserLoginDetails.Id;
+            Call<UserProfileUpdateResponse>(h => UserManager.UpdateUserProfileInfo(
+                new UserProfileUpdateRequest(id, email, "Paula Booker", Gender.FEMALE, new DateTime(1990, 5, 4).Ticks, "Portugal", new[] { "en" }, "912345678", "", 0), h));
+            return (phone, id);
+        }
+
+        static IEnumerable<View> All(View v) => new[] { v }.Concat(v.ShownChildren.SelectMany(All));
+
+        /// <summary>The label of the first item of a list that shows this text.</summary>
+        static string Item(Phone phone, string list, string text) =>
+            phone.Find(list).ShownChildren.OfType<ListItem>().First(i => All(i.Item).OfType<TextView>().Any(t => t.Text == text)).Label;
+
+        /// <summary>Home → Find a doctor → the doctor's "See profile" in the results.</summary>
+        static string OpenProfile(Phone phone, string doctor)
+        {
+            phone.Run("tap RelativeFindDoctor");
+            return phone.Run("press lvSearch " + Item(phone, "lvSearch", doctor) + " btnBook");
+        }
+
+        /// <summary>The profile's "Book" on its first slot costing this much.</summary>
+        static string BookSlot(Phone phone, string cost) => phone.Run("press recy_data " + Item(phone, "recy_data", cost) + " btnBook");
+
+        /// <summary>Types a test card on the payment screen and confirms it.</summary>
+        static string PayByCard(Phone phone)
+        {
+            phone.Run("type et_card_number 4242424242424242");
+            phone.Run("type et_expiry_date 12/" + (DateTime.Now.Year % 100 + 2));
+            phone.Run("type et_cvc 123");
+            return phone.Run("tap confirm");
+        }
+
+        static List<HealthBooking.BL.Models.Users.Misc.Notification> Notifications(string userId) =>
+            Call<GetNotificationsResponse>(h => UserManager.GetNotifications(new GetNotificationsRequest(userId), h)).Notifications.ToList();
+
+        /// <summary>Another booking of the doctor's earliest free clinic slot, paid, through the shared layer.</summary>
+        static void BookFirstClinicSlot(string doctor, string userId)
+        {
+            var slot = Call<GetSlotsResponse>(h => BookingManager.GetAppointments(new GetSlotsRequest(doctor, DateTime.Now, 0), h)).Slots
+                .Where(s => s.Type == SlotType.CLINIC).OrderBy(s => s.DateStart).First();
+            Call<PurchaseResponse>(h => PaymentsManager.CreatePurchase(new PurchaseRequest("tok_test", slot.Cost, userId, slot.Id), h));
+            Call<BookingResponse>(h => BookingManager.BookAppointment(new BookingRequest(doctor, userId, "Paula Booker", slot.Id), h));
         }
 
         [Fact]
-        public void Explore()
+        public void Job13_ProfileShowsNextSlotsExperienceAndComments()
         {
-            Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", "38.7223,-9.1393");
-            var phone = SignedInPhone();
+            var (phone, _) = SignedIn();
+            var screen = OpenProfile(phone, "Ana Ferreira");
+            Assert.StartsWith("screen DoctorProfileActivity", screen);
+            Assert.Equal("Ana Ferreira", phone.Text("id_txt_name"));
+            Assert.Equal(5, All(phone.Find("recy_data")).Count(v => v.Id == Host.ResourceId("Id", "btnBook")));
+            Assert.Contains("TextView txtHospitalName \"Clinica do Chiado\"", screen);
+            Assert.Contains("TextView txtComment \"Listened carefully and explained everything.\"", screen);
+        }
+
+        [Fact]
+        public void Job14_SeeMoreListsAllOfTheDoctorsOpenSlots()
+        {
+            var (phone, _) = SignedIn();
+            OpenProfile(phone, "Ana Ferreira");
+            Assert.StartsWith("screen DoctorProfileDetailActivity", phone.Run("tap id_btn_seemore"));
+            Assert.Equal(6, All(phone.Find("recy_data")).Count(v => v.Id == Host.ResourceId("Id", "btnBook")));
+        }
+
+        [Fact]
+        public void Job15_FavouriteAddedOnTheProfileAndRemovedOnTheAppointment()
+        {
+            var (phone, _) = SignedIn();
+            OpenProfile(phone, "Miguel Santos");
+            Assert.Contains("image @drawable/ic_like_selected", phone.Run("tap id_img_fav"));
+            Assert.True(UserManager.Instance.IsDoctorFavorite("doc-miguel"));
+
+            Assert.Contains("ImageView imgFavourite image @drawable/star_filled", BookSlot(phone, "80"));
+            Assert.Contains("image @drawable/star_empty", phone.Run("tap imgFavourite"));
+            Assert.False(UserManager.Instance.IsDoctorFavorite("doc-miguel"));
+        }
+
+        [Fact]
+        public void Job16_BookAndPayAClinicAppointmentWithItsRouteOnTheMap()
+        {
+            var (phone, userId) = SignedIn();
+            Stripe.Pays = true;
+            OpenProfile(phone, "Miguel Santos");
+            var screen = BookSlot(phone, "80");
+            Assert.StartsWith("screen AppointmentActivity", screen);
+            Assert.Matches(@"Polyline - \d+ points from \(38\.7223, -9\.1393\) to \(38\.\d+, -9\.\d+\)", screen);
+
+            phone.Run("tap btnOk");
+            Assert.StartsWith("screen AppointmentConfirmationActivity", PayByCard(phone));
+            Assert.Equal("Visa ending in 4242", phone.Text("txtPayment"));
+            Assert.StartsWith("screen AppointmentCompleteActivity", phone.Run("tap btn_confirm"));
+            Assert.StartsWith("screen DashboardActivity", phone.Run("tap btnContinue"));
+            Assert.Equal("doc-miguel", Assert.Single(Notifications(userId)).DoctorId);
+        }
+
+        [Fact]
+        public void RefusedCardShowsTheStripeErrorAndBooksNothing()
+        {
+            var (phone, userId) = SignedIn();
+            OpenProfile(phone, "Ana Ferreira");
+            BookSlot(phone, "45");
+            phone.Run("tap btnOk");
+            Assert.Contains("+ TextView warningTxt \"Your card was declined.\"", PayByCard(phone));
+            Assert.Equal("PaymentActivity", phone.Top.GetType().Name);
+            Assert.Empty(Notifications(userId));
+        }
+
+        [Fact]
+        public void SlotTakenMeanwhileIsRefusedByTheServerOnThePaymentScreen()
+        {
+            var (phone, userId) = SignedIn();
+            Stripe.Pays = true;
+            OpenProfile(phone, "Miguel Santos");
+            BookSlot(phone, "80");
+            // Another patient, on another phone, books and pays the same slot meanwhile.
+            var other = System.Threading.Tasks.Task.Run(() => new LoginBroker().PerformUserRegistration(new UserRegistrationRequest("other-" + Guid.NewGuid().ToString("N") + "@example.com", "x"))).Result;
+            BookFirstClinicSlot("doc-miguel", other.UserLoginDetails.Id);
+            phone.Run("tap btnOk");
+            PayByCard(phone);
+            var screen = phone.Run("tap btn_confirm");
+            Assert.StartsWith("screen PaymentActivity", screen);
+            Assert.Equal("Invalid card", phone.Text("warningTxt"));
+            Assert.Empty(Notifications(userId));
+        }
+
+        [Fact]
+        public void Job17_BookAndPayAHomeVisitAtTheTypedAddress()
+        {
+            var (phone, userId) = SignedIn();
+            Stripe.Pays = true;
+            OpenProfile(phone, "Sofia Almeida");
+            Assert.StartsWith("screen HomeAppointmentActivity", BookSlot(phone, "85"));
+            Assert.StartsWith("screen AppointmentAddressActivity", phone.Run("tap btnConfirm"));
+            phone.Run("type edtAddress Rua Augusta 1, Lisboa");
+            Assert.StartsWith("screen PaymentActivity", phone.Run("tap btnConfirm"));
+            PayByCard(phone);
+            Assert.Equal("Rua Augusta 1, Lisboa", phone.Text("txtLocationAddress"));
+            phone.Run("tap btn_confirm");
+            Assert.StartsWith("screen DashboardActivity", phone.Run("tap btnContinue"));
+            var booked = Assert.Single(Notifications(userId));
+            Assert.Equal("Rua Augusta 1, Lisboa", booked.AppointmentLocation.Address);
+        }
+
+        [Fact]
+        public void Job19_BookAndPayAnImmediateHomeService()
+        {
+            var (phone, userId) = SignedIn();
+            Stripe.Pays = true;
+            phone.Run("tap RelativeDoctorAtHome");
+            Assert.StartsWith("screen ServiceAppointmentActivity", phone.Run("press lvSearch " + Item(phone, "lvSearch", "Doctor at home") + " btnBook"));
+            phone.Run("tap btn_confirm");
+            phone.Run("type edtAddress Rua Augusta 1, Lisboa");
+            phone.Run("tap btnConfirm");
+            PayByCard(phone);
+            Assert.StartsWith("screen AppointmentCompleteActivity", phone.Run("tap btn_confirm"));
+            phone.Run("tap btnContinue");
+            var booked = Assert.Single(Notifications(userId));
+            Assert.Equal("svc-gp-home", booked.DoctorId);
+        }
+
+        [Fact]
+        public void Job21_NotificationsListTheBookedAppointment()
+        {
+            var (phone, userId) = SignedIn();
+            BookFirstClinicSlot("doc-sofia", userId);
             phone.Run("tap RelativeFindDoctor");
-            phone.Run("screen");
-            foreach (var c in new[] { "press lvSearch 1 btnBook", "tap id_btn_seemore", "back", "tap btnBook" , "tap btnOk", "type et_card_number 4242424242424242", "type et_expiry_date 12/30", "type et_cvc 123", "tap confirm", "screen" })
-            { output.WriteLine("> " + c); output.WriteLine(phone.Run(c)); }
-            foreach (var v in new[] { "warningTxt", "progressBar" }) { var w = phone.Top.FindViewById(Host.ResourceId("Id", v)); output.WriteLine(v + " " + w?.Visibility + " " + (w as Android.Widget.TextView)?.Text); }
+            var screen = phone.Run("tap navigation_notification");
+            Assert.StartsWith("screen NotificationActivity", screen);
+            Assert.Contains("TextView txtname \"Sofia Almeida\"", screen);
+            screen = phone.Run("press notificationsRecyclerView 1 btnProfile");
+            Assert.StartsWith("screen AppointmentActivity", screen);
+            Assert.DoesNotContain("btnOk", screen);
+        }
+
+        [Fact]
+        public void Job22_CancellingABookedAppointmentFreesItsSlot()
+        {
+            var (phone, userId) = SignedIn();
+            BookFirstClinicSlot("doc-sofia", userId);
+            var booked = Notifications(userId).Single();
+            phone.Run("tap RelativeFindDoctor");
+            phone.Run("tap navigation_notification");
+            Assert.StartsWith("screen AppointmentCancelActivity", phone.Run("press notificationsRecyclerView 1 btnCancel"));
+            var screen = phone.Run("tap btnYes");
+            Assert.StartsWith("screen NotificationActivity", screen);
+            Assert.Contains("noResultsTxt", screen);
+            Assert.Empty(Notifications(userId));
+            Assert.Contains(Call<GetSlotsResponse>(h => BookingManager.GetAppointments(new GetSlotsRequest("doc-sofia", DateTime.Now, 0), h)).Slots,
+                s => s.DateStart == booked.AppointmentDate);
         }
     }
 }

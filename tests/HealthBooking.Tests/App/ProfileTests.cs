@@ -14,6 +14,7 @@ using HealthBooking.Tests.Server;
 using HealthBooking.Utilities;
 using Stubs;
 using Stubs.Device;
+using WindowsAzure.Messaging;
 using Xunit;
 
 namespace HealthBooking.Tests.App
@@ -88,6 +89,13 @@ namespace HealthBooking.Tests.App
             phone.Run("tap actionEdit");
             phone.Run("type nameEditText Rita Maria Sousa");
             phone.Run("type nifEditText 987654321");
+            phone.Run("tap countryEditText");
+            phone.Run("pick rcvListView 44");
+            phone.Run("tap Button_Save");
+            phone.Run("tap languagesEditText");
+            phone.Run("pick rcvItemsList 19");
+            phone.Run("tap buttonDone");
+            Assert.Equal("Spain", phone.Text("countryEditText"));
             phone.Run("tap imageUser");
             phone.Run("button positive");
             phone.Run("photo");
@@ -101,6 +109,8 @@ namespace HealthBooking.Tests.App
             Assert.Equal("Rita Maria Sousa", details.Name);
             Assert.Equal("987654321", details.NIF);
             Assert.Equal(Gender.FEMALE, details.Gender);
+            Assert.Equal("Spain", details.Country);
+            Assert.Equal(new[] { "fr" }, details.Languages);
             Assert.False(string.IsNullOrEmpty(details.Image));
         }
 
@@ -136,7 +146,7 @@ namespace HealthBooking.Tests.App
         }
 
         [Fact]
-        public void Job32_ChangePasswordOpensFromEditProfileAndGoesBack()
+        public void Job32_ChangePasswordAndMedicalHistoryOpenAndGoBack()
         {
             var phone = SignedIn(NewEmail());
             OpenProfile(phone);
@@ -145,6 +155,28 @@ namespace HealthBooking.Tests.App
             Assert.StartsWith("screen ChangepasswordActivity", phone.Run("tap changePasswordButton"));
             Assert.StartsWith("screen EditProfileActivity", phone.Run("tap id_btn_back"));
             Assert.StartsWith("screen ProfileActivity", phone.Run("tap closeButton"));
+            phone.Run("back");
+
+            phone.Run("tap RelativeFindDoctor");
+            var history = phone.Run("tap navigation_history");
+            Assert.StartsWith("screen HistoryActivity", history);
+            Assert.Contains("TextView titleText \"Medical history\"", history);
+            Assert.StartsWith("screen DashboardActivity", phone.Run("tap backButton"));
+        }
+
+        [Fact]
+        public void Job31_DashboardRegistersThePhoneForPushWithTheUsersId()
+        {
+            var phone = SignedIn(NewEmail());
+            var id = UserManager.Instance.ActiveUser.Id;
+
+            Assert.StartsWith("screen DashboardActivity", phone.Run("tap RelativeFindDoctor"));
+
+            // The hub registration runs off the main thread.
+            for (int i = 0; i < 50 && NotificationHub.Registrations.Count == 0; i++) System.Threading.Thread.Sleep(100);
+            var registration = Assert.Single(NotificationHub.Registrations);
+            Assert.Equal(new[] { id }, registration.Tags);
+            Assert.False(string.IsNullOrEmpty(registration.Token));
         }
     }
 }

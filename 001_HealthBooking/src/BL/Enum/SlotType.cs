@@ -23,11 +23,11 @@ namespace HealthBooking.BL.Enum
 		MEDIC = CLINIC,
 		Clinic = CLINIC,
 		Consult = CLINIC,
-		Care = CLINIC,
 		DOCTOR_AT_HOME = SERVICE,
 		DoctorAtHome = SERVICE,
 		HOMECARE = SERVICE,
 		Service = SERVICE,
+		Care = SERVICE,
 		ImediateService = SERVICE
 	}
 }

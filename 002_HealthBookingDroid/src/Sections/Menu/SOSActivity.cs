@@ -154,10 +154,9 @@ namespace HealthBooking.Droid.Sections.Menu
 
                         if (!string.IsNullOrEmpty(countryName))
                         {
-                            // The lookup key is always "Portugal", whatever country was found;
-                            // countryName is used only for the button label. A missing entry sets
-                            // code to "", which turns the call button into a no-op.
-                            var emergencyNumber = FileAccessUtils.GetEmergencyCodeFromJson(this.Assets, "EmergencyNumbers.json", "Portugal");
+                            // A missing entry sets code to "", which turns the call button into a
+                            // no-op.
+                            var emergencyNumber = FileAccessUtils.GetEmergencyCodeFromJson(this.Assets, "EmergencyNumbers.json", countryName);
                             code = emergencyNumber != null ? emergencyNumber.dial_code : "";
                             sendButton.Text = countryName + " - " + code;
                         }

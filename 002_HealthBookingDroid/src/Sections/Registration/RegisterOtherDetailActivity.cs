@@ -282,9 +282,7 @@ namespace HealthBooking.Droid.Sections.Registration
                 // Disabled while the request runs so repeated taps don't send duplicate updates;
                 // both callbacks enable it again.
                 nextButton.Enabled = false;
-                // The tax number field is validated but never passed here; the request takes
-                // user.NIF, which this method does not set.
-                UserProfileUpdateRequest request = new UserProfileUpdateRequest(user.Id, user.Email, user.Name, user.Gender, user.Birthday, user.Country, languages, user.Phonenumber, user.NIF, 0);
+                UserProfileUpdateRequest request = new UserProfileUpdateRequest(user.Id, user.Email, user.Name, user.Gender, user.Birthday, user.Country, languages, user.Phonenumber, editText_NIF.Text, 0);
                 RequestHandler<UserProfileUpdateResponse> requestHandler = new RequestHandler<UserProfileUpdateResponse>(OnUserProfileUpdateSuccess, OnUserProfileUpdateError);
                 UserManager.UpdateUserProfileInfo(request, requestHandler);
             }
