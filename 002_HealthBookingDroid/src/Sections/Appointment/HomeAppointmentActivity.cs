@@ -543,7 +543,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             string output = "json";
 
             // Building the url to the web service
-            string url = "https://maps.googleapis.com/maps/api/directions/" + output + "?" + parameters;
+            string url = AppUtils.WebAddress("https://maps.googleapis.com/maps/api/directions/") + output + "?" + parameters;
 
             return url;
         }

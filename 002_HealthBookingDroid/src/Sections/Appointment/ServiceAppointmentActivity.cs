@@ -444,7 +444,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             string key = "key=" + AppUtils.iOSGooglePlacesApiAutoCompleteKey;
             string parameters = str_origin + "&" + str_dest + "&" + mode + "&" + key;
             string output = "json";
-            string url = "https://maps.googleapis.com/maps/api/directions/" + output + "?" + parameters;
+            string url = AppUtils.WebAddress("https://maps.googleapis.com/maps/api/directions/") + output + "?" + parameters;
 
             return url;
         }
