@@ -22,6 +22,7 @@ using HealthBooking.Utilities;
 using Stubs;
 using Stubs.Device;
 using Xunit;
+using static HealthBooking.Tests.App.Patients;
 
 namespace HealthBooking.Tests.App
 {
@@ -36,32 +37,6 @@ namespace HealthBooking.Tests.App
         readonly string oldLocation = Environment.GetEnvironmentVariable("HEALTHBOOKING_LOCATION");
         public BookingTests() => Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", "38.7223,-9.1393");
         public void Dispose() => Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", oldLocation);
-
-        /// <summary>A call of the shared layer on the phone's main thread, as the app makes it.</summary>
-        static T Call<T>(Action<RequestHandler<T>> call)
-        {
-            T result = default; string failure = null;
-            Host.Post(() => call(new RequestHandler<T>(r => result = r, e => failure = e.ErrorCode + " " + e.Message)));
-            Host.Looper.Pump();
-            Assert.Null(failure);
-            return result;
-        }
-
-        /// <summary>
-        /// A phone at Home with a signed-in patient whose profile is complete, registered and updated through
-        /// the shared layer so the user is kept in the phone's database.
-        /// </summary>
-        static (Phone phone, string userId) SignedIn()
-        {
-            TestServer.EnsureStarted();
-            var phone = new Phone();
-            phone.Start();
-            var email = "booker-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
-            var id = Call<UserLoginResponse>(h => LoginManager.UserRegistration(new UserRegistrationRequest(email, Encryption.GenerateHash("secret123", AppUtils.PrivateKey)), h)).UserLoginDetails.Id;
-            Call<UserProfileUpdateResponse>(h => UserManager.UpdateUserProfileInfo(
-                new UserProfileUpdateRequest(id, email, "Paula Booker", Gender.FEMALE, new DateTime(1990, 5, 4).Ticks, "Portugal", new[] { "en" }, "912345678", "", 0), h));
-            return (phone, id);
-        }
 
         static IEnumerable<View> All(View v) => new[] { v }.Concat(v.ShownChildren.SelectMany(All));
 

@@ -16,6 +16,7 @@ using Stubs;
 using Stubs.Device;
 using WindowsAzure.Messaging;
 using Xunit;
+using static HealthBooking.Tests.App.Patients;
 
 namespace HealthBooking.Tests.App
 {
@@ -23,34 +24,6 @@ namespace HealthBooking.Tests.App
     [Collection("Phone")]
     public class ProfileTests
     {
-        // As the sign-in screen sends it: hashed with the app's key.
-        static readonly string Password = Encryption.GenerateHash("Secret123", AppUtils.PrivateKey);
-
-        static T Call<T>(Action<RequestHandler<T>> call)
-        {
-            var done = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-            call(new RequestHandler<T>(r => done.TrySetResult(r), e => done.TrySetException(new Exception(e.ErrorCode + " " + e.Message))));
-            return done.Task.Wait(TimeSpan.FromSeconds(20)) ? done.Task.Result : throw new TimeoutException();
-        }
-
-        /// <summary>
-        /// Signs a new patient up on the server as the sign-in and registration screens do (through the shared
-        /// layer, so the phone's database keeps the user): a complete profile, and a photo if asked.
-        /// </summary>
-        static Phone SignedIn(string email, bool photo = false)
-        {
-            TestServer.EnsureStarted();
-            var phone = new Phone();
-            phone.Start();
-            Call<UserLoginResponse>(h => LoginManager.UserRegistration(new UserRegistrationRequest(email, Password), h));
-            var user = UserManager.Instance.ActiveUser;
-            Call<UserProfileUpdateResponse>(h => UserManager.UpdateUserProfileInfo(new UserProfileUpdateRequest(user.Id, email, "Rita Sousa",
-                Gender.FEMALE, new DateTime(1990, 5, 1).Ticks, "Portugal", new[] { "pt", "en" }, "912345678", "123456789", 0), h));
-            if (photo) UserManager.UpdateProfilePhoto(Host.BlankPhoto, new ImageUtils(), null).Wait();
-            return phone;
-        }
-
-        static string NewEmail() => "rita." + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.org";
 
         static string OpenProfile(Phone phone)
         {
@@ -84,7 +57,7 @@ namespace HealthBooking.Tests.App
         public void Job24_EditedProfileAndPhotoAreSentKeptAndShown()
         {
             var email = NewEmail();
-            var phone = SignedIn(email);
+            var (phone, _) = SignedIn(email);
             OpenProfile(phone);
             phone.Run("tap actionEdit");
             phone.Run("type nameEditText Rita Maria Sousa");
@@ -118,7 +91,7 @@ namespace HealthBooking.Tests.App
         public void EditingWithABadPhoneNumberShowsItsErrorAndSendsNothing()
         {
             var email = NewEmail();
-            var phone = SignedIn(email);
+            var (phone, _) = SignedIn(email);
             OpenProfile(phone);
             phone.Run("tap actionEdit");
             phone.Run("type nameEditText Other Name");
@@ -136,7 +109,7 @@ namespace HealthBooking.Tests.App
         [Fact]
         public void Job25_LogoutForgetsTheUserAndPhotoAndReturnsHome()
         {
-            var phone = SignedIn(NewEmail(), photo: true);
+            var (phone, _) = SignedIn(NewEmail(), photo: true);
             OpenProfile(phone);
 
             Assert.StartsWith("screen HomeActivity", phone.Run("tap logoutButton"));
@@ -148,7 +121,7 @@ namespace HealthBooking.Tests.App
         [Fact]
         public void Job32_ChangePasswordAndMedicalHistoryOpenAndGoBack()
         {
-            var phone = SignedIn(NewEmail());
+            var (phone, _) = SignedIn(NewEmail());
             OpenProfile(phone);
             phone.Run("tap actionEdit");
 
@@ -167,7 +140,7 @@ namespace HealthBooking.Tests.App
         [Fact]
         public void Job31_DashboardRegistersThePhoneForPushWithTheUsersId()
         {
-            var phone = SignedIn(NewEmail());
+            var (phone, _) = SignedIn(NewEmail());
             var id = UserManager.Instance.ActiveUser.Id;
 
             Assert.StartsWith("screen DashboardActivity", phone.Run("tap RelativeFindDoctor"));

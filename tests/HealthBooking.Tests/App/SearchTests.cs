@@ -145,17 +145,7 @@ namespace HealthBooking.Tests.App
         [Fact]
         public void Job20_MyFavouriteDoctorsWithTheirNextSlot()
         {
-            TestServer.EnsureStarted();
-            var phone = new Phone();
-            phone.Start();
-            var email = "fav-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
-            string failure = null;
-            Host.Post(() => LoginManager.UserRegistration(new UserRegistrationRequest(email, Encryption.GenerateHash("secret123", AppUtils.PrivateKey)),
-                new RequestHandler<UserLoginResponse>(r => UserManager.UpdateUserProfileInfo(
-                    new UserProfileUpdateRequest(r.UserLoginDetails.Id, email, "Rui Favas", Gender.MALE, new DateTime(1985, 2, 3).Ticks, "Portugal", new[] { "pt" }, "912345678", "", 0),
-                    new RequestHandler<UserProfileUpdateResponse>(_ => { }, e => failure = e.Message)), e => failure = e.Message)));
-            Host.Looper.Pump();
-            Assert.Null(failure);
+            var (phone, _) = Patients.SignedIn();
 
             phone.Run("tap RelativeFindDoctor");
             Assert.Equal("Ana Ferreira", phone.Text("txtname"));
