@@ -1,5 +1,4 @@
 using System;
-using Android.Views;
 using HealthBooking.Tests.Server;
 using Stubs.Device;
 using Xunit;

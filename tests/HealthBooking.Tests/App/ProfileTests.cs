@@ -1,16 +1,12 @@
-using System;
 using System.Threading.Tasks;
 using HealthBooking.BL;
 using HealthBooking.BL.Enum;
 using HealthBooking.BL.EntityManagers;
 using HealthBooking.BL.Models.Login;
-using HealthBooking.BL.Models.Profile;
 using HealthBooking.BL.Models.Users;
 using HealthBooking.DAL;
 using HealthBooking.DAL.Models;
-using HealthBooking.DAL.Models.Profile;
 using HealthBooking.Droid.Support.Utils;
-using HealthBooking.Tests.Server;
 using HealthBooking.Utilities;
 using Stubs;
 using Stubs.Device;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using HealthBooking.BL.Enum;
 using HealthBooking.BL.EntityManagers;
 using HealthBooking.BL.Models.Login;
 using HealthBooking.DAL;
@@ -10,7 +9,6 @@ using HealthBooking.DAL.Models;
 using HealthBooking.DAL.Models.Profile;
 using HealthBooking.Tests.Server;
 using HealthBooking.Utilities;
-using Stubs;
 using Stubs.Device;
 using Xunit;
 
