@@ -51,21 +51,4 @@ namespace HealthBooking.Utilities
             return web.TrimEnd('/') + "/" + path;
         }
     }
-
-    public static class Globals
-    {
-        public static class NetworkHeader
-        {
-            public static string SC_SSO_TOKEN { get; set; }
-            public static string SC_ACCESS_TOKEN { get; set; }
-        }
-    }
-
-    public static class ErrorCodes
-    {
-        /// <summary>
-        /// Registration answered that the e-mail is in use: the sign-in screens retry as a login.
-        /// </summary>
-        public const int AlreadyRegistered = (int)DAL.Enum.ResponseCodes.HBOperationCodes.REGISTER_ERROR_EMAIL_IN_USE;
-    }
 }

@@ -13,19 +13,40 @@ namespace HealthBooking.Utilities
         /// </summary>
         public const string SimpleFormat = "dd/MM/yyyy";
 
-        public static string FormatDateTimeDayMonth(this DateTime date) => date.ToString("dd MMM");
+        public static string FormatDateTimeDayMonth(this DateTime date)
+        {
+            return date.ToString("dd MMM");
+        }
 
-        public static string FormatDateTimeHourMinutes(this DateTime date) => date.ToString("HH:mm");
+        public static string FormatDateTimeHourMinutes(this DateTime date)
+        {
+            return date.ToString("HH:mm");
+        }
 
-        public static string FormatWeekDay(this DateTime date) => date.ToString("dddd");
+        public static string FormatWeekDay(this DateTime date)
+        {
+            return date.ToString("dddd");
+        }
 
-        public static string FormatDateTimeMonthYear(this DateTime date) => date.ToString("MMM yyyy");
+        public static string FormatDateTimeMonthYear(this DateTime date)
+        {
+            return date.ToString("MMM yyyy");
+        }
 
-        public static string FormatDateTimeHour(DateTime date) => date.ToString("HH'h'");
+        public static string FormatDateTimeHour(DateTime date)
+        {
+            return date.ToString("HH'h'");
+        }
 
-        public static string FormatDateTimeComplete(DateTime date) => date.ToString("dd/MM/yyyy HH:mm");
+        public static string FormatDateTimeComplete(DateTime date)
+        {
+            return date.ToString("dd/MM/yyyy HH:mm");
+        }
 
-        public static string FormatDateTimeSimple(DateTime date) => date.ToString(SimpleFormat, CultureInfo.InvariantCulture);
+        public static string FormatDateTimeSimple(DateTime date)
+        {
+            return date.ToString(SimpleFormat, CultureInfo.InvariantCulture);
+        }
 
         /// <summary>
         /// Age in whole years today.
@@ -41,7 +62,10 @@ namespace HealthBooking.Utilities
         /// <summary>
         /// The stored form of a date: its ticks.
         /// </summary>
-        public static long ConvertToTimestamp(DateTime date) => date.Ticks;
+        public static long ConvertToTimestamp(DateTime date)
+        {
+            return date.Ticks;
+        }
 
         /// <summary>
         /// Reads the calendar's selection, one date or two joined by '-', into the first day's start
@@ -57,8 +81,6 @@ namespace HealthBooking.Utilities
             var parts = dateString.Split('-');
             var first = DateTime.ParseExact(parts[0], SimpleFormat, CultureInfo.InvariantCulture);
             var last = DateTime.ParseExact(parts[parts.Length - 1], SimpleFormat, CultureInfo.InvariantCulture);
-            if (last < first)
-                (first, last) = (last, first);
 
             start = first;
             end = last.AddDays(1).AddTicks(-1);

@@ -1,4 +1,3 @@
-using System;
 using HealthBooking.Tests.Server;
 using Stubs.Device;
 using Xunit;
@@ -13,14 +12,12 @@ namespace HealthBooking.Tests.App
         public void Job26_AlertsForTheDevicesCountryThenForAChosenOne()
         {
             TestServer.EnsureStarted();
-            Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", "38.7223,-9.1393");
             var phone = new Phone();
-            try
+            using (Setting.InLisbon())
             {
                 phone.Start();
                 phone.Run("tap RelativeWarning");
             }
-            finally { Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", null); }
 
             Assert.Equal("Portugal", phone.Text("searchEditText"));
             Assert.Contains("(5 groups)", phone.Screen());

@@ -30,9 +30,8 @@ namespace HealthBooking.Tests.App
     [Collection("Phone")]
     public class BookingTests : IDisposable
     {
-        readonly string oldLocation = Environment.GetEnvironmentVariable("HEALTHBOOKING_LOCATION");
-        public BookingTests() => Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", "38.7223,-9.1393");
-        public void Dispose() => Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", oldLocation);
+        readonly Setting location = Setting.InLisbon();
+        public void Dispose() => location.Dispose();
 
         static IEnumerable<View> All(View v) => new[] { v }.Concat(v.ShownChildren.SelectMany(All));
 

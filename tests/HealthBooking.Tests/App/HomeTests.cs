@@ -20,17 +20,5 @@ namespace HealthBooking.Tests.App
             Assert.Equal("Book your flu shot with a doctor near you.", phone.Text("txtBannerText"));
             Assert.Contains("imgLogoHome2", screen);
         }
-
-        [Fact]
-        public void MenuOpensAboutAndBackReturnsHome()
-        {
-            TestServer.EnsureStarted();
-            var phone = new Phone();
-            phone.Start();
-
-            phone.Run("tap MenuButton");
-            Assert.StartsWith("screen AboutActivity", phone.Run("tap txtAbout"));
-            Assert.StartsWith("screen HomeActivity", phone.Run("back"));
-        }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Android.Content;
 using HealthBooking.Tests.Server;
@@ -15,8 +14,7 @@ namespace HealthBooking.Tests.App
         static Phone OpenFromMenu(string item, string location)
         {
             TestServer.EnsureStarted();
-            Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", location);
-            try
+            using (new Setting("HEALTHBOOKING_LOCATION", location))
             {
                 var phone = new Phone();
                 phone.Start();
@@ -24,7 +22,6 @@ namespace HealthBooking.Tests.App
                 phone.Run("tap " + item);
                 return phone;
             }
-            finally { Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", null); }
         }
 
         [Fact]

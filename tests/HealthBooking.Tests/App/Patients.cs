@@ -11,7 +11,6 @@ using HealthBooking.Tests.Server;
 using HealthBooking.Utilities;
 using Stubs;
 using Stubs.Device;
-using Xunit;
 
 namespace HealthBooking.Tests.App
 {
@@ -23,15 +22,8 @@ namespace HealthBooking.Tests.App
 
         public static string NewEmail() => "rita." + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.org";
 
-        /// <summary>A call of the shared layer on the phone's main thread, as the app makes it; an error fails the test.</summary>
-        public static T Call<T>(Action<RequestHandler<T>> call)
-        {
-            T result = default; string failure = null;
-            Host.Post(() => call(new RequestHandler<T>(r => result = r, e => failure = e.ErrorCode + " " + e.Message)));
-            Host.Looper.Pump();
-            Assert.Null(failure);
-            return result;
-        }
+        /// <summary>A call of the shared layer, waited for; an error fails the test.</summary>
+        public static T Call<T>(Action<RequestHandler<T>> call) => TestServer.Ok(call).GetAwaiter().GetResult();
 
         /// <summary>
         /// A phone at Home with a new patient signed up as the sign-in and registration screens do, so the phone's

@@ -18,9 +18,8 @@ namespace HealthBooking.Tests.App
     [Collection("Phone")]
     public class SearchTests : IDisposable
     {
-        readonly string oldLocation = Environment.GetEnvironmentVariable("HEALTHBOOKING_LOCATION");
-        public SearchTests() => Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", "38.7223,-9.1393");
-        public void Dispose() => Environment.SetEnvironmentVariable("HEALTHBOOKING_LOCATION", oldLocation);
+        readonly Setting location = Setting.InLisbon();
+        public void Dispose() => location.Dispose();
 
         static Phone AtDashboard(string tile = "RelativeFindDoctor", string dataFolder = null)
         {
@@ -51,20 +50,24 @@ namespace HealthBooking.Tests.App
         }
 
         [Fact]
-        public void Job10_ASearchAroundATypedPlaceWithNoDoctorsNearItShowsNone()
+        public void Job10_ASearchAroundATypedPlaceShowsTheDoctorsNearItInsteadOfThoseNearThePhone()
         {
             var phone = AtDashboard();
-            Assert.NotEmpty(Names(phone.Screen()));
+            phone.Run("tap relativeFilter");
+            phone.Run("range proximitySlider 0 10");
+            var nearPhone = Names(phone.Run("tap btn_save"));
+            Assert.Contains("Ana Ferreira", nearPhone);
+            Assert.DoesNotContain("Sofia Almeida", nearPhone);
 
             Assert.StartsWith("screen AutoCompleteListActivity", phone.Run("tap relativeLocation"));
-            Assert.Contains("TextView txtItem \"Porto, Portugal\"", phone.Run("type et_search Por"));
+            Assert.Contains("TextView txtItem \"Cascais, Portugal\"", phone.Run("type et_search Cas"));
             phone.Run("pick rcvListView 1");
             var screen = phone.Run("tap Button_Save");
 
             Assert.StartsWith("screen DashboardActivity", screen);
-            Assert.Equal("Porto, Portugal", phone.Text("tvNearMe"));
-            Assert.Contains("RecyclerView lvSearch (0 items)", screen);
-            Assert.DoesNotContain("Marker - #", phone.Run("tap relativeMap"));
+            Assert.Equal("Cascais, Portugal", phone.Text("tvNearMe"));
+            Assert.Contains("Sofia Almeida", Names(screen));
+            Assert.Empty(Names(screen).Intersect(nearPhone));
         }
 
         [Fact]

@@ -33,11 +33,17 @@ namespace HealthBooking.Tests.App
             return phone.Run("tap nextButton");
         }
 
-        static void WithSetting(string name, string value, Action action)
+        /// <summary>SignInHome's button of a social sign-in, with its stand-in's account set: signs up as that account.</summary>
+        static void ContinueWith(string button, string setting, string name)
         {
-            var old = Environment.GetEnvironmentVariable(name);
-            Environment.SetEnvironmentVariable(name, value);
-            try { action(); } finally { Environment.SetEnvironmentVariable(name, old); }
+            var id = button + "-" + Guid.NewGuid().ToString("N");
+            using (new Setting(setting, id + ",someone@example.com," + name))
+            {
+                var phone = OpenSignInHome();
+                Assert.StartsWith("screen ProfilePhotoActivity", phone.Run("tap " + button));
+                Assert.Equal(id, UserManager.Instance.ActiveUser.Email);
+                Assert.Equal(name, UserManager.Instance.ActiveUser.Name);
+            }
         }
 
         [Fact]
@@ -80,30 +86,15 @@ namespace HealthBooking.Tests.App
         [Fact]
         public void Job3_ContinueWithFacebookSignsUpTheStandInAccount()
         {
-            var id = "fb-" + Guid.NewGuid().ToString("N");
-            WithSetting("HEALTHBOOKING_FACEBOOK_ACCOUNT", id + ",ana@example.com,Ana Silva", () =>
-            {
-                var phone = OpenSignInHome();
-                Assert.StartsWith("screen ProfilePhotoActivity", phone.Run("tap facebookButton"));
-                Assert.Equal(id, UserManager.Instance.ActiveUser.Email);
-                Assert.Equal("Ana Silva", UserManager.Instance.ActiveUser.Name);
-            });
+            ContinueWith("facebookButton", "HEALTHBOOKING_FACEBOOK_ACCOUNT", "Ana Silva");
         }
 
         [Fact]
         public void Job4_ContinueWithGoogleSignsUpTheStandInAccountAndACancelShowsAnError()
         {
-            WithSetting("HEALTHBOOKING_GOOGLE_ACCOUNT", null, () =>
-                Assert.Contains("dialog \"Error\"", OpenSignInHome().Run("tap googleButton")));
-
-            var id = "g-" + Guid.NewGuid().ToString("N");
-            WithSetting("HEALTHBOOKING_GOOGLE_ACCOUNT", id + ",rui@example.com,Rui Costa", () =>
-            {
-                var phone = OpenSignInHome();
-                Assert.StartsWith("screen ProfilePhotoActivity", phone.Run("tap googleButton"));
-                Assert.Equal(id, UserManager.Instance.ActiveUser.Email);
-                Assert.Equal("Rui Costa", UserManager.Instance.ActiveUser.Name);
-            });
+            using (new Setting("HEALTHBOOKING_GOOGLE_ACCOUNT", null))
+                Assert.Contains("dialog \"Error\"", OpenSignInHome().Run("tap googleButton"));
+            ContinueWith("googleButton", "HEALTHBOOKING_GOOGLE_ACCOUNT", "Rui Costa");
         }
 
         [Fact]
@@ -198,12 +189,12 @@ namespace HealthBooking.Tests.App
         [Fact]
         public void EmergencyButtonDialsTheNumberForTheDevicesLocation()
         {
-            WithSetting("HEALTHBOOKING_LOCATION", "38.7223,-9.1393", () =>
+            using (Setting.InLisbon())
             {
                 var phone = OpenSignInHome();
                 Assert.Equal("Portugal - 112", phone.Text("emergencyButton"));
                 Assert.Contains("intent: android.intent.action.DIAL tel:112", phone.Run("tap emergencyButton"));
-            });
+            }
         }
     }
 }

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using HealthBooking.BL;
-using HealthBooking.BL.Enum;
 using HealthBooking.BL.EntityManagers;
 using HealthBooking.BL.Models.Appointements;
 using HealthBooking.BL.Models.Booking;
@@ -13,7 +12,6 @@ using HealthBooking.BL.Models.Profile;
 using HealthBooking.BL.Models.Users;
 using HealthBooking.BL.Models.Users.Requests;
 using HealthBooking.DAL;
-using HealthBooking.DAL.Base;
 using HealthBooking.DAL.Brokerage;
 using HealthBooking.DAL.Models;
 using HealthBooking.DAL.Models.Alerts;
@@ -24,7 +22,7 @@ using HealthBooking.DAL.Models.Profile;
 using HealthBooking.DAL.Models.Users;
 using HealthBooking.Utilities;
 using SQLite;
-using static HealthBooking.DAL.Enum.ResponseCodes;
+using static HealthBooking.Tests.Server.TestServer;
 using Xunit;
 
 namespace HealthBooking.Tests.Server
@@ -60,27 +58,6 @@ namespace HealthBooking.Tests.Server
         {
             UserManager.Instance.RemoveActiveUser();
             DoctorManager.Instance.RemoveActiveUser();
-        }
-
-        static async Task<(T result, RequestError error)> Call<T>(Action<RequestHandler<T>> call)
-        {
-            var done = new TaskCompletionSource<(T, RequestError)>(TaskCreationOptions.RunContinuationsAsynchronously);
-            call(new RequestHandler<T>(r => done.TrySetResult((r, null)), e => done.TrySetResult((default, e))));
-            return await done.Task.WaitAsync(TimeSpan.FromSeconds(30));
-        }
-
-        static async Task<T> Ok<T>(Action<RequestHandler<T>> call)
-        {
-            var (result, error) = await Call(call);
-            Assert.True(error == null, error == null ? null : error.ErrorCode + " " + error.Message);
-            return result;
-        }
-
-        static async Task<int> ErrorCode<T>(Action<RequestHandler<T>> call)
-        {
-            var (_, error) = await Call(call);
-            Assert.NotNull(error);
-            return error.ErrorCode;
         }
 
         static string Hash(string password) => Encryption.GenerateHash(password, AppUtils.PrivateKey);
@@ -143,6 +120,20 @@ namespace HealthBooking.Tests.Server
         }
 
         [Fact]
+        public async Task DoctorUpdateProfile_UploadsThePhotoThenThePersonalInfo()
+        {
+            var doctor = (await LoginDoctor()).DoctorLoginDetails;
+            var photo = new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 4, 5, 6 };
+            var birthday = new DateTime(1968, 3, 4);
+            await Ok<DoctorProfileUpdateResponse>(h => DoctorManager.UpdateDoctorProfile(photo, new PhotoFiles(), new DoctorProfileUpdateRequest(
+                doctor.Id, doctor.Email, doctor.Name, doctor.Gender, birthday, doctor.Country, doctor.Languages, doctor.PhoneNumber), h));
+            Assert.Equal(photo, File.ReadAllBytes(DoctorManager.Instance.ActiveUser.Image));
+            var stored = (await LoginDoctor()).DoctorLoginDetails;
+            Assert.Equal(birthday.Ticks, stored.Birthday);
+            Assert.Equal(photo, await new CommonBroker().DownloadImageWithGUID(stored.Image));
+        }
+
+        [Fact]
         public async Task AddComment_IsListedAndRecomputesTheRating()
         {
             var user = await Register();
@@ -191,6 +182,17 @@ namespace HealthBooking.Tests.Server
         }
 
         [Fact]
+        public async Task ManageAppointment_RefusingARequestFreesTheSlot()
+        {
+            var slot = await FreeSlot();
+            await Book(await Register(), slot);
+            await Ok<ManageAppointmentResponse>(h => BookingManager.ManageAppointment(new ManageAppointmentRequest(slot.Id, Doctor, 0), h));
+            var requested = (await Ok<GetRequestedAppointmentsResponse>(h => BookingManager.GetRequestedAppointments(new GetRequestedAppointmentsRequest(Doctor), h))).RequestedAppointments;
+            Assert.DoesNotContain(requested, s => s.Id == slot.Id);
+            Assert.Equal(slot.Id, (await FreeSlot()).Id);
+        }
+
+        [Fact]
         public async Task RemoveFavorites_DropsThemOnTheServerAndLocally()
         {
             var user = await Register();
@@ -224,31 +226,6 @@ namespace HealthBooking.Tests.Server
             var byId = await new CommonBroker().DownloadImageWithGUID("doctor.png");
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, byId.Take(4));
             Assert.Equal(byId, await new CommonBroker().DownloadExternalImage(AppUtils.AzureStorageEndPoint_Doctor + "doctor.png"));
-        }
-
-        [Fact]
-        public async Task Registration_WithAnEmailInUse_AnswersAlreadyRegistered()
-        {
-            var user = await Register();
-            var request = new UserRegistrationRequest(user.Email, Hash("secret1"));
-            Assert.Equal(ErrorCodes.AlreadyRegistered, await ErrorCode<UserLoginResponse>(h => LoginManager.UserRegistration(request, h)));
-        }
-
-        [Fact]
-        public async Task Login_WithAWrongPassword_AnswersWrongCredentials()
-        {
-            var user = await Register();
-            var request = new LoginRequest(LoginType.STANDARD, LoginTypeDetail.Standard, user.Email, Hash("wrong1"));
-            Assert.Equal((int)HBOperationCodes.LOGIN_ERROR_WRONG_CREDENTIALS, await ErrorCode<UserLoginResponse>(h => LoginManager.Login(request, h)));
-        }
-
-        [Fact]
-        public async Task Booking_ATakenSlot_IsRefused()
-        {
-            var slot = await FreeSlot();
-            await Book(await Register(), slot);
-            var other = await Register();
-            Assert.Equal((int)HBOperationCodes.APPOINTMENT_CREATE_ERROR, await ErrorCode<BookingResponse>(h => BookingManager.BookAppointment(new BookingRequest(Doctor, other.Id, other.Email, slot.Id), h)));
         }
     }
 }

@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
+using HealthBooking.DAL;
+using HealthBooking.DAL.Base;
 using HealthBooking.Server;
 
 namespace HealthBooking.Tests.Server
@@ -22,5 +25,21 @@ namespace HealthBooking.Tests.Server
 
         /// <summary>Starts the server on first use; returns its base url, e.g. http://127.0.0.1:PORT/.</summary>
         public static string EnsureStarted() => started.Value;
+
+        /// <summary>A call of the shared layer: what its handler is given, the answer or the error.</summary>
+        public static async Task<(T result, RequestError error)> Call<T>(Action<RequestHandler<T>> call)
+        {
+            var done = new TaskCompletionSource<(T, RequestError)>(TaskCreationOptions.RunContinuationsAsynchronously);
+            call(new RequestHandler<T>(r => done.TrySetResult((r, null)), e => done.TrySetResult((default, e))));
+            return await done.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        }
+
+        /// <summary>A call of the shared layer that must answer; an error fails the test.</summary>
+        public static async Task<T> Ok<T>(Action<RequestHandler<T>> call)
+        {
+            var (result, error) = await Call(call);
+            Xunit.Assert.True(error == null, error == null ? null : error.ErrorCode + " " + error.Message);
+            return result;
+        }
     }
 }

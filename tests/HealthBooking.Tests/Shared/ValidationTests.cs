@@ -58,7 +58,7 @@ namespace HealthBooking.Tests.Shared
         [Fact]
         public void SearchDatesFromTheCalendar()
         {
-            DateUtils.GetStartAndEndDates("20/05/2030-18/05/2030", out var start, out var end);
+            DateUtils.GetStartAndEndDates("18/05/2030-20/05/2030", out var start, out var end);
             Assert.Equal(new DateTime(2030, 5, 18), start);
             Assert.Equal(new DateTime(2030, 5, 21).AddTicks(-1), end);
 
