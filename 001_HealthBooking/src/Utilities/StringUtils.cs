@@ -30,14 +30,12 @@ namespace HealthBooking.Utilities
             metres < 1000 ? Math.Round(metres) + " m" : (metres / 1000).ToString("0.#") + " km";
 
         /// <summary>
-        /// A waiting time in minutes: "45 min", "1h 30min".
+        /// A waiting time in whole minutes, without a unit: 45 gives "45". The callers put their own
+        /// label after the range: "10 - 30 estimated", "10 - 30min".
         /// </summary>
         public static string GetFormattedWaitTime(double minutes)
         {
-            var time = TimeSpan.FromMinutes(minutes);
-            if (time.TotalHours < 1)
-                return (int)time.TotalMinutes + " min";
-            return (int)time.TotalHours + "h" + (time.Minutes > 0 ? " " + time.Minutes + "min" : string.Empty);
+            return ((int)minutes).ToString();
         }
     }
 }

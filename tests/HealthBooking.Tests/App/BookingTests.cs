@@ -178,6 +178,7 @@ namespace HealthBooking.Tests.App
             Stripe.Pays = true;
             phone.Run("tap RelativeDoctorAtHome");
             Assert.StartsWith("screen ServiceAppointmentActivity", phone.Run("press lvSearch " + Item(phone, "lvSearch", "Doctor at home") + " btnBook"));
+            Assert.Equal("30 - 150min", phone.Text("txt_WaitTime"));
             phone.Run("tap btn_confirm");
             phone.Run("type edtAddress Rua Augusta 1, Lisboa");
             phone.Run("tap btnConfirm");
@@ -186,6 +187,11 @@ namespace HealthBooking.Tests.App
             phone.Run("tap btnContinue");
             var booked = Assert.Single(Notifications(userId));
             Assert.Equal("svc-gp-home", booked.DoctorId);
+
+            // The heart on a service's booking screen: a service carries no location.
+            phone.Run("press lvSearch " + Item(phone, "lvSearch", "Doctor at home") + " btnBook");
+            phone.Run("tap imgFavorite");
+            Assert.Equal("ServiceAppointmentActivity", phone.Top.GetType().Name);
         }
 
         [Fact]

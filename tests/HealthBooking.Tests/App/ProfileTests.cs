@@ -105,13 +105,23 @@ namespace HealthBooking.Tests.App
         [Fact]
         public void Job25_LogoutForgetsTheUserAndPhotoAndReturnsHome()
         {
-            var (phone, _) = SignedIn(NewEmail(), photo: true);
+            var email = NewEmail();
+            var (phone, _) = SignedIn(email, photo: true);
             OpenProfile(phone);
 
             Assert.StartsWith("screen HomeActivity", phone.Run("tap logoutButton"));
             Assert.False(UserManager.Instance.HasActiveUser);
             Assert.False(ImageUtils.UserProfilePhotoExists());
             Assert.StartsWith("screen SignInHomeActivity", OpenProfile(phone));
+
+            // Signed in again, from the Dashboard's menu: Home is all that is left, so back closes the app.
+            phone.Run("back");
+            Call<UserLoginResponse>(h => LoginManager.Login(new LoginRequest(LoginType.LoginTypeDefault, LoginTypeDetail.Normal, email, Password), h));
+            phone.Run("tap RelativeFindDoctor");
+            phone.Run("tap imageMenu");
+            Assert.StartsWith("screen ProfileActivity", phone.Run("tap tvProfile"));
+            Assert.StartsWith("screen HomeActivity", phone.Run("tap logoutButton"));
+            Assert.StartsWith("(no activity: the app is closed)", phone.Run("back"));
         }
 
         [Fact]

@@ -38,16 +38,34 @@ namespace HealthBooking.Tests.App
         [Fact]
         public void Job9_DoctorsAndFreeSlotsNearTheDeviceAsAListAndOnTheMap()
         {
-            var phone = AtDashboard();
-            var list = phone.Screen();
+            // The doctors' pictures come from a storage that has none of them (each answers 404).
+            TestServer.EnsureStarted();
+            var seed = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(AppContext.BaseDirectory, "seed.json")));
+            seed["Images"] = new Newtonsoft.Json.Linq.JObject();
+            var seedFile = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(seedFile, seed.ToString());
+            var storage = HealthBooking.Server.ReplacementServer.Build("http://127.0.0.1:0", seedFile);
+            storage.StartAsync().Wait();
+            var web = Environment.GetEnvironmentVariable("HEALTHBOOKING_WEB");
+            Environment.SetEnvironmentVariable("HEALTHBOOKING_WEB", storage.Urls.First());
+            try
+            {
+                var phone = AtDashboard();
+                var list = phone.Screen();
 
-            Assert.Contains("Ana Ferreira", Names(list));
-            Assert.Contains("TextView txtDistance \"1.3 km\"", list);
-            var screen = phone.Run("tap relativeMap");
-            Assert.Contains("Marker - #0 \"", screen);
-            Assert.Equal(Names(list).Length, Regex.Matches(screen, "Marker - #").Count);
+                Assert.Contains("Ana Ferreira", Names(list));
+                Assert.Contains("TextView txtDistance \"1.3 km\"", list);
+                var screen = phone.Run("tap relativeMap");
+                Assert.Contains("Marker - #0 \"", screen);
+                Assert.Equal(Names(list).Length, Regex.Matches(screen, "Marker - #").Count);
 
-            Assert.StartsWith("screen DoctorProfileActivity", phone.Run("marker 0"));
+                Assert.StartsWith("screen DoctorProfileActivity", phone.Run("marker 0"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("HEALTHBOOKING_WEB", web);
+                storage.StopAsync().Wait();
+            }
         }
 
         [Fact]
@@ -65,6 +83,9 @@ namespace HealthBooking.Tests.App
             Assert.Equal("Porto, Portugal", phone.Text("tvNearMe"));
             Assert.Contains("RecyclerView lvSearch (0 items)", screen);
             Assert.DoesNotContain("Marker - #", phone.Run("tap relativeMap"));
+
+            // The place's clear (x): the search is around the phone again.
+            Assert.Contains("Marker - #0 \"Ana Ferreira\"", phone.Run("tap imageClearNearme"));
         }
 
         [Fact]
@@ -94,6 +115,7 @@ namespace HealthBooking.Tests.App
         {
             var phone = AtDashboard();
             Assert.StartsWith("screen FilterActivity", phone.Run("tap relativeFilter"));
+            phone.Run("check urgentSwitch off");
             phone.Run("range costSlider 50 70");
             var screen = phone.Run("tap btn_save");
             Assert.NotEmpty(Fees(screen));
@@ -102,7 +124,9 @@ namespace HealthBooking.Tests.App
             // The app again, with the same data folder: the search uses the kept range.
             var again = AtDashboard(dataFolder: phone.DataFolder);
             Assert.Equal(Fees(screen), Fees(again.Screen()));
-            Assert.Contains("RangeSliderControl costSlider 50€ - 70€ (of 0..200)", again.Run("tap relativeFilter"));
+            var filter = again.Run("tap relativeFilter");
+            Assert.Contains("RangeSliderControl costSlider 50€ - 70€ (of 0..200)", filter);
+            Assert.Contains("SwitchCompat urgentSwitch \"Urgent\" [off]", filter);
         }
 
         [Fact]
@@ -135,7 +159,7 @@ namespace HealthBooking.Tests.App
 
             Assert.Equal("Doctor at home", phone.Text("textViewTitle"));
             Assert.Equal(new[] { "Doctor at home", "Paediatrician at home" }, Names(screen));
-            Assert.Contains("TextView txtDistance \"30 min - 2h 30min estimated\"", screen);
+            Assert.Contains("TextView txtDistance \"30 - 150 estimated\"", screen);
             Assert.Contains("TextView txtFees \"100€\"", screen);
             Assert.Contains("Button btnBook \"Book\"", screen);
         }
@@ -155,6 +179,11 @@ namespace HealthBooking.Tests.App
             Assert.Equal("Ana Ferreira", phone.Text("txtTitle"));
             Assert.Equal("General Practice", phone.Text("txtSpecialty"));
             Assert.Contains("ImageView imgFavorite image @drawable/ic_star_on", screen);
+
+            // Removing the last one empties the list and says so.
+            screen = phone.Run("tap imgFavorite");
+            Assert.Contains("- TextView txtTitle \"Ana Ferreira\"", screen);
+            Assert.Contains("+ TextView text_no_results", screen);
         }
 
         [Fact]
@@ -167,6 +196,13 @@ namespace HealthBooking.Tests.App
             Assert.StartsWith("screen FindSeviceActivity", screen);
             Assert.Contains("\"Hospital de Santa Maria : Av. Prof. Egas Moniz, Lisboa, Portugal\" (38.7486, -9.1606) icon @mipmap/ic_hospital", screen);
             Assert.Contains("\"Farmacia Estacio : Praca Dom Pedro IV 62, Lisboa, Portugal\" (38.7139, -9.1399) icon @mipmap/ic_store", screen);
+
+            // Around Sintra there is a hospital but no pharmacy: the hospital alone is shown.
+            phone.Run("tap etSearch");
+            phone.Run("type et_search Sintra");
+            phone.Run("pick rcvListView 1");
+            screen = phone.Run("tap Button_Save");
+            Assert.Equal(new[] { "Hospital de Cascais" }, Regex.Matches(screen, "Marker - #\\d+ \"([^:]+) :").Select(m => m.Groups[1].Value).ToArray());
 
             phone.Run("pick lvExp 0");
             phone.Run("pick lvExp 0 1");

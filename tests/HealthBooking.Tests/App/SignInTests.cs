@@ -161,14 +161,18 @@ namespace HealthBooking.Tests.App
             phone.Run("tap Button_Save");
             Assert.Equal("+351 ", phone.Text("phoneEditText"));
             phone.Run("tap textView_languagesEditText");
+            phone.Run("pick rcvItemsList 43");
             phone.Run("pick rcvItemsList 16");
+            phone.Run("type searchEditText Spa");
+            phone.Run("pick rcvItemsList 1");
             phone.Run("tap buttonDone");
-            Assert.Equal("English ", phone.Text("textView_languagesEditText"));
+            Assert.Equal("Portuguese English Spanish ", phone.Text("textView_languagesEditText"));
             phone.Run("type phoneEditText 912345678");
 
             Assert.StartsWith("screen DashboardActivity", phone.Run("tap nextImageButton"));
             var user = UserManager.Instance.ActiveUser;
             Assert.Equal(("Maria Sousa", "Portugal", "912345678"), (user.Name, user.Country, user.Phonenumber));
+            Assert.Equal(new[] { "pt", "en", "es" }, user.Languages);
             Assert.True(user.IsProfileComplete());
         }
 

@@ -108,9 +108,10 @@ namespace HealthBooking.BL.EntityManagers
                     {
                         finalResult.results.AddRange(result.results);
                     }
-                    // Status is overwritten on every pass, so only the last query's status decides
-                    // success; an earlier failure is dropped if the last one succeeds.
-                    finalResult.status = result.status;
+                    // A query that found nothing leaves the status as it is; any other overwrites it,
+                    // so an earlier failure is dropped if a later query succeeds.
+                    if (result.status != Status.ZERO_RESULTS)
+                        finalResult.status = result.status;
                 }
 
 

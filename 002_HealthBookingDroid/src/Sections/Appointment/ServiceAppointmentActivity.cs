@@ -281,8 +281,9 @@ namespace HealthBooking.Droid.Sections.Appointment
         {
             loading.Show(SupportFragmentManager, "LoadingDialog");
             var user = BL.EntityManagers.UserManager.Instance.ActiveUser;
-            // City and country come from the doctor's own location address, not the patient's.
-            ToggleFavoriteRequest request = new ToggleFavoriteRequest(profile.ID, user.Id, Utilities.StringUtils.GetCityAndCountry(profile.Location.Address));
+            // City and country come from the doctor's own location address, not the patient's; a
+            // service carries no location, so it sends none.
+            ToggleFavoriteRequest request = new ToggleFavoriteRequest(profile.ID, user.Id, Utilities.StringUtils.GetCityAndCountry(profile.Location?.Address));
             RequestHandler<ToggleFavoriteResponse> callback = new RequestHandler<ToggleFavoriteResponse>(OnToggleFavoritesSuccess, OnToggleFavoritesError);
             UserManager.ToogleFavorite(request, callback);
         }

@@ -68,9 +68,9 @@ namespace HealthBooking.Droid.Sections.Availability
             
             SetFilters();
 
-            // The switch shows on for every type except MEDIC. Setting it raises CheckedChange,
-            // which then rewrites type to URGENT or NONE.
-            switcher.Checked = type == SlotType.MEDIC ? false : true;
+            // The switch shows on for URGENT only, as CheckedChange stores it. Setting it raises
+            // CheckedChange, which then rewrites type to URGENT or NONE.
+            switcher.Checked = type == SlotType.URGENT;
         }
 
         private void SetFilters()
@@ -248,8 +248,8 @@ namespace HealthBooking.Droid.Sections.Availability
 
         private void UrgentSwitch_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
         {
-            // Turning the switch off clears the type to NONE, not MEDIC, whatever type was passed
-            // in.
+            // Turning the switch off clears the type to NONE, whatever type was passed in; OnCreate
+            // shows NONE as off.
             type = e.IsChecked ? SlotType.URGENT : SlotType.NONE;
         }
 

@@ -454,6 +454,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
             textViewLocation.Text = string.Empty;
             imageViewClearNearme.Visibility = ViewStates.Invisible;
             locationText = string.Empty;
+            location = currentLocation != null ? new Location(string.Empty, string.Empty, currentLocation.Latitude, currentLocation.Longitude) : null;
 
             OnSearch();
         }
@@ -636,7 +637,8 @@ namespace HealthBooking.Droid.Sections.Dashboard
             loading.Show(this.SupportFragmentManager, "LoadingDialog");
 
             // Reuses the location set by HandleKnownLocation when there is one, so the device
-            // coordinates stay in place unless a typed address geocodes to new ones.
+            // coordinates stay in place until a typed address geocodes to new ones; clearing the
+            // address puts the device coordinates back.
             location = location ?? new Location();
             location.Name = locationText;
 

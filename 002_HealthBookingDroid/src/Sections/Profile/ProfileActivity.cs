@@ -92,10 +92,11 @@ namespace HealthBooking.Droid.Sections.Profile
             UserManager.Instance.RemoveActiveUser();
 
             Intent intent = new Intent(Android.App.Application.Context, typeof(Sections.Home.HomeActivity));
-            // ClearTop returns to an existing HomeActivity and closes every screen above it, this
-            // one included.
+            // Home is reopened on top of the task with ClearTop, and FinishAffinity closes this
+            // task's screens, so back never returns here, whether or not a Home was below.
             intent.SetFlags(ActivityFlags.ClearTop);
             StartActivity(intent);
+            FinishAffinity();
         }
 
         private void EditButton_Click(object sender, EventArgs e)

@@ -79,14 +79,16 @@ namespace HealthBooking.Droid.Sections.SearchList
                     doctorIDs.Add(item.DoctorId);
                 }
 
-                // When the user has no favourites, the loading dialog is closed but the no-results
-                // text is not shown.
+                // When the user has no favourites, the list is emptied and the no-results text shown.
                 if (doctorIDs.Any())
                 {
                     GetDoctorDetails(doctorIDs);
                 }
                 else
                 {
+                    listAdapter = new ExpandableFavouriteListAdapter(this, new List<DoctorData>());
+                    expListView.Adapter = listAdapter;
+                    noResultsText.Visibility = ViewStates.Visible;
                     loading?.Dismiss();
                 }
             }

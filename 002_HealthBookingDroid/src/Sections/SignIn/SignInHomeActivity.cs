@@ -251,7 +251,7 @@ namespace HealthBooking.Droid.Sections.SignIn
                     name = fbUser.name;
                     break;
                 case LoginTypeDetail.Google:
-                    url = gUser.PhotoUrl?.Path;
+                    url = gUser.PhotoUrl?.ToString();
                     name = gUser.DisplayName;
                     break;
                 case LoginTypeDetail.Normal:

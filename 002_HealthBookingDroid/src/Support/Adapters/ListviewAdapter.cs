@@ -127,9 +127,35 @@ namespace HealthBooking.Droid.Support.Adapters
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.text_list_item, parent, false);
 
-            var itemViewHolder = new ItemViewHolder(itemView);
+            var viewHolder = new ItemViewHolder(itemView);
 
-            return itemViewHolder;
+            // Added once, where the holder is made: each rebind would add another handler, and one
+            // click would toggle the row as many times. The position is the holder's at click time.
+            viewHolder.relative.Click += (object sender, EventArgs e) =>
+            {
+                // The loop only finds the matching position; the toggle then adds or removes both
+                // the name and the position.
+                for (int i = 0; i < ItemCount; i++)
+                {
+                    if (viewHolder.AdapterPosition == i)
+                    {
+                        if (!SelectedItems.Contains(viewHolder.txtItemName.Text))
+                        {
+                            selectedIndexes.Add(i);
+                            SelectedItems.Add(viewHolder.txtItemName.Text);
+                        }
+                        else
+                        {
+                            selectedIndexes.Remove(i);
+                            SelectedItems.Remove(viewHolder.txtItemName.Text);
+                        }
+                        break;
+                    }
+                }
+                NotifyDataSetChanged();
+            };
+
+            return viewHolder;
         }
 
         public override void OnBindItemViewHolder(RecyclerView.ViewHolder holder, IndexPath indexPath)
@@ -159,32 +185,6 @@ namespace HealthBooking.Droid.Support.Adapters
                 viewHolder.txtItemName.SetCompoundDrawablesWithIntrinsicBounds(0, 0, Resource.Drawable.check_icon, 0);
                 viewHolder.relative.SetBackgroundColor(Color.Transparent);
             }
-
-            // A new handler is added on every bind, so a recycled row can toggle several times on
-            // one click.
-            viewHolder.relative.Click += (object sender, EventArgs e) =>
-            {
-                // The loop only finds the matching position; the toggle then adds or removes both
-                // the name and the position.
-                for (int i = 0; i < ItemCount; i++)
-                {
-                    if (viewHolder.AdapterPosition == i)
-                    {
-                        if (!SelectedItems.Contains(viewHolder.txtItemName.Text))
-                        {
-                            selectedIndexes.Add(i);
-                            SelectedItems.Add(viewHolder.txtItemName.Text);
-                        }
-                        else
-                        {
-                            selectedIndexes.Remove(i);
-                            SelectedItems.Remove(viewHolder.txtItemName.Text);
-                        }
-                        break;
-                    }
-                }
-                NotifyDataSetChanged();
-            };
         }
 
         public override ViewHolder OnCreateSectionViewHolder(ViewGroup parent)

@@ -33,8 +33,6 @@ namespace HealthBooking.Droid.Support.Utils
                 return null;
             }
 
-            // Only Java.Lang.Exception is caught here because of the using alias, so .NET
-            // exceptions such as WebException from DownloadData propagate to the caller.
             try
             {
                 using (WebClient webClient = new WebClient())
@@ -48,7 +46,7 @@ namespace HealthBooking.Droid.Support.Utils
                     }
                 }
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 Log.Error("ImageUtils", e.StackTrace);
 
@@ -75,7 +73,7 @@ namespace HealthBooking.Droid.Support.Utils
                     imageBitmap = GetBitmapFromByteArray(imageBytes);
                 }
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 Log.Debug("ImageUtils", e.StackTrace);
             }
