@@ -37,10 +37,12 @@ namespace HealthBooking.Tests.App
         [Fact]
         public void Job9_DoctorsAndFreeSlotsNearTheDeviceAsAListAndOnTheMap()
         {
+            // Miguel Santos has no picture on the server: its download answers 404.
             var phone = AtDashboard();
             var list = phone.Screen();
 
             Assert.Contains("Ana Ferreira", Names(list));
+            Assert.Contains("Miguel Santos", Names(list));
             Assert.Contains("TextView txtDistance \"1.3 km\"", list);
             var screen = phone.Run("tap relativeMap");
             Assert.Contains("Marker - #0 \"", screen);
@@ -68,6 +70,10 @@ namespace HealthBooking.Tests.App
             Assert.Equal("Cascais, Portugal", phone.Text("tvNearMe"));
             Assert.Contains("Sofia Almeida", Names(screen));
             Assert.Empty(Names(screen).Intersect(nearPhone));
+
+            // The place's clear (x): the search is around the phone again.
+            phone.Run("tap imageClearNearme");
+            Assert.Equal(nearPhone, Names(phone.Screen()));
         }
 
         [Fact]
@@ -97,6 +103,7 @@ namespace HealthBooking.Tests.App
         {
             var phone = AtDashboard();
             Assert.StartsWith("screen FilterActivity", phone.Run("tap relativeFilter"));
+            phone.Run("check urgentSwitch off");
             phone.Run("range costSlider 50 70");
             var screen = phone.Run("tap btn_save");
             Assert.NotEmpty(Fees(screen));
@@ -105,7 +112,9 @@ namespace HealthBooking.Tests.App
             // The app again, with the same data folder: the search uses the kept range.
             var again = AtDashboard(dataFolder: phone.DataFolder);
             Assert.Equal(Fees(screen), Fees(again.Screen()));
-            Assert.Contains("RangeSliderControl costSlider 50€ - 70€ (of 0..200)", again.Run("tap relativeFilter"));
+            var filter = again.Run("tap relativeFilter");
+            Assert.Contains("RangeSliderControl costSlider 50€ - 70€ (of 0..200)", filter);
+            Assert.Contains("SwitchCompat urgentSwitch \"Urgent\" [off]", filter);
         }
 
         [Fact]
@@ -138,7 +147,7 @@ namespace HealthBooking.Tests.App
 
             Assert.Equal("Doctor at home", phone.Text("textViewTitle"));
             Assert.Equal(new[] { "Doctor at home", "Paediatrician at home" }, Names(screen));
-            Assert.Contains("TextView txtDistance \"30 min - 2h 30min estimated\"", screen);
+            Assert.Contains("TextView txtDistance \"30 - 150 estimated\"", screen);
             Assert.Contains("TextView txtFees \"100€\"", screen);
             Assert.Contains("Button btnBook \"Book\"", screen);
         }
@@ -158,6 +167,11 @@ namespace HealthBooking.Tests.App
             Assert.Equal("Ana Ferreira", phone.Text("txtTitle"));
             Assert.Equal("General Practice", phone.Text("txtSpecialty"));
             Assert.Contains("ImageView imgFavorite image @drawable/ic_star_on", screen);
+
+            // Removing the last one empties the list and says so.
+            screen = phone.Run("tap imgFavorite");
+            Assert.Contains("- TextView txtTitle \"Ana Ferreira\"", screen);
+            Assert.Contains("+ TextView text_no_results", screen);
         }
 
         [Fact]
@@ -170,6 +184,13 @@ namespace HealthBooking.Tests.App
             Assert.StartsWith("screen FindSeviceActivity", screen);
             Assert.Contains("\"Hospital de Santa Maria : Av. Prof. Egas Moniz, Lisboa, Portugal\" (38.7486, -9.1606) icon @mipmap/ic_hospital", screen);
             Assert.Contains("\"Farmacia Estacio : Praca Dom Pedro IV 62, Lisboa, Portugal\" (38.7139, -9.1399) icon @mipmap/ic_store", screen);
+
+            // Around Sintra there is a hospital but no pharmacy: the hospital alone is shown.
+            phone.Run("tap etSearch");
+            phone.Run("type et_search Sintra");
+            phone.Run("pick rcvListView 1");
+            screen = phone.Run("tap Button_Save");
+            Assert.Equal(new[] { "Hospital de Cascais" }, Regex.Matches(screen, "Marker - #\\d+ \"([^:]+) :").Select(m => m.Groups[1].Value).ToArray());
 
             phone.Run("pick lvExp 0");
             phone.Run("pick lvExp 0 1");
