@@ -1,23 +1,32 @@
-// Stand-in for the geocoding service behind Android.Locations.Geocoder: a small table of places shipped with the
-// stand-in (Host.Places). Reverse geocoding answers the places within 100 km of the point, nearest first.
+// Stand-in for the geocoding service behind Android.Locations.Geocoder: the places of the replacement server's
+// seed (stubs/Server/seed.json, the places its Google Places routes offer), one list for both (Host.Places): each
+// with its name, town (a town's own name, else the part of its address before the country) and country, coded by
+// the seed's countries. Reverse geocoding answers the places within 100 km of the point, nearest first.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Android.Locations;
+using Newtonsoft.Json.Linq;
 
 namespace Stubs
 {
     public static partial class Host
     {
-        public static readonly List<Address> Places = new (string City, string Country, string Code, double Lat, double Lon)[]
+        static List<Address> places;
+        public static List<Address> Places => places ??= LoadPlaces(JObject.Parse(File.ReadAllText(Path.Combine(AppFolder, "..", "stubs", "Server", "seed.json"))));
+
+        static List<Address> LoadPlaces(JObject seed) => seed["Places"].Select(p =>
         {
-            ("Lisboa", "Portugal", "PT", 38.7223, -9.1393), ("Porto", "Portugal", "PT", 41.1579, -8.6291),
-            ("Cascais", "Portugal", "PT", 38.6979, -9.4215), ("Faro", "Portugal", "PT", 37.0194, -7.9304),
-            ("Madrid", "Spain", "ES", 40.4168, -3.7038), ("Paris", "France", "FR", 48.8566, 2.3522),
-            ("London", "United Kingdom", "GB", 51.5074, -0.1278), ("Berlin", "Germany", "DE", 52.52, 13.405),
-            ("Rome", "Italy", "IT", 41.9028, 12.4964), ("New York", "United States", "US", 40.7128, -74.006),
-            ("Almada", "Portugal", "PT", 38.679, -9.1569), ("Sintra", "Portugal", "PT", 38.8029, -9.3817),
-        }.Select(p => new Address { Locality = p.City, FeatureName = p.City, CountryName = p.Country, CountryCode = p.Code, Latitude = p.Lat, Longitude = p.Lon }).ToList();
+            string name = (string)p["Name"];
+            var address = ((string)p["Address"]).Split(", ");
+            return new Address
+            {
+                FeatureName = name, Locality = address.Length > 1 ? address[^2] : name, CountryName = address[^1],
+                CountryCode = (string)seed["Countries"].FirstOrDefault(c => (string)c["Name"] == address[^1])?["Code"],
+                Latitude = (double)p["Lat"], Longitude = (double)p["Lng"]
+            };
+        }).ToList();
 
         /// <summary>Great-circle distance in km.</summary>
         public static double DistanceKm(double lat1, double lon1, double lat2, double lon2)

@@ -1,5 +1,5 @@
-// Stand-in for Android.Locations: Geocoder and Address. Geocoding answers from a small table of places
-// shipped with the stand-in; until a section adds that table (Host.Places), the geocoder finds nothing.
+// Stand-in for Android.Locations: Geocoder and Address. Geocoding answers from the places table (Host.Places,
+// the replacement server's places: Android.Locations.Places.cs).
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -19,7 +19,7 @@ namespace Android.Locations
 
     public partial class Geocoder : Java.Lang.Object
     {
-        /// <summary>Reverse geocoding (latitude, longitude, max results) → addresses, nearest first; set by the section that ships the places table.</summary>
+        /// <summary>Reverse geocoding (latitude, longitude, max results) → addresses, nearest first; set from the places table.</summary>
         public static System.Func<double, double, int, IList<Address>> Reverse = (lat, lon, max) => new List<Address>();
         public Geocoder(Context context) { }
         public IList<Address> GetFromLocation(double latitude, double longitude, int maxResults) => Reverse(latitude, longitude, maxResults).Take(maxResults).ToList();

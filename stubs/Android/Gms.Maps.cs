@@ -1,5 +1,6 @@
 // Stand-in for Google Maps (Android.Gms.Maps): a map fragment whose view is the map, GoogleMap with its
-// camera, markers, polylines, marker clicks and load callback, and the factories the app calls. Nothing is
+// camera, markers, polylines, marker clicks and load callback (the map reports itself loaded once its view is
+// first shown, as a map renders only then), and the factories the app calls. Nothing is
 // drawn: the device prints the camera and each marker ("Marker - #N "title" (lat, lon) icon") under the
 // map, and "marker N" clicks marker N (the click listener, else the camera centres on it).
 using System;
@@ -28,7 +29,8 @@ namespace Android.Gms.Maps
     public partial class MapView : Android.Widget.FrameLayout
     {
         public readonly GoogleMap Map = new GoogleMap();
-        public MapView(Context context) : base(context) { }
+        public MapView(Context context) : base(context) { Map.View = this; }
+        public override ViewStates Visibility { get => base.Visibility; set { base.Visibility = value; Map.Loaded(); } }
         public override string Describe() => "camera " + Map.CameraPosition;
         public override IEnumerable<View> ShownChildren => base.ShownChildren
             .Concat(Map.Markers.Select((m, i) => (View)new Marker(Context, "#" + i + " \"" + m.Title + "\" " + Map.Text(m.Position) + (m.Icon != null ? " icon " + m.Icon : ""))))
@@ -50,6 +52,8 @@ namespace Android.Gms.Maps
         public readonly List<Marker> Markers = new List<Marker>();
         public readonly List<Polyline> Polylines = new List<Polyline>();
         IOnMarkerClickListener markerClick;
+        IOnMapLoadedCallback loaded;
+        internal View View;
 
         public UiSettings UiSettings { get; } = new UiSettings();
         public bool MyLocationEnabled { get; set; }
@@ -66,8 +70,14 @@ namespace Android.Gms.Maps
         public Marker AddMarker(MarkerOptions options) { var m = new Marker(options); Markers.Add(m); return m; }
         public Polyline AddPolyline(PolylineOptions options) { var p = new Polyline(options.Points.ToList()); Polylines.Add(p); return p; }
         public void SetOnMarkerClickListener(IOnMarkerClickListener listener) => markerClick = listener;
-        /// <summary>The map has loaded its tiles: answered on the next turn of the main thread.</summary>
-        public void SetOnMapLoadedCallback(IOnMapLoadedCallback callback) => Host.Post(callback.OnMapLoaded);
+        /// <summary>The map has loaded its tiles: answered once, on the next turn of the main thread, when its view is shown (it and its parents visible: at once, else when the view is made visible).</summary>
+        public void SetOnMapLoadedCallback(IOnMapLoadedCallback callback) { loaded = callback; Loaded(); }
+        internal void Loaded()
+        {
+            for (var v = View; v != null; v = v.ParentView) if (v.Visibility != ViewStates.Visible) return;
+            if (loaded != null) Host.Post(loaded.OnMapLoaded);
+            loaded = null;
+        }
 
         /// <summary>The user taps marker N: the listener is asked; unless it returns true, the camera centres on it.</summary>
         public bool ClickMarker(int n)

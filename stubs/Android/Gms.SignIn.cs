@@ -1,7 +1,8 @@
 // Stand-in for Google sign-in (Android.Gms.Auth.Api, Android.Gms.Auth.Api.SignIn, Android.Gms.Common,
 // Android.Gms.Common.Apis) and for Plugin.FacebookClient. Each sign-in returns the account named by its
-// setting, HEALTHBOOKING_GOOGLE_ACCOUNT / HEALTHBOOKING_FACEBOOK_ACCOUNT = "id,email,name"; unset, the user
-// cancels. The Google sign-in screen is an implicit intent that the stand-in answers at once.
+// setting, HEALTHBOOKING_GOOGLE_ACCOUNT / HEALTHBOOKING_FACEBOOK_ACCOUNT = "id,email,name[,picture address]"
+// (the picture as Google's PhotoUrl and the Graph answer's picture.data.url); unset, the user cancels. The
+// Google sign-in screen is an implicit intent that the stand-in answers at once.
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -17,11 +18,11 @@ namespace Stubs
 {
     static class SignInAccounts
     {
-        /// <summary>(id, email, name) from the setting, or null when unset (the user cancels).</summary>
+        /// <summary>(id, email, name[, picture address]) from the setting, or null when unset (the user cancels).</summary>
         public static string[] Get(string setting)
         {
             var p = Environment.GetEnvironmentVariable(setting)?.Split(',').Select(s => s.Trim()).ToArray();
-            return p != null && p.Length == 3 ? p : null;
+            return p != null && p.Length is 3 or 4 ? p : null;
         }
 
         [ModuleInitializer]
@@ -30,7 +31,7 @@ namespace Stubs
             if (intent.Action != Android.Gms.Auth.Api.Auth.SignInAction) return false;
             var a = Get("HEALTHBOOKING_GOOGLE_ACCOUNT");
             var data = new Intent();
-            if (a != null) data.PutExtra("googleSignInAccount", new GoogleSignInAccount { Id = a[0], Email = a[1], DisplayName = a[2] });
+            if (a != null) data.PutExtra("googleSignInAccount", new GoogleSignInAccount { Id = a[0], Email = a[1], DisplayName = a[2], PhotoUrl = a.Length > 3 ? Android.Net.Uri.Parse(a[3]) : null });
             Host.Post(() => from.DoActivityResult(requestCode, a != null ? Result.Ok : Result.Canceled, data));
             return true;
         });
@@ -135,7 +136,7 @@ namespace Plugin.FacebookClient
 
         class Client : IFacebookClient
         {
-            /// <summary>The Graph answer for the account: its id, and the e-mail, name and picture when asked (the account has no picture).</summary>
+            /// <summary>The Graph answer for the account: its id, and the e-mail, name and picture when asked (a silhouette when the account has none).</summary>
             public Task<FacebookResponse<string>> RequestUserDataAsync(string[] fields, string[] permissions)
             {
                 var a = SignInAccounts.Get("HEALTHBOOKING_FACEBOOK_ACCOUNT");
@@ -143,7 +144,7 @@ namespace Plugin.FacebookClient
                 var user = new System.Collections.Generic.Dictionary<string, object> { ["id"] = a[0] };
                 if (fields.Contains("email")) user["email"] = a[1];
                 if (fields.Contains("name")) user["name"] = a[2];
-                if (fields.Any(f => f.StartsWith("picture"))) user["picture"] = new { data = new { height = 0, width = 0, is_silhouette = true, url = "" } };
+                if (fields.Any(f => f.StartsWith("picture"))) user["picture"] = new { data = new { height = 0, width = 0, is_silhouette = a.Length < 4, url = a.ElementAtOrDefault(3) ?? "" } };
                 return Task.FromResult(new FacebookResponse<string>(FacebookActionStatus.Completed, JsonConvert.SerializeObject(user)));
             }
 

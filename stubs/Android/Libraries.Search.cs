@@ -91,7 +91,7 @@ namespace Stubs
         /// <summary>The places named by a text ("Lisboa, Portugal"): each comma-separated part, in order, matched to a place's name.</summary>
         public static IEnumerable<Android.Locations.Address> PlacesNamed(string text) =>
             (text ?? "").Split(',').Select(t => t.Trim()).Where(t => t != "")
-                .SelectMany(t => Places.Where(p => string.Compare(p.Locality, t, CultureInfo.InvariantCulture, CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace) == 0)).Distinct();
+                .SelectMany(t => Places.Where(p => string.Compare(p.FeatureName, t, CultureInfo.InvariantCulture, CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace) == 0)).Distinct();
     }
 }
 

@@ -2,7 +2,8 @@
 // BaseAdapter, ExpandableListView and BaseExpandableListAdapter, ViewPager with PagerAdapter and
 // FragmentPagerAdapter. A list asks its adapter for every item (nothing scrolls off screen) on the next
 // turn of the main thread after its adapter is set or notifies a change, as a layout pass does, and keeps
-// the item views as its children. The device prints each item as "ListItem - #N" (a child of group G: "#G.C") with its views, and
+// the item views as its children; a list given a new adapter starts without rows (the old adapter's rows are
+// not handed to the new one). The device prints each item as "ListItem - #N" (a child of group G: "#G.C") with its views, and
 // "pick ID N [CHILD]" taps item N (an expandable list: clicks group N, or taps child CHILD of group N).
 using System;
 using System.Collections.Generic;
@@ -48,7 +49,7 @@ namespace Android.Support.V7.Widget
         public RecyclerView(Context context, IAttributeSet attrs) : base(context) { Pass = new LayoutPass(Layout); }
 
         public Adapter GetAdapter() => adapter;
-        public void SetAdapter(Adapter value) { adapter?.Lists.Remove(this); adapter = value; adapter?.Lists.Add(this); Pass.Request(); }
+        public void SetAdapter(Adapter value) { adapter?.Lists.Remove(this); adapter = value; adapter?.Lists.Add(this); holders.Clear(); RemoveAllViews(); Pass.Request(); }
         public LayoutManager GetLayoutManager() => layoutManager;
         public void SetLayoutManager(LayoutManager layout) { layoutManager = layout; Pass.Request(); }
 
@@ -124,10 +125,10 @@ namespace Android.Widget
         public ListView(Context context) : this(context, null) { }
         public ListView(Context context, IAttributeSet attrs) : base(context) { Pass = new LayoutPass(Layout); }
 
-        public BaseAdapter Adapter { get => adapter; set { adapter?.Lists.Remove(Pass); adapter = value; adapter?.Lists.Add(Pass); Pass.Request(); } }
+        public BaseAdapter Adapter { get => adapter; set { adapter?.Lists.Remove(Pass); adapter = value; adapter?.Lists.Add(Pass); RemoveAllViews(); Pass.Request(); } }
         public int DividerHeight { get; set; }
 
-        /// <summary>Asks for every row, handing back the row's previous view as convertView.</summary>
+        /// <summary>Asks for every row, handing back the row's previous view (of the same adapter) as convertView.</summary>
         protected virtual void Layout()
         {
             var old = children.ToList();
@@ -168,7 +169,7 @@ namespace Android.Widget
         public ExpandableListView(Context context) : base(context) { }
         public ExpandableListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-        public void SetAdapter(BaseExpandableListAdapter value) { adapter?.Lists.Remove(Pass); adapter = value; adapter?.Lists.Add(Pass); Pass.Request(); }
+        public void SetAdapter(BaseExpandableListAdapter value) { adapter?.Lists.Remove(Pass); adapter = value; adapter?.Lists.Add(Pass); rows.Clear(); RemoveAllViews(); Pass.Request(); }
         public BaseExpandableListAdapter ExpandableListAdapter => adapter;
         public void SetOnGroupClickListener(IOnGroupClickListener listener) => groupClick = listener;
         public bool IsGroupExpanded(int groupPosition) => expanded.Contains(groupPosition);

@@ -2,7 +2,8 @@
 // broker in 001_HealthBooking/src/DAL/Brokerage names), answering in the ResponsePackage envelope
 // {data, success, message, code} with the ResponseCode each manager takes as success. The work is done on
 // the Store; business outcomes travel in data.ResponseCode (HBOperationCodes), malformed requests in the
-// envelope code (ServicesResponseCodes).
+// envelope code (ServicesResponseCodes). Payments/CreatePurchase is a billing service: it answers unpaid (the
+// card declined) unless a test's own call sets ReplacementServer.Pays.
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
@@ -20,6 +21,8 @@ public record Fail(int Code, string Message);
 public static class ReplacementServer
 {
     public const string DefaultUrl = "http://localhost:51340";
+    /// <summary>Whether the billing service takes the card tokens (Payments/CreatePurchase); only a test's own call sets it.</summary>
+    public static bool Pays;
 
     public static WebApplication Build(string url = DefaultUrl, string seedFile = null)
     {
@@ -178,14 +181,15 @@ public static class ReplacementServer
             u.PhoneNumber = j.S("PhoneNumber") ?? u.PhoneNumber; u.NIF = nif; u.PaymentMethod = j.V<int>("PaymentMethod").ToString();
             return Code(16, "Profile updated.");
         });
-        Upload(app, store, "User/UploadImage", (id, bytes) =>
+        // One photo upload serves the patient's and the doctor's: the bytes are stored under a new id, the owner's Image.
+        object Photo(byte[] bytes, Action<string> setImage, int code)
         {
-            var u = store.User(id);
-            if (u == null) return Code(18, "User not found.");
-            u.Image = Store.NewId();
-            store.Images[u.Image] = bytes;
-            return new { ResponseCode = 16, ResponseMessage = "Photo stored.", ImagePath = u.Image };
-        });
+            string image = Store.NewId();
+            store.Images[image] = bytes;
+            setImage(image);
+            return new { ResponseCode = code, ResponseMessage = "Photo stored.", ImagePath = image };
+        }
+        Upload(app, store, "User/UploadImage", (id, bytes) => store.User(id) is User u ? Photo(bytes, i => u.Image = i, 16) : Code(18, "User not found."));
         Post(app, store, "User/DownloadImage", j =>
         {
             var u = store.User(j.S("UserId"));
@@ -195,11 +199,11 @@ public static class ReplacementServer
                 : new Fail(23, "The user has no photo.");
         });
 
-        // Favourites.
+        // Favourites, of doctors and of services alike (a service is kept as a doctor without slots).
         Post(app, store, "User/ToggleFavorite", j =>
         {
             var u = store.User(j.S("userId"));
-            var d = store.Doctor(j.S("doctorId"));
+            var d = store.DoctorOrService(j.S("doctorId"));
             if (u == null || d == null) return Code(25, "User or doctor not found.");
             bool isFavorite = u.Favorites.RemoveAll(f => f.DoctorId == d.Id) == 0;
             if (isFavorite) u.Favorites.Add(new Favorite { DoctorId = d.Id, Location = j.S("address") ?? "" });
@@ -221,8 +225,9 @@ public static class ReplacementServer
         Post(app, store, "User/GetFavoriteDetails", j => new
         {
             ResponseCode = 93, ResponseMessage = "OK",
-            Slots = (j.V<string[]>("IdDoctors") ?? []).Select(store.Doctor).Where(d => d != null)
-                .Select(d => SlotSearch(d, store.FreeSlots().FirstOrDefault(s => s.DoctorId == d.Id))).ToList()
+            Slots = (j.V<string[]>("IdDoctors") ?? []).Select(id => store.Doctor(id) is Doctor d ? SlotSearch(d, store.FreeSlots().FirstOrDefault(s => s.DoctorId == d.Id))
+                : store.Services.FirstOrDefault(s => s.ID == id) is Service v ? new { DoctorID = v.ID, v.Name, v.Image, v.Specialty, v.Languages, v.Rating, v.Comments } : null)
+                .Where(x => x != null).ToList()
         });
         Post(app, store, "User/GetNotifications", j =>
         {
@@ -234,12 +239,12 @@ public static class ReplacementServer
         // Doctors: profile, experience, comments, specialities.
         Post(app, store, "Doctors/GetExperience", j =>
         {
-            var d = store.Doctor(j.S("doctorId"));
+            var d = store.DoctorOrService(j.S("doctorId"));
             return d == null ? Code(86, "Doctor not found.") : new { ResponseCode = 85, ResponseMessage = "OK", d.Experience };
         });
         Post(app, store, "Doctors/GetComments", j =>
         {
-            var d = store.Doctor(j.S("doctorId"));
+            var d = store.DoctorOrService(j.S("doctorId"));
             return d == null ? Code(88, "Doctor not found.") : new { ResponseCode = 87, ResponseMessage = "OK", d.Comments };
         });
         Post(app, store, "Doctors/AddComment", j =>
@@ -263,14 +268,7 @@ public static class ReplacementServer
                 DoctorPersonalInfo = new { d.Name, d.Gender, d.Birthday, d.Country, d.Languages, d.PhoneNumber }
             };
         });
-        Upload(app, store, "Doctor/UploadProfileImage", (id, bytes) =>
-        {
-            var d = store.Doctor(id);
-            if (d == null) return Code(33, "Doctor not found.");
-            d.Image = Store.NewId();
-            store.Images[d.Image] = bytes;
-            return new { ResponseCode = 71, ResponseMessage = "Photo stored.", ImagePath = d.Image };
-        });
+        Upload(app, store, "Doctor/UploadProfileImage", (id, bytes) => store.Doctor(id) is Doctor d ? Photo(bytes, i => d.Image = i, 71) : Code(33, "Doctor not found."));
         app.MapGet("/api/Doctors/GetAllSpecialities", () =>
         {
             lock (store) return Results.Text(Envelope(new
@@ -282,7 +280,8 @@ public static class ReplacementServer
         });
 
         // Search and slots.
-        // One result per free slot; AvailabilityRange is in hours from now to the slot's start, ProximityRange
+        // One result per free slot; AvailabilityRange is in hours from the search's start (From, else now) to the
+        // slot's start, so a chosen day finds its slots and the range narrows within it; ProximityRange
         // in km from UserLocation (ignored without a location), RatingRange on the doctor's rating.
         Post(app, store, "Slots/SlotSearch", j =>
         {
@@ -300,14 +299,14 @@ public static class ReplacementServer
                            && (type < 0 || s.Type == type)
                            && (specialties.Length == 0 || specialties.Contains(d.Specialization))
                            && (languages.Length == 0 || d.Languages.Intersect(languages).Any())
-                           && In(hours, (s.DateStart - DateTime.Now).TotalHours) && In(cost, s.Cost) && In(rating, d.Rating)
+                           && In(hours, (s.DateStart - (start == null ? DateTime.Now : Local(start.Value))).TotalHours) && In(cost, s.Cost) && In(rating, d.Rating)
                            && (km == null || In(km, Store.Km(at.Latitude, at.Longitude, s.Location.Latitude, s.Location.Longitude)))
                         select SlotSearch(d, s);
             return new { ResponseCode = 79, ResponseMessage = "OK", SearchResult = found.ToList() };
         });
         Post(app, store, "Slots/GetByDoctor", j =>
         {
-            var d = store.Doctor(j.S("DoctorID"));
+            var d = store.DoctorOrService(j.S("DoctorID"));
             if (d == null) return Code(77, "Doctor not found.");
             var from = Local(j.V<DateTime?>("Date") ?? DateTime.Now);
             var slots = store.FreeSlots().Where(s => s.DoctorId == d.Id && s.DateStart >= from);
@@ -443,6 +442,7 @@ public static class ReplacementServer
             double amount = j.V<double>("amount");
             if (u == null || string.IsNullOrEmpty(token) || amount < 0) return Code(117, "A known user, a card token and an amount are required.");
             if (!string.IsNullOrEmpty(slot) && !store.FreeSlots().Any(s => s.Id == slot)) return Code(117, "The slot is not free.");
+            if (!Pays) return Code(117, "Your card was declined.");
             var p = new Purchase { PurchaseId = Store.NewId(), Token = token, UserId = u.Id, SlotId = slot, ServiceId = j.S("serviceId"), Amount = amount, Status = "succeeded" };
             store.Purchases.Add(p);
             return new { ResponseCode = 116, ResponseMessage = "OK", TransactionStatus = p.Status, p.PurchaseId };

@@ -81,6 +81,9 @@ public class Store
     public static string NewId() => Guid.NewGuid().ToString("N");
 
     public Doctor Doctor(string id) => Doctors.FirstOrDefault(d => d.Id == id);
+    /// <summary>A doctor, or a service kept as a doctor (for favourites and the profile they open): no slots, experience or comments.</summary>
+    public Doctor DoctorOrService(string id) => Doctor(id) ?? Services.Where(s => s.ID == id)
+        .Select(s => new Doctor { Id = s.ID, Name = s.Name, Image = s.Image, Specialization = s.Specialty, Languages = s.Languages }).FirstOrDefault();
     public User User(string id) => Users.FirstOrDefault(u => u.Id == id);
     public static bool SameText(string a, string b) => string.Equals(a?.Trim(), b?.Trim(), StringComparison.OrdinalIgnoreCase);
 

@@ -95,7 +95,7 @@ namespace HealthBooking.Tests.App
         [Fact]
         public void Job15_FavouriteAddedOnTheProfileAndRemovedOnTheAppointment()
         {
-            var (phone, _) = SignedIn();
+            var (phone, userId) = SignedIn();
             OpenProfile(phone, "Miguel Santos");
             Assert.Contains("image @drawable/ic_like_selected", phone.Run("tap id_img_fav"));
             Assert.True(UserManager.Instance.IsDoctorFavorite("doc-miguel"));
@@ -103,6 +103,22 @@ namespace HealthBooking.Tests.App
             Assert.Contains("ImageView imgFavourite image @drawable/star_filled", BookSlot(phone, "80"));
             Assert.Contains("image @drawable/star_empty", phone.Run("tap imgFavourite"));
             Assert.False(UserManager.Instance.IsDoctorFavorite("doc-miguel"));
+
+            // Miguel again, and a doctor-at-home service's heart in the list: both listed on Favourites, the
+            // service's button opens what answers for it; then both removed there, the list reloading between.
+            phone.Run("tap imgFavourite");
+            phone.Run("back"); phone.Run("back"); phone.Run("back");
+            phone.Run("tap RelativeDoctorAtHome");
+            phone.Run("press lvSearch " + Item(phone, "lvSearch", "Doctor at home") + " imgFav");
+            Assert.True(UserManager.Instance.IsDoctorFavorite("svc-gp-home"));
+            Assert.Contains("ListView expandableListView (2 items)", phone.Run("tap navigation_favourite"));
+            var screen = phone.Run("press expandableListView " + Item(phone, "expandableListView", "Doctor at home") + " btnProfile");
+            Assert.StartsWith("screen DoctorProfileActivity", screen);
+            Assert.DoesNotContain("dialog", screen);
+            phone.Run("back");
+            phone.Run("press expandableListView 0 imgFavorite");
+            phone.Run("press expandableListView 0 imgFavorite");
+            Assert.Empty(Call<GetFavoritesResponse>(h => UserManager.GetFavorites(new GetFavoritesRequest(userId), h)).Favorites);
         }
 
         [Fact]
@@ -118,6 +134,11 @@ namespace HealthBooking.Tests.App
             phone.Run("tap btnOk");
             Assert.StartsWith("screen AppointmentConfirmationActivity", PayByCard(phone));
             Assert.Equal("Visa ending in 4242", phone.Text("txtPayment"));
+            // The server's billing declines the purchase until the test sets it paid too.
+            Assert.StartsWith("screen PaymentActivity", phone.Run("tap btn_confirm"));
+            Assert.Equal("Invalid card", phone.Text("warningTxt"));
+            HealthBooking.Server.ReplacementServer.Pays = true;
+            Assert.StartsWith("screen AppointmentConfirmationActivity", phone.Run("tap confirm"));
             Assert.StartsWith("screen AppointmentCompleteActivity", phone.Run("tap btn_confirm"));
             Assert.StartsWith("screen DashboardActivity", phone.Run("tap btnContinue"));
             Assert.Equal("doc-miguel", Assert.Single(Notifications(userId)).DoctorId);
@@ -139,7 +160,7 @@ namespace HealthBooking.Tests.App
         public void SlotTakenMeanwhileIsRefusedByTheServerOnThePaymentScreen()
         {
             var (phone, userId) = SignedIn();
-            Stripe.Pays = true;
+            Stripe.Pays = HealthBooking.Server.ReplacementServer.Pays = true;
             OpenProfile(phone, "Miguel Santos");
             BookSlot(phone, "80");
             // Another patient, on another phone, books and pays the same slot meanwhile.
@@ -157,7 +178,7 @@ namespace HealthBooking.Tests.App
         public void Job17_BookAndPayAHomeVisitAtTheTypedAddress()
         {
             var (phone, userId) = SignedIn();
-            Stripe.Pays = true;
+            Stripe.Pays = HealthBooking.Server.ReplacementServer.Pays = true;
             OpenProfile(phone, "Sofia Almeida");
             Assert.StartsWith("screen HomeAppointmentActivity", BookSlot(phone, "85"));
             Assert.StartsWith("screen AppointmentAddressActivity", phone.Run("tap btnConfirm"));
@@ -175,7 +196,7 @@ namespace HealthBooking.Tests.App
         public void Job19_BookAndPayAnImmediateHomeService()
         {
             var (phone, userId) = SignedIn();
-            Stripe.Pays = true;
+            Stripe.Pays = HealthBooking.Server.ReplacementServer.Pays = true;
             phone.Run("tap RelativeDoctorAtHome");
             Assert.StartsWith("screen ServiceAppointmentActivity", phone.Run("press lvSearch " + Item(phone, "lvSearch", "Doctor at home") + " btnBook"));
             phone.Run("tap btn_confirm");
@@ -192,6 +213,7 @@ namespace HealthBooking.Tests.App
         public void Job21_NotificationsListTheBookedAppointment()
         {
             var (phone, userId) = SignedIn();
+            HealthBooking.Server.ReplacementServer.Pays = true;
             BookFirstClinicSlot("doc-sofia", userId);
             phone.Run("tap RelativeFindDoctor");
             var screen = phone.Run("tap navigation_notification");
@@ -206,6 +228,7 @@ namespace HealthBooking.Tests.App
         public void Job22_CancellingABookedAppointmentFreesItsSlot()
         {
             var (phone, userId) = SignedIn();
+            HealthBooking.Server.ReplacementServer.Pays = true;
             BookFirstClinicSlot("doc-sofia", userId);
             var booked = Notifications(userId).Single();
             phone.Run("tap RelativeFindDoctor");

@@ -45,6 +45,7 @@ namespace HealthBooking.Tests.App
             Assert.Contains("TextView txtDistance \"1.3 km\"", list);
             var screen = phone.Run("tap relativeMap");
             Assert.Contains("Marker - #0 \"", screen);
+            Assert.Contains("MapView map camera (38.7143, -9.2818)", screen); // the results' bounds: Almada to Luz, Cascais to Chiado
             Assert.Equal(Names(list).Length, Regex.Matches(screen, "Marker - #").Count);
 
             Assert.StartsWith("screen DoctorProfileActivity", phone.Run("marker 0"));
@@ -72,7 +73,7 @@ namespace HealthBooking.Tests.App
         {
             var phone = AtDashboard();
             var all = Names(phone.Screen());
-            var day = DateTime.Today.AddDays(2);
+            var day = DateTime.Today.AddDays(4);
 
             Assert.StartsWith("screen CalenderActivity", phone.Run("tap relativeDate"));
             phone.Run($"date {day.Year} {day.Month} {day.Day}");
@@ -178,6 +179,11 @@ namespace HealthBooking.Tests.App
             screen = phone.Run("tap Button_Save");
             Assert.Contains("MapView map camera (38.6979, -9.4215) zoom 10", screen);
             Assert.Equal(new[] { "Hospital de Cascais" }, Regex.Matches(screen, "Marker - #\\d+ \"([^:]+) :").Select(m => m.Groups[1].Value).ToArray());
+
+            phone.Run("tap etSearch");
+            phone.Run("type et_search Setubal");
+            phone.Run("pick rcvListView 1");
+            Assert.Contains("MapView map camera (38.5244, -8.8882) zoom 10", phone.Run("tap Button_Save"));
         }
     }
 }

@@ -137,6 +137,17 @@ namespace HealthBooking.Tests.App
             Assert.StartsWith("screen RegisterPersonalDetailActivity", phone.Run("tap button_next"));
             var image = UserManager.Instance.ActiveUser.Image;
             Assert.Equal(Stubs.Host.BlankPhoto, File.ReadAllBytes(image));
+
+            // A social account's picture (one the server serves) is downloaded, shown and uploaded instead.
+            var picture = TestServer.EnsureStarted() + "images/doctor.png";
+            WithSetting("HEALTHBOOKING_FACEBOOK_ACCOUNT", "fb-" + Guid.NewGuid().ToString("N") + ",ana@example.com,Ana Silva," + picture, () =>
+            {
+                var social = OpenSignInHome();
+                Assert.Contains("takePhoto image bitmap 1x1", social.Run("tap facebookButton"));
+                Assert.StartsWith("screen RegisterPersonalDetailActivity", social.Run("tap button_next"));
+                var stored = File.ReadAllBytes(UserManager.Instance.ActiveUser.Image);
+                Assert.Equal("bitmap 1x1", Android.Graphics.BitmapFactory.DecodeByteArray(stored, 0, stored.Length).ToString());
+            });
         }
 
         [Fact]

@@ -165,6 +165,7 @@ namespace HealthBooking.Tests.Server
         [Fact]
         public async Task GetAllBookedAppointments_ListsAPaidBooking()
         {
+            HealthBooking.Server.ReplacementServer.Pays = true;
             var slot = await PaidBooking();
             var booked = (await Ok<GetAllBookedAppointmentsResponse>(h => BookingManager.GetAllBookedAppointments(new GetAllBookedAppointmentsRequest(Doctor), h))).BookedAppointments;
             Assert.Contains(booked, s => s.Id == slot.Id && s.Appointment.Paid);
@@ -173,6 +174,7 @@ namespace HealthBooking.Tests.Server
         [Fact]
         public async Task GetBookedAppointmentsByDay_ListsOnlyThatDay()
         {
+            HealthBooking.Server.ReplacementServer.Pays = true;
             var slot = await PaidBooking();
             Task<GetBookedAppointmentsResponse> onDay(DateTime day) =>
                 Ok<GetBookedAppointmentsResponse>(h => BookingManager.GetBookedAppointmentsByDay(new GetBookedAppointmentsRequest(Doctor, day), h));

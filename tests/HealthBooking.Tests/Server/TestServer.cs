@@ -17,6 +17,8 @@ namespace HealthBooking.Tests.Server
             var url = app.Urls.First().TrimEnd('/') + "/";
             Environment.SetEnvironmentVariable("HEALTHBOOKING_SERVER", url + "api/");
             Environment.SetEnvironmentVariable("HEALTHBOOKING_WEB", url);
+            // As Stripe's stand-in: the server's billing answers unpaid again on each new phone (Phone.Start resets the host).
+            Stubs.Host.OnReset += () => ReplacementServer.Pays = false;
             return url;
         });
 
