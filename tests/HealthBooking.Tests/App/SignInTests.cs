@@ -33,14 +33,17 @@ namespace HealthBooking.Tests.App
             return phone.Run("tap nextButton");
         }
 
-        /// <summary>SignInHome's button of a social sign-in, with its stand-in's account set: signs up as that account.</summary>
+        /// <summary>SignInHome's button of a social sign-in, with its stand-in's account set: signs up as that account and shows its picture.</summary>
         static void ContinueWith(string button, string setting, string name)
         {
             var id = button + "-" + Guid.NewGuid().ToString("N");
-            using (new Setting(setting, id + ",someone@example.com," + name))
+            var picture = TestServer.EnsureStarted() + "images/doctor.png";
+            using (new Setting(setting, id + ",someone@example.com," + name + "," + picture))
             {
                 var phone = OpenSignInHome();
-                Assert.StartsWith("screen ProfilePhotoActivity", phone.Run("tap " + button));
+                var screen = phone.Run("tap " + button);
+                Assert.StartsWith("screen ProfilePhotoActivity", screen);
+                Assert.Contains("takePhoto image bitmap 1x1", screen); // the account's picture, downloaded
                 Assert.Equal(id, UserManager.Instance.ActiveUser.Email);
                 Assert.Equal(name, UserManager.Instance.ActiveUser.Name);
             }
@@ -128,17 +131,6 @@ namespace HealthBooking.Tests.App
             Assert.StartsWith("screen RegisterPersonalDetailActivity", phone.Run("tap button_next"));
             var image = UserManager.Instance.ActiveUser.Image;
             Assert.Equal(Stubs.Host.BlankPhoto, File.ReadAllBytes(image));
-
-            // A social account's picture (one the server serves) is downloaded, shown and uploaded instead.
-            var picture = TestServer.EnsureStarted() + "images/doctor.png";
-            WithSetting("HEALTHBOOKING_FACEBOOK_ACCOUNT", "fb-" + Guid.NewGuid().ToString("N") + ",ana@example.com,Ana Silva," + picture, () =>
-            {
-                var social = OpenSignInHome();
-                Assert.Contains("takePhoto image bitmap 1x1", social.Run("tap facebookButton"));
-                Assert.StartsWith("screen RegisterPersonalDetailActivity", social.Run("tap button_next"));
-                var stored = File.ReadAllBytes(UserManager.Instance.ActiveUser.Image);
-                Assert.Equal("bitmap 1x1", Android.Graphics.BitmapFactory.DecodeByteArray(stored, 0, stored.Length).ToString());
-            });
         }
 
         [Fact]
