@@ -174,24 +174,24 @@ namespace HealthBooking.Tests.Server
         }
 
         [Fact]
-        public async Task ManageAppointment_ApprovesARequest()
+        public async Task ManageAppointment_ApprovingBooksARequestAndRefusingFreesItsSlot()
         {
-            var slot = await FreeSlot();
-            await Book(await Register(), slot);
-            await Ok<ManageAppointmentResponse>(h => BookingManager.ManageAppointment(new ManageAppointmentRequest(slot.Id, Doctor, 1), h));
-            var booked = (await Ok<GetAllBookedAppointmentsResponse>(h => BookingManager.GetAllBookedAppointments(new GetAllBookedAppointmentsRequest(Doctor), h))).BookedAppointments;
-            Assert.Contains(booked, s => s.Id == slot.Id);
-        }
+            async Task<AvailabilitySlot> requestAndManage(int action)
+            {
+                var slot = await FreeSlot();
+                await Book(await Register(), slot);
+                await Ok<ManageAppointmentResponse>(h => BookingManager.ManageAppointment(new ManageAppointmentRequest(slot.Id, Doctor, action), h));
+                return slot;
+            }
 
-        [Fact]
-        public async Task ManageAppointment_RefusingARequestFreesTheSlot()
-        {
-            var slot = await FreeSlot();
-            await Book(await Register(), slot);
-            await Ok<ManageAppointmentResponse>(h => BookingManager.ManageAppointment(new ManageAppointmentRequest(slot.Id, Doctor, 0), h));
+            var approved = await requestAndManage(1);
+            var booked = (await Ok<GetAllBookedAppointmentsResponse>(h => BookingManager.GetAllBookedAppointments(new GetAllBookedAppointmentsRequest(Doctor), h))).BookedAppointments;
+            Assert.Contains(booked, s => s.Id == approved.Id);
+
+            var refused = await requestAndManage(0);
             var requested = (await Ok<GetRequestedAppointmentsResponse>(h => BookingManager.GetRequestedAppointments(new GetRequestedAppointmentsRequest(Doctor), h))).RequestedAppointments;
-            Assert.DoesNotContain(requested, s => s.Id == slot.Id);
-            Assert.Equal(slot.Id, (await FreeSlot()).Id);
+            Assert.DoesNotContain(requested, s => s.Id == refused.Id);
+            Assert.Equal(refused.Id, (await FreeSlot()).Id);
         }
 
         [Fact]
