@@ -14,6 +14,7 @@ using HealthBooking.DAL.Brokerage;
 using HealthBooking.DAL.Models.Booking;
 using HealthBooking.DAL.Models.Payments;
 using HealthBooking.DAL.Models.Users;
+using HealthBooking.Server;
 using HealthBooking.Utilities;
 using Stubs;
 using Stubs.Device;
@@ -66,6 +67,7 @@ namespace HealthBooking.Tests.App
         {
             var slot = Call<GetSlotsResponse>(h => BookingManager.GetAppointments(new GetSlotsRequest(doctor, DateTime.Now, 0), h)).Slots
                 .Where(s => s.Type == SlotType.CLINIC).OrderBy(s => s.DateStart).First();
+            ReplacementServer.Pays = true;
             Call<PurchaseResponse>(h => PaymentsManager.CreatePurchase(new PurchaseRequest("tok_test", slot.Cost, userId, slot.Id), h));
             Call<BookingResponse>(h => BookingManager.BookAppointment(new BookingRequest(doctor, userId, "Paula Booker", slot.Id), h));
         }
@@ -136,7 +138,7 @@ namespace HealthBooking.Tests.App
             // The server's billing declines the purchase until the test sets it paid too.
             Assert.StartsWith("screen PaymentActivity", phone.Run("tap btn_confirm"));
             Assert.Equal("Invalid card", phone.Text("warningTxt"));
-            HealthBooking.Server.ReplacementServer.Pays = true;
+            ReplacementServer.Pays = true;
             Assert.StartsWith("screen AppointmentConfirmationActivity", phone.Run("tap confirm"));
             Assert.StartsWith("screen AppointmentCompleteActivity", phone.Run("tap btn_confirm"));
             Assert.StartsWith("screen DashboardActivity", phone.Run("tap btnContinue"));
@@ -159,7 +161,7 @@ namespace HealthBooking.Tests.App
         public void SlotTakenMeanwhileIsRefusedByTheServerOnThePaymentScreen()
         {
             var (phone, userId) = SignedIn();
-            Stripe.Pays = HealthBooking.Server.ReplacementServer.Pays = true;
+            Stripe.Pays = ReplacementServer.Pays = true;
             OpenProfile(phone, "Miguel Santos");
             BookSlot(phone, "80");
             // Another patient, on another phone, books and pays the same slot meanwhile.
@@ -177,7 +179,7 @@ namespace HealthBooking.Tests.App
         public void Job17_BookAndPayAHomeVisitAtTheTypedAddress()
         {
             var (phone, userId) = SignedIn();
-            Stripe.Pays = HealthBooking.Server.ReplacementServer.Pays = true;
+            Stripe.Pays = ReplacementServer.Pays = true;
             OpenProfile(phone, "Sofia Almeida");
             Assert.StartsWith("screen HomeAppointmentActivity", BookSlot(phone, "85"));
             Assert.StartsWith("screen AppointmentAddressActivity", phone.Run("tap btnConfirm"));
@@ -195,7 +197,7 @@ namespace HealthBooking.Tests.App
         public void Job19_BookAndPayAnImmediateHomeService()
         {
             var (phone, userId) = SignedIn();
-            Stripe.Pays = HealthBooking.Server.ReplacementServer.Pays = true;
+            Stripe.Pays = ReplacementServer.Pays = true;
             phone.Run("tap RelativeDoctorAtHome");
             Assert.StartsWith("screen ServiceAppointmentActivity", phone.Run("press lvSearch " + Item(phone, "lvSearch", "Doctor at home") + " btnBook"));
             Assert.Equal("30 - 150min", phone.Text("txt_WaitTime"));
@@ -218,7 +220,6 @@ namespace HealthBooking.Tests.App
         public void Job21_NotificationsListTheBookedAppointment()
         {
             var (phone, userId) = SignedIn();
-            HealthBooking.Server.ReplacementServer.Pays = true;
             BookFirstClinicSlot("doc-sofia", userId);
             phone.Run("tap RelativeFindDoctor");
             var screen = phone.Run("tap navigation_notification");
@@ -233,7 +234,6 @@ namespace HealthBooking.Tests.App
         public void Job22_CancellingABookedAppointmentFreesItsSlot()
         {
             var (phone, userId) = SignedIn();
-            HealthBooking.Server.ReplacementServer.Pays = true;
             BookFirstClinicSlot("doc-sofia", userId);
             var booked = Notifications(userId).Single();
             phone.Run("tap RelativeFindDoctor");

@@ -32,6 +32,8 @@ namespace HealthBooking.Tests.App
 
         /// <summary>The doctors' names of the result list, in order (section rows have none).</summary>
         static string[] Names(string screen) => Regex.Matches(screen, "TextView txtname \"([^\"]+)\"").Select(m => m.Groups[1].Value).ToArray();
+        /// <summary>The titles of the map's markers, before the " : address" part.</summary>
+        static string[] Markers(string screen) => Regex.Matches(screen, "Marker - #\\d+ \"([^:]+) :").Select(m => m.Groups[1].Value).ToArray();
         static string[] Fees(string screen) => Regex.Matches(screen, "TextView txtFees \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
 
         [Fact]
@@ -186,28 +188,27 @@ namespace HealthBooking.Tests.App
             Assert.Contains("\"Hospital de Santa Maria : Av. Prof. Egas Moniz, Lisboa, Portugal\" (38.7486, -9.1606) icon @mipmap/ic_hospital", screen);
             Assert.Contains("\"Farmacia Estacio : Praca Dom Pedro IV 62, Lisboa, Portugal\" (38.7139, -9.1399) icon @mipmap/ic_store", screen);
 
+            // Find service's search: the place typed, its first offer chosen; returns the screen.
+            string around(string place)
+            {
+                phone.Run("tap etSearch");
+                phone.Run("type et_search " + place);
+                phone.Run("pick rcvListView 1");
+                return phone.Run("tap Button_Save");
+            }
+
             // Around Sintra there is a hospital but no pharmacy: the hospital alone is shown.
-            phone.Run("tap etSearch");
-            phone.Run("type et_search Sintra");
-            phone.Run("pick rcvListView 1");
-            screen = phone.Run("tap Button_Save");
-            Assert.Equal(new[] { "Hospital de Cascais" }, Regex.Matches(screen, "Marker - #\\d+ \"([^:]+) :").Select(m => m.Groups[1].Value).ToArray());
+            Assert.Equal(new[] { "Hospital de Cascais" }, Markers(around("Sintra")));
 
             phone.Run("pick lvExp 0");
             phone.Run("pick lvExp 0 1");
             Assert.DoesNotContain("ic_store", phone.Screen());
 
-            phone.Run("tap etSearch");
-            phone.Run("type et_search Cascais");
-            phone.Run("pick rcvListView 1");
-            screen = phone.Run("tap Button_Save");
+            screen = around("Cascais");
             Assert.Contains("MapView map camera (38.6979, -9.4215) zoom 10", screen);
-            Assert.Equal(new[] { "Hospital de Cascais" }, Regex.Matches(screen, "Marker - #\\d+ \"([^:]+) :").Select(m => m.Groups[1].Value).ToArray());
+            Assert.Equal(new[] { "Hospital de Cascais" }, Markers(screen));
 
-            phone.Run("tap etSearch");
-            phone.Run("type et_search Setubal");
-            phone.Run("pick rcvListView 1");
-            Assert.Contains("MapView map camera (38.5244, -8.8882) zoom 10", phone.Run("tap Button_Save"));
+            Assert.Contains("MapView map camera (38.5244, -8.8882) zoom 10", around("Setubal"));
         }
     }
 }

@@ -78,6 +78,7 @@ namespace HealthBooking.Tests.Server
         {
             var user = await Register();
             var slot = await FreeSlot();
+            HealthBooking.Server.ReplacementServer.Pays = true;
             await Ok<PurchaseResponse>(h => PaymentsManager.CreatePurchase(new PurchaseRequest("tok_visa", slot.Cost, user.Id, slot.Id), h));
             await Book(user, slot);
             return slot;
@@ -156,7 +157,6 @@ namespace HealthBooking.Tests.Server
         [Fact]
         public async Task GetAllBookedAppointments_ListsAPaidBooking()
         {
-            HealthBooking.Server.ReplacementServer.Pays = true;
             var slot = await PaidBooking();
             var booked = (await Ok<GetAllBookedAppointmentsResponse>(h => BookingManager.GetAllBookedAppointments(new GetAllBookedAppointmentsRequest(Doctor), h))).BookedAppointments;
             Assert.Contains(booked, s => s.Id == slot.Id && s.Appointment.Paid);
@@ -165,7 +165,6 @@ namespace HealthBooking.Tests.Server
         [Fact]
         public async Task GetBookedAppointmentsByDay_ListsOnlyThatDay()
         {
-            HealthBooking.Server.ReplacementServer.Pays = true;
             var slot = await PaidBooking();
             Task<GetBookedAppointmentsResponse> onDay(DateTime day) =>
                 Ok<GetBookedAppointmentsResponse>(h => BookingManager.GetBookedAppointmentsByDay(new GetBookedAppointmentsRequest(Doctor, day), h));
