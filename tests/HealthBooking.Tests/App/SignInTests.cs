@@ -162,10 +162,11 @@ namespace HealthBooking.Tests.App
             phone.Run("tap buttonDone");
             Assert.Equal("Portuguese English Spanish ", phone.Text("textView_languagesEditText"));
             phone.Run("type phoneEditText 912345678");
+            phone.Run("type nifEditText 123456789");
 
             Assert.StartsWith("screen DashboardActivity", phone.Run("tap nextImageButton"));
             var user = UserManager.Instance.ActiveUser;
-            Assert.Equal(("Maria Sousa", "Portugal", "912345678"), (user.Name, user.Country, user.Phonenumber));
+            Assert.Equal(("Maria Sousa", "Portugal", "912345678", "123456789"), (user.Name, user.Country, user.Phonenumber, user.NIF));
             Assert.Equal(new[] { "pt", "en", "es" }, user.Languages);
             Assert.True(user.IsProfileComplete());
         }

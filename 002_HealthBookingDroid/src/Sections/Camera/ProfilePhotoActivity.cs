@@ -51,7 +51,7 @@ namespace HealthBooking.Droid.Sections.Camera
 
         #endregion
 
-        protected override void OnCreate(Bundle savedInstanceState)
+        protected override async void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
 
@@ -79,15 +79,15 @@ namespace HealthBooking.Droid.Sections.Camera
             //DashboardType
             dashboardType = JsonConvert.DeserializeObject<SlotType>(Intent.GetStringExtra("DashboardType"));
 
-            // The dialog wraps the image download below, which runs on the UI thread before the
-            // dialog is dismissed.
+            // The dialog wraps the image download below, which runs off the UI thread; the dialog
+            // is dismissed when it ends.
             loading = new LoadingDialog();
             loading.Show(SupportFragmentManager, "LoadingDialog");
             User user = UserManager.Instance.ActiveUser;
             // Only an image value containing "http" is treated as a downloadable URL.
             if (!string.IsNullOrEmpty(user.Image) && user.Image.Contains("http"))
             {
-                profileImageData = ImageUtils.GetImageBytesFromUrl(user.Image);
+                profileImageData = await System.Threading.Tasks.Task.Run(() => ImageUtils.GetImageBytesFromUrl(user.Image));
 
                 if (profileImageData != null)
                 {
@@ -193,8 +193,9 @@ namespace HealthBooking.Droid.Sections.Camera
             base.OnActivityResult(requestCode, resultCode, data);
 
             // Code 100 is the camera capture; the result is read from photoFile, not from the
-            // intent data, because the camera was told to write there via ExtraOutput.
-            if (requestCode == 100)
+            // intent data, because the camera was told to write there via ExtraOutput. A cancelled
+            // capture leaves no file to read.
+            if (requestCode == 100 && resultCode == Result.Ok)
             {
                 loading.Show(SupportFragmentManager, "LoadingDialog");
 

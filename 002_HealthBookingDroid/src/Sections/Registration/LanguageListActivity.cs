@@ -31,8 +31,8 @@ namespace HealthBooking.Droid.Sections.Registration
         private EditText searchField;
 
         /// <summary>
-        /// The list is built in OnStart, not here, so it is rebuilt each time the activity becomes
-        /// visible.
+        /// The list is built in OnStart, not here, on the first start only, so selections and the
+        /// search filter stay when the activity becomes visible again.
         /// </summary>
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -55,8 +55,10 @@ namespace HealthBooking.Droid.Sections.Registration
         {
             base.OnStart();
 
+            if (langList != null)
+                return;
+
             var langStrings = this.Resources.GetStringArray(Resource.Array.languages);
-            // Rebuilding on every start resets all selections to false.
             langList = new List<ListInfo>();
 
             for (int i = 0; i < langStrings.Length; i++)

@@ -142,7 +142,7 @@ namespace HealthBooking.Droid.Support.Utils
 
                 return GetBitmapFromByteArray(profilePhotoBytes);
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 Log.Error("ImageUtils", e.Message);
 

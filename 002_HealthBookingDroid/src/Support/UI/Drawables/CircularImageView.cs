@@ -155,9 +155,9 @@ namespace HealthBooking.Droid.Support.UI.Drawables
             }
             else
             {
-                // Without an exact size the view reuses the last inner width, which is 0 on the
-                // first pass.
-                result = viewWidth;
+                // Without an exact size the view takes the most it may have, or with no limit its
+                // last outer width (the inner width plus the border on both sides).
+                result = specMode == MeasureSpecMode.AtMost ? specSize : viewWidth + (borderWidth * 2);
             }
 
             return result;
@@ -175,7 +175,7 @@ namespace HealthBooking.Droid.Support.UI.Drawables
             }
             else
             {
-                result = viewHeight;
+                result = specMode == MeasureSpecMode.AtMost ? specSize : viewHeight + (borderWidth * 2);
             }
 
             return result;
