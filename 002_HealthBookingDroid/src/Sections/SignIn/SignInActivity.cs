@@ -133,14 +133,14 @@ namespace HealthBooking.Droid.Sections.SignIn
             else
             {
                 ErrorDialog.Show(this, Resources.GetString(Resource.String.Error), error.ErrorCode + " " + error.Message);
+                nextButton.Enabled = true;
+                loading?.Dismiss();
             }
-
-            nextButton.Enabled = true;
-            loading?.Dismiss();
         }
 
         private void OnUserRegistrationSuccess(UserLoginResponse response)
         {
+            nextButton.Enabled = true;
             loading?.Dismiss();
 
             Intent i = new Intent(Application.Context, typeof(ProfilePhotoActivity));
@@ -157,6 +157,7 @@ namespace HealthBooking.Droid.Sections.SignIn
 
         private void OnUserLoginSuccess(UserLoginResponse response)
         {
+            nextButton.Enabled = true;
             loading?.Dismiss();
 
             User user = UserManager.Instance.ActiveUser;

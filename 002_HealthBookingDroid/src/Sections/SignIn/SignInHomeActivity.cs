@@ -233,9 +233,8 @@ namespace HealthBooking.Droid.Sections.SignIn
             else
             {
                 ErrorDialog.Show(this, Resources.GetString(Resource.String.Error), error.ErrorCode + " " + error.Message);
+                loading?.Dismiss();
             }
-
-            loading?.Dismiss();
         }
 
         private void OnUserRegistrationSuccess(UserLoginResponse response)
