@@ -41,6 +41,7 @@ namespace Android.Support.V4.App
         Dialog dialog;
         public bool Cancelable { get; set; } = true;
         public Dialog Dialog => dialog;
+        public bool IsAdded => dialog != null;
         public virtual void Show(FragmentManager manager, string tag)
         {
             dialog?.Dismiss();

@@ -15,6 +15,7 @@ using HealthBooking.DAL.Models.Booking;
 using HealthBooking.DAL.Models.Payments;
 using HealthBooking.DAL.Models.Users;
 using HealthBooking.Server;
+using HealthBooking.Tests.Server;
 using HealthBooking.Utilities;
 using Stubs;
 using Stubs.Device;
@@ -94,6 +95,18 @@ namespace HealthBooking.Tests.App
         }
 
         [Fact]
+        public void Job14_ProfileAndAllSlotsLoadWhenThePhoneHasNoLocationFix()
+        {
+            var (phone, _) = SignedIn();
+            phone.Run("tap RelativeFindDoctor");
+            using var noFix = new Setting("HEALTHBOOKING_LOCATION", null);
+            phone.Run("press lvSearch " + Item(phone, "lvSearch", "Ana Ferreira") + " btnBook");
+            Assert.Equal(5, All(phone.Find("recy_data")).Count(v => v.Id == Host.ResourceId("Id", "btnBook")));
+            phone.Run("tap id_btn_seemore");
+            Assert.Equal(6, All(phone.Find("recy_data")).Count(v => v.Id == Host.ResourceId("Id", "btnBook")));
+        }
+
+        [Fact]
         public void Job15_FavouriteAddedOnTheProfileAndRemovedOnTheAppointment()
         {
             var (phone, userId) = SignedIn();
@@ -120,6 +133,19 @@ namespace HealthBooking.Tests.App
             phone.Run("press expandableListView 0 imgFavorite");
             phone.Run("press expandableListView 0 imgFavorite");
             Assert.Empty(Call<GetFavoritesResponse>(h => UserManager.GetFavorites(new GetFavoritesRequest(userId), h)).Favorites);
+        }
+
+        [Fact]
+        public void Job15_AHeartTappedSignedOutOpensSignIn()
+        {
+            TestServer.EnsureStarted();
+            var phone = new Phone();
+            phone.Start();
+            phone.Run("tap RelativeFindDoctor");
+            Assert.StartsWith("screen SignInHomeActivity", phone.Run("press lvSearch " + Item(phone, "lvSearch", "Ana Ferreira") + " imgFav"));
+            phone.Run("back");
+            phone.Run("press lvSearch " + Item(phone, "lvSearch", "Ana Ferreira") + " btnBook");
+            Assert.StartsWith("screen SignInHomeActivity", phone.Run("tap id_img_fav"));
         }
 
         [Fact]

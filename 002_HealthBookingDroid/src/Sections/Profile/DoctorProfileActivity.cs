@@ -155,8 +155,7 @@ namespace HealthBooking.Droid.Sections.Profile
         private void GetLocationPermission()
         {
             // When permission is already granted, the load waits for the last known location. If
-            // that location is null or the lookup throws, nothing is loaded and the loading dialog
-            // is never shown.
+            // that location is null or the lookup throws, data loads without distances.
             if (this.CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == Permission.Granted)
             {
                 HandleKnownLocation();
@@ -181,13 +180,13 @@ namespace HealthBooking.Droid.Sections.Profile
 
         /// <summary>
         /// Request code 106 matches the code passed to RequestPermissions above. Only the first
-        /// result is checked.
+        /// result is checked; an interrupted request (no results) counts as denied.
         /// </summary>
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
             if (requestCode == 106)
             {
-                if (grantResults[0] == Permission.Granted)
+                if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
                     var snack = Snackbar.Make(recyclerViewSlots, Resources.GetString(Resource.String.location_perm_granted), Snackbar.LengthShort);
                     snack.Show();
@@ -201,19 +200,14 @@ namespace HealthBooking.Droid.Sections.Profile
         }
 
         /// <summary>
-        /// This runs fire-and-forget from its callers. Exceptions are only written to debug output,
-        /// so a failed lookup leaves the lists empty with no message to the user.
+        /// This runs fire-and-forget from its callers. Exceptions are only written to debug output;
+        /// with no location the data still loads, without distances.
         /// </summary>
         private async System.Threading.Tasks.Task HandleKnownLocation()
         {
             try
             {
                 currentLocation = await Geolocation.GetLastKnownLocationAsync();
-
-                if (currentLocation != null)
-                {
-                    GetData();
-                }
             }
             catch (FeatureNotSupportedException fnsEx)
             {
@@ -231,15 +225,20 @@ namespace HealthBooking.Droid.Sections.Profile
             {
                 System.Diagnostics.Debug.WriteLine(ex.StackTrace);
             }
+
+            GetData();
         }
 
         /// <summary>
-        /// Each call shows the loading dialog, and only the slot callbacks dismiss it. The
-        /// experience and comments calls do not touch it.
+        /// Each call shows the loading dialog unless it is still up, and only the slot callbacks
+        /// dismiss it. The experience and comments calls do not touch it.
         /// </summary>
         private void GetData()
         {
-            loading.Show(SupportFragmentManager, "LoadingDialog");
+            if (!loading.IsAdded)
+            {
+                loading.Show(SupportFragmentManager, "LoadingDialog");
+            }
             GetAvailableSlots();
             GetExperience();
             GetComments();
@@ -437,6 +436,14 @@ namespace HealthBooking.Droid.Sections.Profile
         private void ImgFav_Click(object sender, EventArgs e)
         {
             var user = UserManager.Instance.ActiveUser;
+            if (user == null)
+            {
+                var intent = new Intent(this, typeof(SignIn.SignInHomeActivity));
+                intent.PutExtra("DashboardType", JsonConvert.SerializeObject(data.Type));
+                intent.SetFlags(ActivityFlags.ClearTop);
+                StartActivity(intent);
+                return;
+            }
 
             var request = new ToggleFavoriteRequest(data.ID, user.Id,
                 HealthBooking.Utilities.StringUtils.GetCityAndCountry(data.Location.Address));

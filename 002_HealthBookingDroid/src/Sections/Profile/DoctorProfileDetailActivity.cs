@@ -127,13 +127,13 @@ namespace HealthBooking.Droid.Sections.Profile
 
         /// <summary>
         /// Request code 106 matches the code used in GetLocationPermission. Only the first grant
-        /// result is checked.
+        /// result is checked; an interrupted request (no results) counts as denied.
         /// </summary>
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
             if (requestCode == 106)
             {
-                if (grantResults[0] == Permission.Granted)
+                if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
                     var snack = Snackbar.Make(recyclerViewSlots, Resources.GetString(Resource.String.location_perm_granted), Snackbar.LengthShort);
                     snack.Show();
@@ -147,19 +147,14 @@ namespace HealthBooking.Droid.Sections.Profile
         }
 
         /// <summary>
-        /// Fire-and-forget lookup: on a null location or an exception, nothing loads and no error
-        /// is shown.
+        /// Fire-and-forget lookup: on a null location or an exception, the slots load without
+        /// distances and no error is shown.
         /// </summary>
         private async System.Threading.Tasks.Task HandleKnownLocation()
         {
             try
             {
                 currentLocation = await Geolocation.GetLastKnownLocationAsync();
-
-                if (currentLocation != null)
-                {
-                    GetAvailableSlots();
-                }
             }
             catch (FeatureNotSupportedException fnsEx)
             {
@@ -177,11 +172,16 @@ namespace HealthBooking.Droid.Sections.Profile
             {
                 System.Diagnostics.Debug.WriteLine(ex.StackTrace);
             }
+
+            GetAvailableSlots();
         }
 
         private void GetAvailableSlots()
         {
-            loading.Show(SupportFragmentManager, "LoadingDialog");
+            if (!loading.IsAdded)
+            {
+                loading.Show(SupportFragmentManager, "LoadingDialog");
+            }
 
             // The third argument here is 0, while the profile screen passes 5.
             var request = new GetSlotsRequest(profile.ID, this.date, 0);

@@ -107,7 +107,8 @@ namespace HealthBooking.Droid.Sections.SearchList
         }
         private void OnLoadFavoritesError(DAL.Base.RequestError error)
         {
-            // The error is not reported, so the screen simply stays in its current state.
+            ErrorDialog.Show(this, error.ErrorCode.ToString(), error.Message);
+            noResultsText.Visibility = ViewStates.Visible;
             loading?.Dismiss();
         }
         private void OnLoadFavoritesSuccess(GetFavoritesDetailsResponse response)

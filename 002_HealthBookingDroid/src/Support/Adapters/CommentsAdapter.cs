@@ -46,12 +46,15 @@ namespace HealthBooking.Droid.Support.Adapters {
 			ItemViewHolder recViewHolder = holder as ItemViewHolder;
 			CommentData item = GetItem(indexPath);
 
-			// A row without a photo keeps whatever image its recycled view showed before.
+			// A row without a photo clears whatever image its recycled view showed before.
 			if (!string.IsNullOrEmpty(item.UserPhotoURI)) {
 				var imageURL = AppUtils.AzureStorageEndPoint_User + item.UserPhotoURI;
 				FFImageLoading.ImageService.Instance
 				.LoadUrl(imageURL)
 				.Into(recViewHolder.imgDoctor);
+			}
+			else {
+				recViewHolder.imgDoctor.SetImageBitmap(null);
 			}
 
 			recViewHolder.txtname.Text = item.UserName;
@@ -87,9 +90,13 @@ namespace HealthBooking.Droid.Support.Adapters {
 
 		/// <summary>
 		/// Same rounding as for profiles: the rating is rounded up to whole stars, capped at 5, and
-		/// a rating of 0 or less sets none. Stars are only ever turned on, never off.
+		/// a rating of 0 or less sets none. Every star is cleared first.
 		/// </summary>
 		private void HandleRating(ImageView[] ratingImages, float rating) {
+			foreach (var star in ratingImages) {
+				star.SetImageBitmap(null);
+			}
+
 			if (rating > 0 && rating <= 1) {
 				ratingImages[0].SetImageResource(Resource.Drawable.StarVote);
 				return;

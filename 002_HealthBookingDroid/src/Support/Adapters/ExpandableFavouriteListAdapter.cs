@@ -75,10 +75,14 @@ namespace HealthBooking.Droid.Support.Adapters
 
         /// <summary>
         /// A rating above n lights stars 0 through n, so the array needs at least five images. For
-        /// example, 3.5 lights four stars and 3.0 lights three.
+        /// example, 3.5 lights four stars and 3.0 lights three. Every star is switched off first.
         /// </summary>
         void HandleRating(ImageView[] ratingImages, float rating)
         {
+            foreach (var star in ratingImages)
+            {
+                star.SetImageResource(Resource.Drawable.ic_star_off);
+            }
             if (rating > 0)
             {
                 ratingImages[0].SetImageResource(Resource.Drawable.ic_star_on);
@@ -188,6 +192,10 @@ namespace HealthBooking.Droid.Support.Adapters
                 // ImageURL is a relative path appended to the doctor storage endpoint.
                 var imageUrl = AppUtils.AzureStorageEndPoint_Doctor + node.ImageURL;
                 ImageService.Instance.LoadUrl(imageUrl).Into(imgProfile);
+            }
+            else
+            {
+                imgProfile.SetImageBitmap(null);
             }
 
             if (node.Type != HealthBooking.BL.Enum.SlotType.Care)

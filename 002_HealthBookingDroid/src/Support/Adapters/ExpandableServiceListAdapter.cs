@@ -50,23 +50,20 @@ namespace HealthBooking.Droid.Support.Adapters
         {
             if (convertView == null)
             {
-                // The text, the checkbox drawable and the click handler are set only when a view
-                // is inflated. The handler keeps this row's childPosition and optionText.
+                // The click handler is set only when a view is inflated. It keeps this view's
+                // optionText and reads the row's child position from the view's tag.
                 convertView = context.LayoutInflater.Inflate(Resource.Layout.list_child_checkbox, null);
 
                 var optionText = (TextView)convertView.FindViewById(Resource.Id.ItemName);
-                optionText.Text = services[header][childPosition].Name;
-                optionText.SetCompoundDrawablesWithIntrinsicBounds(0, 0,
-                                                                   services[header][childPosition].Active ? Resource.Drawable.ic_checkbox_checked
-                                                                   : Resource.Drawable.ic_checkbox_unchecked, 0);
 
                 // A tap flips Active on the shared ServiceData and redraws the checkbox. It then
                 // asks the activity to reload the available services and refreshes the list.
                 convertView.Click += (object sender, EventArgs e) =>
                 {
-                    services[header][childPosition].Active = !services[header][childPosition].Active;
+                    var position = (int)((View)sender).Tag;
+                    services[header][position].Active = !services[header][position].Active;
                     optionText.SetCompoundDrawablesWithIntrinsicBounds(0, 0,
-                                           services[header][childPosition].Active ? Resource.Drawable.ic_checkbox_checked
+                                           services[header][position].Active ? Resource.Drawable.ic_checkbox_checked
                                            : Resource.Drawable.ic_checkbox_unchecked, 0);
                     ((FindSeviceActivity)context)?.LoadAvailableServices();
                     // The cast above requires the context to be a FindSeviceActivity. Any other
@@ -74,6 +71,15 @@ namespace HealthBooking.Droid.Support.Adapters
                     NotifyDataSetChanged();
                 };
             }
+
+            // The text, the checkbox drawable and the tag are set on every bind, so a recycled
+            // view shows and toggles the child it is bound to.
+            var itemText = (TextView)convertView.FindViewById(Resource.Id.ItemName);
+            itemText.Text = services[header][childPosition].Name;
+            itemText.SetCompoundDrawablesWithIntrinsicBounds(0, 0,
+                                                             services[header][childPosition].Active ? Resource.Drawable.ic_checkbox_checked
+                                                             : Resource.Drawable.ic_checkbox_unchecked, 0);
+            convertView.Tag = childPosition;
             return convertView;
         }
 

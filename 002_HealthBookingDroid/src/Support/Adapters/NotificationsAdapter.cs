@@ -81,6 +81,10 @@ namespace HealthBooking.Droid.Support.Adapters
 				ImageService.Instance.LoadUrl(path)
 					  .Into(vh.imgDoctor);
 			}
+			else
+			{
+				vh.imgDoctor.SetImageBitmap(null);
+			}
 			// TimeStamp is a value produced by DateTime.ToBinary, so it must be decoded with
 			// FromBinary rather than treated as ticks or seconds.
 			vh.txtWhen.Text = DateUtils.FormatDateTimeComplete(DateTime.FromBinary(dataItem.TimeStamp));

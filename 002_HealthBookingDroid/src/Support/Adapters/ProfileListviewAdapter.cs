@@ -78,13 +78,16 @@ namespace HealthBooking.Droid.Support.Adapters {
 			// row from that copy, not from the adapter's lists.
 			var serializedItem = JsonConvert.SerializeObject(item);
 
-			// The image is only loaded when a URL is present. A recycled holder can therefore keep
-			// the image of the row it showed before.
+			// The image is only loaded when a URL is present; otherwise a recycled holder's image
+			// is cleared.
 			if (!string.IsNullOrEmpty(item.ImageURL)) {
 				var imageURL = AppUtils.AzureStorageEndPoint_Doctor + item.ImageURL;
 				FFImageLoading.ImageService.Instance
 				.LoadUrl(imageURL)
 				.Into(recViewHolder.imgDoctor);
+			}
+			else {
+				recViewHolder.imgDoctor.SetImageBitmap(null);
 			}
 
 			if (item.Type != SlotType.Service) {
@@ -134,8 +137,8 @@ namespace HealthBooking.Droid.Support.Adapters {
 			// A cost of zero or less shows an empty fee, not "0€".
 			recViewHolder.txtFees.Text = item.Cost > 0 ? item.Cost.ToString() + "€" : string.Empty;
 
-			// HandleRating only turns stars on and never resets them, so recycled holders can keep
-			// stars from an earlier row.
+			// HandleRating clears every star first, so recycled holders keep no stars from an
+			// earlier row.
 			HandleRating(recViewHolder.imageViewArray, item.Rating);
 
 			recViewHolder.textComments.Text = item.Comments.ToString();
@@ -176,10 +179,9 @@ namespace HealthBooking.Droid.Support.Adapters {
 
 		public override void OnBindSectionViewHolder(RecyclerView.ViewHolder holder, int section) {
 			SectionViewHolder viewHolder = holder as SectionViewHolder;
-			// The header reads from the dates list by index, while the rows use dictionary
-			// sections that leave out empty dates. The two only line up when every date has at
-			// least one doctor.
-			DateTime item = dates[section];
+			// The header reads the date of the dictionary section, which leaves out empty dates
+			// just as the rows do.
+			DateTime item = IndexedTableItems.Keys.ElementAt(section);
 			var weekDay = DateUtils.FormatWeekDay(item);
 			var day = DateUtils.FormatDateTimeDayMonth(item);
 			var time = DateUtils.FormatDateTimeHour(item);
@@ -194,6 +196,10 @@ namespace HealthBooking.Droid.Support.Adapters {
 		/// gives 5. A rating of 0 or less sets no stars.
 		/// </summary>
 		private void HandleRating(ImageView[] ratingImages, float rating) {
+			foreach (var star in ratingImages) {
+				star.SetImageBitmap(null);
+			}
+
 			if (rating > 0 && rating <= 1) {
 				ratingImages[0].SetImageResource(Resource.Drawable.StarVote);
 				return;
@@ -336,9 +342,13 @@ namespace HealthBooking.Droid.Support.Adapters {
 			}
 
 			private void HandleFavorite(DoctorData data) {
+				// A guest is sent to sign-in instead, so a favourite is only toggled while someone
+				// is signed in.
+				if (!HandleSignedInUser(data.Type)) {
+					return;
+				}
+
 				var activeUser = UserManager.Instance.ActiveUser;
-				// activeUser is used without a null check, so a favourite can only be toggled
-				// while someone is signed in.
 				var request = new ToggleFavoriteRequest(data.ID, activeUser.Id, StringUtils.GetCityAndCountry(data?.Location?.Address));
 
 				RequestHandler<ToggleFavoriteResponse> rh = new RequestHandler<ToggleFavoriteResponse>(OnToggleFavoritesSuccess, OnToggleFavoritesError);
