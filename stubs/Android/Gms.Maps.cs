@@ -56,7 +56,14 @@ namespace Android.Gms.Maps
         internal View View;
 
         public UiSettings UiSettings { get; } = new UiSettings();
-        public bool MyLocationEnabled { get; set; }
+        bool myLocation;
+        /// <summary>As on the phone: turning the my-location layer on without a location permission throws.</summary>
+        public bool MyLocationEnabled
+        {
+            get => myLocation;
+            set => myLocation = value && !Host.Granted.Contains("android.permission.ACCESS_FINE_LOCATION") && !Host.Granted.Contains("android.permission.ACCESS_COARSE_LOCATION")
+                ? throw new System.Security.SecurityException("my location requires permission ACCESS_FINE_LOCATION or ACCESS_COARSE_LOCATION") : value;
+        }
         public CameraPosition CameraPosition { get; private set; } = new CameraPosition(new LatLng(0, 0), 2);
         public event EventHandler<CameraChangeEventArgs> CameraChange;
 
