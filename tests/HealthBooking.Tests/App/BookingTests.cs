@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Android.Gms.Maps;
+using Android.Gms.Maps.Model;
 using Android.Views;
 using Android.Widget;
 using Com.Stripe.Android;
@@ -57,6 +59,29 @@ namespace HealthBooking.Tests.App
             phone.Run("type et_expiry_date 12/" + (DateTime.Now.Year % 100 + 2));
             phone.Run("type et_cvc 123");
             return phone.Run("tap confirm");
+        }
+
+        /// <summary>A new patient who refuses location each time the app asks, OK on each dialog: Home → Find a doctor → the doctor's profile.</summary>
+        static Phone RefusingLocation(string doctor)
+        {
+            Phone phone;
+            using (new Setting("HEALTHBOOKING_DENY_PERMISSIONS", "android.permission.ACCESS_FINE_LOCATION,android.permission.ACCESS_COARSE_LOCATION"))
+                phone = SignedIn().phone;
+            void CloseDialogs() { while (phone.Screen().Contains("\ndialog ")) phone.Run("button positive"); }
+            CloseDialogs();
+            phone.Run("tap RelativeFindDoctor");
+            CloseDialogs();
+            phone.Run("press lvSearch " + Item(phone, "lvSearch", doctor) + " btnBook");
+            CloseDialogs();
+            return phone;
+        }
+
+        /// <summary>The user pans the booking screen's map to centre it here.</summary>
+        static void Pan(Phone phone, double lat, double lon)
+        {
+            var map = ((MapView)phone.Find("map")).Map;
+            Host.Post(() => map.MoveCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(lat, lon), 15)));
+            phone.Run("screen");
         }
 
         static List<HealthBooking.BL.Models.Users.Misc.Notification> Notifications(string userId) =>
@@ -146,6 +171,14 @@ namespace HealthBooking.Tests.App
         }
 
         [Fact]
+        public void Job16_LocationAllowedOnlyOnTheAppointmentStillDrawsItsRoute()
+        {
+            var phone = RefusingLocation("Miguel Santos");
+            Host.Denied.Clear(); // this time the user allows it
+            Assert.Matches(@"Polyline - \d+ points from \(38\.7223, -9\.1393\)", BookSlot(phone, "80"));
+        }
+
+        [Fact]
         public void RefusedCardShowsTheStripeErrorAndBooksNothing()
         {
             var (phone, userId) = SignedIn();
@@ -182,6 +215,7 @@ namespace HealthBooking.Tests.App
             Stripe.Pays = ReplacementServer.Pays = true;
             OpenProfile(phone, "Sofia Almeida");
             Assert.StartsWith("screen HomeAppointmentActivity", BookSlot(phone, "85"));
+            Pan(phone, 38.7108, -9.1445);
             Assert.StartsWith("screen AppointmentAddressActivity", phone.Run("tap btnConfirm"));
             phone.Run("type edtAddress Rua Augusta 1, Lisboa");
             Assert.StartsWith("screen PaymentActivity", phone.Run("tap btnConfirm"));
@@ -191,6 +225,16 @@ namespace HealthBooking.Tests.App
             Assert.StartsWith("screen DashboardActivity", phone.Run("tap btnContinue"));
             var booked = Assert.Single(Notifications(userId));
             Assert.Equal("Rua Augusta 1, Lisboa", booked.AppointmentLocation.Address);
+            Assert.Equal((38.7108, -9.1445), (booked.AppointmentLocation.Latitude, booked.AppointmentLocation.Longitude));
+        }
+
+        [Fact]
+        public void Job17_WithLocationRefusedTheHomeVisitOpensAndConfirmAsksForIt()
+        {
+            var phone = RefusingLocation("Ana Ferreira");
+            Assert.StartsWith("screen HomeAppointmentActivity", BookSlot(phone, "70"));
+            phone.Run("button positive");
+            Assert.Contains("dialog \"Permission denied\"", phone.Run("tap btnConfirm"));
         }
 
         [Fact]
@@ -201,6 +245,7 @@ namespace HealthBooking.Tests.App
             phone.Run("tap RelativeDoctorAtHome");
             Assert.StartsWith("screen ServiceAppointmentActivity", phone.Run("press lvSearch " + Item(phone, "lvSearch", "Doctor at home") + " btnBook"));
             Assert.Equal("30 - 150min", phone.Text("txt_WaitTime"));
+            Pan(phone, 38.7108, -9.1445);
             phone.Run("tap btn_confirm");
             phone.Run("type edtAddress Rua Augusta 1, Lisboa");
             phone.Run("tap btnConfirm");
@@ -209,10 +254,24 @@ namespace HealthBooking.Tests.App
             phone.Run("tap btnContinue");
             var booked = Assert.Single(Notifications(userId));
             Assert.Equal("svc-gp-home", booked.DoctorId);
+            Assert.Equal((38.7108, -9.1445), (booked.AppointmentLocation.Latitude, booked.AppointmentLocation.Longitude));
 
             // The heart on a service's booking screen: a service carries no location.
             phone.Run("press lvSearch " + Item(phone, "lvSearch", "Doctor at home") + " btnBook");
             phone.Run("tap imgFavorite");
+            Assert.Equal("ServiceAppointmentActivity", phone.Top.GetType().Name);
+        }
+
+        [Fact]
+        public void Job19_ConfirmWithNoLocationFixStaysOnTheService()
+        {
+            var (phone, _) = SignedIn();
+            phone.Run("tap RelativeDoctorAtHome");
+            using (new Setting("HEALTHBOOKING_LOCATION", null))
+            {
+                phone.Run("press lvSearch " + Item(phone, "lvSearch", "Doctor at home") + " btnBook");
+                phone.Run("tap btn_confirm");
+            }
             Assert.Equal("ServiceAppointmentActivity", phone.Top.GetType().Name);
         }
 

@@ -325,7 +325,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             var hat     = map.AddPolyline(lineOptions);
             hat.Color   = ContextCompat.GetColor(this, Resource.Color.Primary);
             hat.Width   = 12;
-            var bounds  = builder.Build();
+            var bounds  = routedata.routes.Any() ? builder.Build() : null;
 
             if (bounds != null)
                 map?.AnimateCamera(CameraUpdateFactory.NewLatLngBounds(bounds, 128));
@@ -343,14 +343,15 @@ namespace HealthBooking.Droid.Sections.Appointment
         }
 
         /// <summary>
-        /// The map is kept only when fine location is granted, because MyLocationEnabled needs that
+        /// The map is kept either way, so a location found after a later grant is drawn; the location
+        /// layer is set only when fine location is granted, because MyLocationEnabled needs that
         /// permission.
         /// </summary>
         public void OnMapReady(GoogleMap googleMap)
         {
+            map                                     = googleMap;
             if (CheckSelfPermission(Manifest.Permission.AccessFineLocation) == Android.Content.PM.Permission.Granted)
             {
-                map                                 = googleMap;
                 map.MyLocationEnabled               = true;
                 // The built-in my-location button is hidden; only the blue location dot is shown.
                 map.UiSettings.MyLocationButtonEnabled = false;

@@ -170,7 +170,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             if (requestCode == 106)
             {
                 // Received permission result for location permission.
-                if (grantResults[0] == Permission.Granted)
+                if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
                     Snackbar.Make(imgFavorite, Resources.GetString(Resource.String.permission_location_camera_available), Snackbar.LengthShort).Show();
                     HandleKnownLocation();
@@ -196,7 +196,7 @@ namespace HealthBooking.Droid.Sections.Appointment
                 if (currentLocation != null)
                 {
                     // Name and Address start empty and are filled by GetAddress; the coordinates
-                    // here are the ones later sent with the booking unless the edit screen changes
+                    // here follow the map centre when the camera moves, and the edit screen changes
                     // only the text.
                     customUserLocation = new Location(string.Empty, string.Empty, currentLocation.Latitude, currentLocation.Longitude);
                     GetLocationInformationAsync();
@@ -290,7 +290,8 @@ namespace HealthBooking.Droid.Sections.Appointment
             map = googleMap;
             // Needs the location permission granted; the blue dot is shown but the built-in button
             // is hidden.
-            map.MyLocationEnabled = true;
+            if (CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == Permission.Granted)
+                map.MyLocationEnabled = true;
             map.UiSettings.MyLocationButtonEnabled = false;
             map.CameraChange += Map_CameraChange;
             GetLocationInformationAsync();
@@ -304,7 +305,7 @@ namespace HealthBooking.Droid.Sections.Appointment
 
         /// <summary>
         /// The camera centre is the chosen visit address: every move re-geocodes and overwrites the
-        /// name and address, but the stored latitude and longitude stay at the user's first fix.
+        /// name, address, latitude and longitude.
         /// </summary>
         private async void CameraUpdateLocation(LatLng location)
         {
@@ -315,6 +316,8 @@ namespace HealthBooking.Droid.Sections.Appointment
             var addressObject = await LocationUtils.ReverseGeocodeCurrentLocation(this, new LatLng(location.Latitude, location.Longitude));
             customUserLocation.Name = $"{addressObject?.Thoroughfare} {addressObject?.SubThoroughfare}";
             customUserLocation.Address = $"{addressObject?.PostalCode} {addressObject?.Locality}, {addressObject?.CountryName}";
+            customUserLocation.Latitude = location.Latitude;
+            customUserLocation.Longitude = location.Longitude;
 
             txtClinic.Text = customUserLocation.Name;
             txtAddress.Text = customUserLocation.Address;
@@ -354,10 +357,16 @@ namespace HealthBooking.Droid.Sections.Appointment
         }
 
         /// <summary>
-        /// Needs customUserLocation; with no location fix this click throws.
+        /// Needs customUserLocation; with no location fix yet it asks for the location again.
         /// </summary>
         private void BtnConfirm_Click(object sender, System.EventArgs e)
         {
+            if (customUserLocation == null)
+            {
+                GetLocationPermission();
+                return;
+            }
+
             var intent = new Intent(this, typeof(AppointmentAddressActivity));
             intent.PutExtra("name", customUserLocation.Name);
             intent.PutExtra("address", customUserLocation.Address);
@@ -413,8 +422,7 @@ namespace HealthBooking.Droid.Sections.Appointment
                 case 116:
                     if (resultCode == Result.Ok)
                     {
-                        // Only the text is replaced; the coordinates stay those of the location
-                        // fix.
+                        // Only the text is replaced; the coordinates stay those of the map centre.
                         customUserLocation.Name = data.GetStringExtra("name");
                         customUserLocation.Address = data.GetStringExtra("address");
 

@@ -257,13 +257,16 @@ namespace HealthBooking.Droid.Sections.Appointment
         }
 
         /// <summary>
-        /// The blue-dot layer is on but its button is hidden, so the camera target chosen by
-        /// panning is the picked location.
+        /// The blue-dot layer is on when location is already granted but its button is hidden, so the
+        /// camera target chosen by panning is the picked location.
         /// </summary>
         public void OnMapReady(GoogleMap googleMap)
         {
             map = googleMap;
-            map.MyLocationEnabled = true;
+            if (CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == (int)Permission.Granted)
+            {
+                map.MyLocationEnabled = true;
+            }
             map.UiSettings.MyLocationButtonEnabled = false;
             // Each camera move reverse-geocodes the new map centre and overwrites
             // customUserLocation, so the address reflects where the patient panned.
@@ -309,11 +312,17 @@ namespace HealthBooking.Droid.Sections.Appointment
         }
 
         /// <summary>
-        /// customUserLocation is null until a location has been found, so confirming requires a
-        /// known location first.
+        /// customUserLocation is null until a location has been found, so confirming without one asks
+        /// for the location again.
         /// </summary>
         private void BtnConfirm_Click(object sender, EventArgs e)
         {
+            if (customUserLocation == null)
+            {
+                GetLocationPermission();
+                return;
+            }
+
             var intent = new Intent(this, typeof(AppointmentAddressActivity));
             intent.PutExtra("name", customUserLocation.Name);
             intent.PutExtra("address", customUserLocation.Address);
@@ -507,6 +516,8 @@ namespace HealthBooking.Droid.Sections.Appointment
             Android.Locations.Address addressReverseGeoCoded = await LocationUtils.ReverseGeocodeCurrentLocation(this, new LatLng(location.Latitude, location.Longitude));
             customUserLocation.Name = $"{addressReverseGeoCoded?.Thoroughfare} {addressReverseGeoCoded?.SubThoroughfare}";
             customUserLocation.Address = $"{addressReverseGeoCoded?.PostalCode} {addressReverseGeoCoded?.Locality}, {addressReverseGeoCoded?.CountryName}";
+            customUserLocation.Latitude = location.Latitude;
+            customUserLocation.Longitude = location.Longitude;
             txtClinic.Text = customUserLocation.Name;
             txtAddress.Text = customUserLocation.Address;
         }
