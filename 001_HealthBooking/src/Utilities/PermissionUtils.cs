@@ -11,8 +11,8 @@ namespace HealthBooking.Utilities
     public class PermissionUtils
     {
         /// <summary>
-        /// Calls SuccessAction only when location permission ends up granted. A denial, or any
-        /// exception from the plugin, returns without calling either action.
+        /// Calls SuccessAction only when location permission ends up granted. A denial returns
+        /// without calling either action; an exception from the plugin goes to ErrorAction.
         /// </summary>
         public static async Task HasLocationPermissions(Action SuccessAction, Action<string, string> ErrorAction)
         {
@@ -35,8 +35,9 @@ namespace HealthBooking.Utilities
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ErrorAction(ex.GetType().Name, ex.Message);
             }
         }
     }

@@ -96,7 +96,7 @@ namespace HealthBooking.Utilities
             tmpList.Add(new ServiceData(new Location("Arganil", "", 40.2202005, -8.0649139), 0, 0, 0));
             tmpList.Add(new ServiceData(new Location("Cantanhede", "", 40.3456764, -8.653161), 0, 0, 0));
             tmpList.Add(new ServiceData(new Location("Coimbra", "", 40.2287388, -8.486314), 90, 210, 150));
-            tmpList.Add(new ServiceData(new Location("Condeixa-a-Nova", "", 40.1180596, -8.5077883), 600, 210, 150));
+            tmpList.Add(new ServiceData(new Location("Condeixa-a-Nova", "", 40.1180596, -8.5077883), 60, 210, 150));
             tmpList.Add(new ServiceData(new Location("Figueira da Foz", "", 40.1557981, -8.8718542), 0, 0, 0));
             tmpList.Add(new ServiceData(new Location("Góis", "", 40.086463, -8.204613), 0, 0, 0));
             tmpList.Add(new ServiceData(new Location("Lousã", "", 40.1146993, -8.2725432), 0, 0, 0));

@@ -1,9 +1,11 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using HealthBooking.BL;
 using HealthBooking.BL.EntityManagers;
+using HealthBooking.BL.Enum;
 using HealthBooking.BL.Models.Appointements;
 using HealthBooking.BL.Models.Booking;
 using HealthBooking.BL.Models.Doctor;
@@ -12,6 +14,7 @@ using HealthBooking.BL.Models.Profile;
 using HealthBooking.BL.Models.Users;
 using HealthBooking.BL.Models.Users.Requests;
 using HealthBooking.DAL;
+using HealthBooking.DAL.Base;
 using HealthBooking.DAL.Brokerage;
 using HealthBooking.DAL.Models;
 using HealthBooking.DAL.Models.Alerts;
@@ -19,6 +22,7 @@ using HealthBooking.DAL.Models.Booking;
 using HealthBooking.DAL.Models.Doctor;
 using HealthBooking.DAL.Models.Payments;
 using HealthBooking.DAL.Models.Profile;
+using HealthBooking.DAL.Models.Search;
 using HealthBooking.DAL.Models.Users;
 using HealthBooking.Utilities;
 using SQLite;
@@ -88,6 +92,14 @@ namespace HealthBooking.Tests.Server
             Ok<DoctorLoginResponse>(h => LoginManager.LoginDoctor(new DoctorLoginRequest(DoctorEmail, DoctorPassword), h));
 
         [Fact]
+        public async Task UserRegistration_KeepsTheSessionTokenAsLoginDoes()
+        {
+            var request = new UserRegistrationRequest("patient-" + Guid.NewGuid().ToString("N") + "@example.org", Hash("secret1"));
+            var response = await Ok<UserLoginResponse>(h => LoginManager.UserRegistration(request, h));
+            Assert.Equal(response.SecurityToken, Globals.NetworkHeader.SC_SSO_TOKEN);
+        }
+
+        [Fact]
         public async Task LoginDoctor_StoresTheSignedInDoctor()
         {
             await LoginDoctor();
@@ -132,6 +144,55 @@ namespace HealthBooking.Tests.Server
             var stored = (await LoginDoctor()).DoctorLoginDetails;
             Assert.Equal(birthday.Ticks, stored.Birthday);
             Assert.Equal(photo, await new CommonBroker().DownloadImageWithGUID(stored.Image));
+        }
+
+        [Fact]
+        public async Task DoctorUpdateProfile_ReportsAFailedPhotoUpload()
+        {
+            var doctor = (await LoginDoctor()).DoctorLoginDetails;
+            var (_, error) = await Call<DoctorProfileUpdateResponse>(h => DoctorManager.UpdateDoctorProfile(new byte[0], new PhotoFiles(), new DoctorProfileUpdateRequest(
+                doctor.Id, doctor.Email, doctor.Name, doctor.Gender, new DateTime(1967, 5, 6), doctor.Country, doctor.Languages, doctor.PhoneNumber), h));
+            Assert.Equal((int)CustomRequestError.GeneralPurposeException, error.ErrorCode);
+        }
+
+        [Fact]
+        public async Task UserUpdateProfile_ReportsAFailedPhotoUploadAndSendsNoProfile()
+        {
+            var user = await Register();
+            var (_, error) = await Call<UserProfileUpdateResponse>(h => UserManager.UpdateUserProfile(new byte[0], new PhotoFiles(), new UserProfileUpdateRequest(
+                user.Id, user.Email, "Rui Costa", Gender.MALE, new DateTime(1990, 5, 1).Ticks, "Portugal", new[] { "pt" }, "912345678", "123456789", 0), h));
+            Assert.Equal((int)CustomRequestError.GeneralPurposeException, error.ErrorCode);
+            Assert.NotEqual("Rui Costa", (await User.GetUser(user.Id)).user.Name);
+        }
+
+        [Fact]
+        public async Task PhotoUpload_ForAnAccountTheServerLacks_IsAnErrorAndKeepsTheLocalPhoto()
+        {
+            var photo = new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 7, 8, 9 };
+            UserManager.Instance.RemoveActiveUser();
+            DatabaseEntity<User>.GetInstance(StorageManager.Instance.DBConnection).Save(new User("gone-" + Guid.NewGuid().ToString("N")));
+            var (_, error) = await Call<ImageUserResponse>(h => _ = UserManager.UpdateProfilePhoto(photo, new PhotoFiles(), h));
+            Assert.Equal(18, error.ErrorCode);
+            Assert.True(string.IsNullOrEmpty(UserManager.Instance.ReloadActiveUser().Image));
+
+            DoctorManager.Instance.RemoveActiveUser();
+            DatabaseEntity<Doctor>.GetInstance(StorageManager.Instance.DBConnection).Save(new Doctor("gone-" + Guid.NewGuid().ToString("N")));
+            await Assert.ThrowsAsync<RequestError>(() => DoctorManager.UpdateProfilePhoto(photo, new PhotoFiles()));
+            Assert.True(string.IsNullOrEmpty(DoctorManager.Instance.ReloadActiveUser().Image));
+        }
+
+        [Fact]
+        public async Task ProfileLanguages_AreReplacedForThisUserOnly()
+        {
+            var doctorLanguages = (await LoginDoctor()).DoctorLoginDetails.Languages;
+            var user = await Register();
+            Task update(params string[] languages) => Ok<UserProfileUpdateResponse>(h => UserManager.UpdateUserProfileInfo(new UserProfileUpdateRequest(
+                user.Id, user.Email, "Rui Costa", Gender.MALE, new DateTime(1990, 5, 1).Ticks, "Portugal", languages, "912345678", "123456789", 0), h));
+            await update("pt");
+            Assert.Equal(new[] { "pt" }, UserManager.Instance.ActiveUser.Languages);
+            await update("en", "fr");
+            Assert.Equal(new[] { "en", "fr" }, UserManager.Instance.ActiveUser.Languages);
+            Assert.Equal(doctorLanguages, DoctorManager.Instance.ActiveUser.Languages);
         }
 
         [Fact]
@@ -198,6 +259,7 @@ namespace HealthBooking.Tests.Server
         {
             var user = await Register();
             await Ok<ToggleFavoriteResponse>(h => UserManager.ToogleFavorite(new ToggleFavoriteRequest(Doctor, user.Id, "Almada, Portugal"), h));
+            Assert.Single(UserManager.Instance.ActiveUser.Favorites);
             var left = await Ok<RemoveFavoritesResponse>(h => UserManager.RemoveFavorites(new RemoveFavoritesRequest(new() { Doctor }, user.Id), h));
             Assert.Empty(left.Favorites);
             Assert.Empty(UserManager.Instance.ActiveUser.Favorites);
@@ -219,6 +281,20 @@ namespace HealthBooking.Tests.Server
             var (result, error) = await Call<TravelAdvisoryResponse>(h => AlertManager.GetPreTravelAlertsForCountry("ES", "PT", h));
             Assert.Null(error);
             Assert.Contains("ID card", result.data["PT"].advisory.message);
+            var broker = new AlertBroker();
+            await broker.GetPreTravelAlerts("ES", "PT");
+            Assert.Contains("ID card", (await broker.GetPreTravelAlerts("ES", "PT")).data["PT"].advisory.message);
+        }
+
+        [Fact]
+        public async Task PlaceSearches_WorkUnderACommaDecimalLocale()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("pt-PT");
+            // A point on a whole parallel near Porto: 41 has no decimals, -8.6291 has a decimal comma.
+            var nearby = await Ok<NearbyResponse>(h => SearchManager.NearBy(new[] { "Porto" }, 41, -8.6291, 20000, h));
+            Assert.Contains(nearby.results, r => r.Name == "Porto");
+            var places = await Ok<AutocompleteLocalResponse>(h => SearchManager.AutoCompleteLocal("Portugal", "pt", 41, -8.6291, h));
+            Assert.StartsWith("Porto", places.candidates.First().Address);
         }
 
         [Fact]

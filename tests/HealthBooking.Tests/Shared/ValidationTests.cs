@@ -68,6 +68,14 @@ namespace HealthBooking.Tests.Shared
         }
 
         [Fact]
+        public void ServiceWaitNearCondeixaStartsBeforeItEnds()
+        {
+            var data = ServiceUtils.GetDataFromLocation(new HealthBooking.BL.Models.Appointements.Location("", "", 40.11, -8.50));
+            Assert.Equal("Condeixa-a-Nova", data.Location.Name);
+            Assert.True(data.MinWaitTime <= data.MaxWaitTime);
+        }
+
+        [Fact]
         public void CancelledHandlerRunsNoCallback()
         {
             int calls = 0;

@@ -115,7 +115,11 @@ namespace HealthBooking.BL.EntityManagers
         public static async Task UpdateProfilePhoto(byte[] image, IProfilePhotoNativeHelper nativeHelper)
         {
             ImageUserRequest model = new ImageUserRequest(Instance.ActiveUser.Id, image);
-            await new DoctorBroker().UploadDoctorPhoto(model);
+            ImageUserResponse response = await new DoctorBroker().UploadDoctorPhoto(model);
+            if (response.ResponseCode != 71)
+            {
+                throw new DAL.Base.RequestError(BrokerEntity.DoctorProfile, response.ResponseCode, response.ResponseMessage);
+            }
 
             string filePath = nativeHelper.StoreProfilePicture(image);
             Instance.ActiveUser.SetImage(filePath);
@@ -166,8 +170,9 @@ namespace HealthBooking.BL.EntityManagers
                 // not see its errors.
                 UpdateDoctorProfileInfo(updateModel, requestHandler);
             }
-            catch (AggregateException ex)
+            catch (Exception exception)
             {
+                AggregateException ex = exception as AggregateException ?? new AggregateException(exception);
                 string errorMessage = "";
 
                 // Joins every inner exception message, one per line, into one general-purpose

@@ -99,7 +99,7 @@ namespace HealthBooking.BL.EntityManagers
     private static User StoreUserData (UserLoginResponse loggedUser, Models.Interfaces.IUserRegistrationModel registrationModel)
     {
       // Save security header
-      Globals.NetworkHeader.SC_ACCESS_TOKEN = loggedUser.SecurityToken;
+      Globals.NetworkHeader.SC_SSO_TOKEN = loggedUser.SecurityToken;
 
       var loginDetails = loggedUser.UserLoginDetails;
       var user = new User (loginDetails.Id, loginDetails.Email, loginDetails.Image, loginDetails.Name,

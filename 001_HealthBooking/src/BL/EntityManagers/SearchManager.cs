@@ -108,9 +108,10 @@ namespace HealthBooking.BL.EntityManagers
                     {
                         finalResult.results.AddRange(result.results);
                     }
-                    // A query that found nothing leaves the status as it is; any other overwrites it,
-                    // so an earlier failure is dropped if a later query succeeds.
-                    if (result.status != Status.ZERO_RESULTS)
+                    // A query that found nothing leaves the status as it is, and so does a failure
+                    // once results are gathered; an earlier failure is dropped if a later query
+                    // succeeds.
+                    if (result.status != Status.ZERO_RESULTS && (result.status == Status.OK || finalResult.results.Count == 0))
                         finalResult.status = result.status;
                 }
 

@@ -106,6 +106,8 @@ namespace HealthBooking.BL.EntityManagers
         ImageUserRequest updateRequest = new ImageUserRequest (Instance.ActiveUser.Id, image);
 
         var response = await new UserBroker ().UploadUserPhoto (updateRequest);
+        if (response.ResponseCode != 16)
+          throw new RequestError (DAL.Brokerage.Base.BrokerEntity.User, response.ResponseCode, response.ResponseMessage);
 
         string storagePath = nativeHelper.StoreProfilePicture (image);
 
@@ -113,8 +115,8 @@ namespace HealthBooking.BL.EntityManagers
         Instance.ActiveUser.Save ();
 
         requestHandler?.ExecuteSuccessDelegate (response);
-      } catch (RequestError error) {
-        requestHandler?.ExecuteErrorDelegate (error);
+      } catch (RequestError error) when (requestHandler != null) {
+        requestHandler.ExecuteErrorDelegate (error);
       }
     }
 
@@ -145,7 +147,8 @@ namespace HealthBooking.BL.EntityManagers
         }
 
         UpdateUserProfileInfo (updateModel, requestHandler);
-      } catch (AggregateException ae) {
+      } catch (Exception exception) {
+        AggregateException ae = exception as AggregateException ?? new AggregateException (exception);
         string errorMessage = "";
         ae.Handle ((arg) => {
           if (arg is RequestError) {

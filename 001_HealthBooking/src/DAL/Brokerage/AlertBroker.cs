@@ -90,7 +90,7 @@ namespace HealthBooking.DAL.Brokerage
         {
             // Example: origin "US" and destination "FR" give ".../entry-requirements/US-FR".
             string getPreTravelDataURI = PreTravelApiURL + "entry-requirements/" + ccOrigin + "-" + ccDestination;
-            client.DefaultRequestHeaders.Add("Authorization", "Basic {{Sherpa-API-Key}}");
+            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", "{{Sherpa-API-Key}}");
 
             return await getFromJSONExternal<TravelAdvisoryResponse>(getPreTravelDataURI );
         }

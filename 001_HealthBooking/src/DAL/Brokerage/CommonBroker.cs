@@ -20,11 +20,11 @@ namespace HealthBooking.DAL.Brokerage
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                using HttpClient httpClient = new HttpClient();
                 // A request slower than 30 s is cancelled, and the catch below handles that
                 // cancellation.
                 httpClient.Timeout = TimeSpan.FromSeconds(30);
-                HttpResponseMessage response = await httpClient.GetAsync(url);
+                using HttpResponseMessage response = await httpClient.GetAsync(url);
 
                 // The body is returned whatever the HTTP status, because the status code is not
                 // checked.

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Net;
 using HealthBooking.BL.Models.Search;
 using HealthBooking.DAL.Brokerage.Base;
@@ -71,7 +72,7 @@ namespace HealthBooking.DAL.Brokerage
         {
             // As in AutoComplete, with latitude and longitude added as the fourth and fifth format
             // arguments to bias the results.
-            string apiURI = string.Format(AppUtils.GooglePlacesApiLocalAutoCompletePath, AppUtils.iOSGooglePlacesApiAutoCompleteKey, WebUtility.UrlEncode(searchInput), languageCode, latitude, longitude);
+            string apiURI = string.Format(CultureInfo.InvariantCulture, AppUtils.GooglePlacesApiLocalAutoCompletePath, AppUtils.iOSGooglePlacesApiAutoCompleteKey, WebUtility.UrlEncode(searchInput), languageCode, latitude, longitude);
 
             return await getFromJSONWithoutPackage<AutocompleteLocalResponse>(apiURI);
         }
@@ -88,7 +89,7 @@ namespace HealthBooking.DAL.Brokerage
         {
             // Here the order is key, latitude, longitude, radius and then the encoded input, which
             // differs from the autocomplete calls.
-            string apiURI = string.Format(AppUtils.GooglePlacesApiNearbyPath, AppUtils.iOSGooglePlacesApiAutoCompleteKey, latitude, longitude, radius, WebUtility.UrlEncode(searchInput));
+            string apiURI = string.Format(CultureInfo.InvariantCulture, AppUtils.GooglePlacesApiNearbyPath, AppUtils.iOSGooglePlacesApiAutoCompleteKey, latitude, longitude, radius, WebUtility.UrlEncode(searchInput));
 
             return await getFromJSONWithoutPackage<NearbyResponse>(apiURI);
         }

@@ -155,8 +155,8 @@ namespace HealthBooking.BL.Models.Generic
         }
 
         /// <summary>
-        /// A null array leaves both the table and the cache untouched; an empty array clears the
-        /// table.
+        /// A null array leaves both the table and the cache untouched; an empty array clears this
+        /// user's languages. The cache is reset, so the next read loads the new list.
         /// </summary>
         private void StoreUserLanguages(string[] languagesArray)
         {
@@ -170,12 +170,10 @@ namespace HealthBooking.BL.Models.Generic
                 localLanguagesList.Add(new UserLanguage(language, this.Id));
             }
             var database = DatabaseEntity<UserLanguage>.GetInstance(StorageManager.Instance.DBConnection);
-            // DeleteRecords takes no user filter, so stored languages for every user are replaced
-            // by this list.
-            database.DeleteRecords();
-            // The cached languages array is not refreshed here and keeps its old value once it has
-            // been filled.
+            // Only this user's stored languages are replaced by this list.
+            database.GetListQuery().Delete(item => item.UserId == this.Id);
             database.Save(localLanguagesList);
+            this.languages = null;
         }
     }
 }

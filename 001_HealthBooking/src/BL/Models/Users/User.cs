@@ -153,11 +153,10 @@ namespace HealthBooking.BL.Models.Users
                 localFavoritesList.Add(new UserFavorite(favorite.DoctorId, favorite.Location, this.Id));
             }
             var database = DatabaseEntity<UserFavorite>.GetInstance(StorageManager.Instance.DBConnection);
-            // DeleteRecords takes no user filter, so every stored favourite is cleared, not just
-            // this user's.
-            database.DeleteRecords();
-            // The cached favorites array is not refreshed by this write.
+            // Only this user's stored favourites are cleared.
+            database.GetListQuery().Delete(item => item.UserId == this.Id);
             database.Save(localFavoritesList);
+            this.favorites = null;
         }
 
         public void Save()
