@@ -27,6 +27,7 @@ namespace HealthBooking.Tests.App
             phone.Run("tap btnReadMore");
             Assert.Equal("High temperatures expected in Alentejo and Algarve.", phone.Text("txtDetails"));
             Assert.Equal("#FF4CAF50", phone.Find("view_Color").Background); // "Medium" has no level number: green
+            Assert.Equal("Drink water and avoid the sun at midday.", phone.Text("txtAdvice"));
 
             phone.Run("back");
             phone.Run("tap searchEditText");
@@ -37,6 +38,47 @@ namespace HealthBooking.Tests.App
             Assert.Equal("RAISED SECURITY ALERT", phone.Text("txtAlertTitle"));
             phone.Run("pick expandableListView 4");
             Assert.Contains("Alert Level 2", phone.Screen());
+        }
+
+        [Fact]
+        public void ASignedInUsersChosenCountryIsShownWhenTheAlertsOpenAgain()
+        {
+            using (Setting.InLisbon())
+            {
+                var (phone, _) = Patients.SignedIn();
+                phone.Run("tap RelativeWarning");
+                phone.Run("tap searchEditText");
+                phone.Run("pick rcvListView 17");
+                phone.Run("tap Button_Save");
+                phone.Run("back");
+                phone.Run("tap RelativeWarning");
+
+                Assert.Equal("France", phone.Text("searchEditText"));
+            }
+        }
+
+        [Fact]
+        public void AlertsWhereNoCountryIsFoundSaySo()
+        {
+            TestServer.EnsureStarted();
+            var phone = new Phone();
+            using (new Setting("HEALTHBOOKING_LOCATION", "30,-40")) // mid-Atlantic
+            {
+                phone.Start();
+                Assert.Contains("dialog \"No alerts\"", phone.Run("tap RelativeWarning"));
+            }
+        }
+
+        [Fact]
+        public void AlertsWithNoLocationFixSaySo()
+        {
+            TestServer.EnsureStarted();
+            var phone = new Phone();
+            using (new Setting("HEALTHBOOKING_LOCATION", null))
+            {
+                phone.Start();
+                Assert.Contains("dialog \"No alerts\"", phone.Run("tap RelativeWarning"));
+            }
         }
     }
 }

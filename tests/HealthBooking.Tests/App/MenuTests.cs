@@ -65,7 +65,7 @@ namespace HealthBooking.Tests.App
             Assert.StartsWith("HealthBooking helps you find health care.", phone.Text("lbl_disclaimer"));
             Assert.StartsWith("screen HomeActivity", phone.Run("back"));
 
-            phone.Run("tap MenuButton");
+            // The side menu is still open, as it was left.
             Assert.StartsWith("screen PrivacyActivity", phone.Run("tap txtPolicy"));
             Assert.StartsWith("HealthBooking helps you find health care.", phone.Text("lbl_title_privacy"));
         }

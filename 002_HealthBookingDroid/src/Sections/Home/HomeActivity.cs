@@ -220,7 +220,7 @@ namespace HealthBooking.Droid.Sections.Home
             if (requestCode == AppCodes.REQUEST_LOCATION)
             {
                 // Received permission result for location permission.
-                if (grantResults[0] == Android.Content.PM.Permission.Granted)
+                if (grantResults.Length > 0 && grantResults[0] == Android.Content.PM.Permission.Granted)
                 {
                     Snackbar snackbar = Snackbar.Make(drawerLayout, Resources.GetString(Resource.String.permission_location_available), Snackbar.LengthShort);
                     snackbar.Show();
@@ -384,12 +384,12 @@ namespace HealthBooking.Droid.Sections.Home
 
 
         /// <summary>
-        /// The open-state check uses Start, while both the open and the close calls use End.
+        /// The open-state check, the open and the close calls all use End.
         /// </summary>
         void ImageButton_Click(object sender, EventArgs e)
         {
             // Check if Drawer is opened or not
-            if (drawerLayout.IsDrawerOpen(Android.Support.V4.View.GravityCompat.Start))
+            if (drawerLayout.IsDrawerOpen(Android.Support.V4.View.GravityCompat.End))
             {
                 // Close drawer if drawer is Open
                 drawerLayout.CloseDrawer(Android.Support.V4.View.GravityCompat.End);

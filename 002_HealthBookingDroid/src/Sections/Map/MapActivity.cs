@@ -209,8 +209,8 @@ namespace HealthBooking.Droid.Sections.Map
         {
             try
             {
-                // Uses only the last cached fix, so this is null when the device has none and
-                // nothing is loaded.
+                // Uses only the last cached fix, so this is null when the device has none, which
+                // gets the no-data dialog.
                 currentLocation = await Geolocation.GetLastKnownLocationAsync();
 
                 if (currentLocation != null)
@@ -220,18 +220,26 @@ namespace HealthBooking.Droid.Sections.Map
                     // the no-data dialog.
                     SetGeoLocationData(currentAddress?.CountryName, currentAddress?.CountryCode);
                 }
+                else
+                {
+                    await LoadAvailableAlerts(null, null);
+                }
             }
             catch (FeatureNotSupportedException)
             {
+                await LoadAvailableAlerts(null, null);
             }
             catch (FeatureNotEnabledException)
             {
+                await LoadAvailableAlerts(null, null);
             }
             catch (PermissionException)
             {
+                await LoadAvailableAlerts(null, null);
             }
             catch (Exception)
             {
+                await LoadAvailableAlerts(null, null);
             }
         }
         /// <summary>
@@ -259,16 +267,17 @@ namespace HealthBooking.Droid.Sections.Map
             LoadAvailableAlerts(location.Name, location.CountryCode);
         }
         /// <summary>
-        /// The country must appear by exact name in the bundled country list; if it does not, the
-        /// coordinates below are read from null.
+        /// The camera moves only to a country that appears by exact name in the bundled country
+        /// list.
         /// </summary>
         private void SetGeoLocationData(string location, string countryCode)
         {
             var countryList = CountryListInfoRepository.GetCountries(Assets);
             var locationInfo = countryList.Find(obj => obj.Name == location);
 
-            // Needs OnMapReady to have run already, because map is only assigned there.
-            map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(locationInfo.Latitude, locationInfo.Longitude), MAP_ZOOM));
+            // map is only assigned in OnMapReady, which moves the camera to a country shown before.
+            if (locationInfo != null)
+                map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(locationInfo.Latitude, locationInfo.Longitude), MAP_ZOOM));
             searchEditText.Text = location;
 
             LoadAvailableAlerts(location, countryCode);
@@ -421,8 +430,12 @@ namespace HealthBooking.Droid.Sections.Map
         private void OnTravelAdvisoryLoadingSuccess(TravelAdvisoryResponse response)
         {
             Dictionary<string, CountryData> data = response.data;
-            // Only the first country in the response is used; an empty or null data dictionary
-            // throws here.
+            // Only the first country in the response is used; with none the group is cleared.
+            if (data == null || !data.Any())
+            {
+                travelWarnings = new List<AlertData>();
+                return;
+            }
             KeyValuePair<string, CountryData> countryData = data.First();
             Advisory advisory = countryData.Value.advisory;
 
@@ -471,7 +484,7 @@ namespace HealthBooking.Droid.Sections.Map
             }
         }
 
-        public async void OnMapReady(GoogleMap map)
+        public void OnMapReady(GoogleMap map)
         {
             this.map = map;
             this.map.UiSettings.MyLocationButtonEnabled = false;
@@ -481,10 +494,13 @@ namespace HealthBooking.Droid.Sections.Map
             var permission = Android.Manifest.Permission.AccessFineLocation;
             if (CheckSelfPermission(permission) == Permission.Granted)
             {
-                // The location layer and the lookup both run only when permission was already
-                // granted; otherwise the permission result path loads the country.
+                // The location layer runs only when permission was already granted; the country is
+                // loaded by GetLocationPermissionAsync or the permission result path, so only the
+                // camera is moved here, to a country shown before the map was ready.
                 this.map.MyLocationEnabled = true;
-                await GetCountry();
+                var locationInfo = CountryListInfoRepository.GetCountries(Assets).Find(obj => obj.Name == searchEditText?.Text);
+                if (locationInfo != null)
+                    this.map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(locationInfo.Latitude, locationInfo.Longitude), MAP_ZOOM));
             }
         }
         #endregion

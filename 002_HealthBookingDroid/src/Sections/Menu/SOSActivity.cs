@@ -91,7 +91,7 @@ namespace HealthBooking.Droid.Sections.Menu
             if (requestCode == AppCodes.REQUEST_LOCATION)
             {
                 // Received permission result for location permission.
-                if (grantResults[0] == Android.Content.PM.Permission.Granted)
+                if (grantResults.Length > 0 && grantResults[0] == Android.Content.PM.Permission.Granted)
                 {
                     var snackbar = Snackbar.Make(sendButton, Resources.GetString(Resource.String.permission_location_available), Snackbar.LengthShort);
                     snackbar.Show();

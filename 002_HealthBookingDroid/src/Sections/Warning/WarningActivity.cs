@@ -32,10 +32,9 @@ namespace HealthBooking.Droid.Sections.Warning
             // lines below throw.
             AlertData data = JsonConvert.DeserializeObject<AlertData>(Intent.GetStringExtra("AlertData"));
 
-            // Level falls back to a fixed label when empty; advice here is always the fixed text,
-            // unlike the child fragment, which shows data.Advice when it is set.
+            // Level and advice fall back to fixed texts when empty, as in the child fragment.
             txtLevel.Text = string.IsNullOrEmpty(data.Level) ? "Alert Level 2" : data.Level;
-            txtAdvice.Text = "Practice Enhanced Precautions";
+            txtAdvice.Text = string.IsNullOrEmpty(data.Advice) ? "Practice Enhanced Precautions" : data.Advice;
             view_Color.SetBackgroundColor(data.Color);
             // Title must not be null or ToUpper throws.
             txtTitle.Text = data.Title.ToUpper();
@@ -59,17 +58,24 @@ namespace HealthBooking.Droid.Sections.Warning
         private AlertData data;
 
         /// <summary>
-        /// The alert is passed only through the constructor and is not saved in arguments, so a
-        /// fragment re-created by the system would have no data.
+        /// The alert is also saved in the arguments, so a fragment re-created by the system
+        /// through the empty constructor reads it back in OnCreate.
         /// </summary>
         public FragmentWarningChild(AlertData data)
         {
             this.data = data;
+            Arguments = new Bundle();
+            Arguments.PutString("AlertData", JsonConvert.SerializeObject(data));
+        }
+
+        public FragmentWarningChild()
+        {
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            data = JsonConvert.DeserializeObject<AlertData>(Arguments.GetString("AlertData"));
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container,

@@ -140,9 +140,9 @@ namespace HealthBooking.Droid.Support.Adapters
                 viewHolder.relative.SetBackgroundColor(Color.Transparent);
             }
 
-            // The handler is added on every bind, so a recycled holder runs all of the handlers it
-            // has gathered; each one marks the holder's current position.
-            viewHolder.relative.Click += (object sender, EventArgs e) =>
+            // Each bind replaces the holder's click action, which its row runs on a tap; it marks
+            // the holder's current position.
+            viewHolder.ClickAction = () =>
             {
                 for (int i = 0; i < ItemCount; i++)
                 {
@@ -190,6 +190,7 @@ namespace HealthBooking.Droid.Support.Adapters
                 txtItemName = itemView.FindViewById<TextView>(Resource.Id.txtItem); ;
                 relative = itemView.FindViewById<RelativeLayout>(Resource.Id.relative); ;
                 buttonSave = itemView.FindViewById<Button>(Resource.Id.btnSave);
+                relative.Click += (object sender, EventArgs e) => ClickAction?.Invoke();
             }
         }
 
