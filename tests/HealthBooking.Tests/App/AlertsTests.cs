@@ -58,27 +58,19 @@ namespace HealthBooking.Tests.App
         }
 
         [Fact]
-        public void AlertsWhereNoCountryIsFoundSaySo()
+        public void AlertsWithNoCountryOrNoLocationFixSaySo()
         {
             TestServer.EnsureStarted();
             var phone = new Phone();
-            using (new Setting("HEALTHBOOKING_LOCATION", "30,-40")) // mid-Atlantic
+            using (new Setting("HEALTHBOOKING_LOCATION", "30,-40")) // mid-Atlantic: no country
             {
                 phone.Start();
                 Assert.Contains("dialog \"No alerts\"", phone.Run("tap RelativeWarning"));
             }
-        }
-
-        [Fact]
-        public void AlertsWithNoLocationFixSaySo()
-        {
-            TestServer.EnsureStarted();
-            var phone = new Phone();
+            phone.Run("button positive");
+            phone.Run("back");
             using (new Setting("HEALTHBOOKING_LOCATION", null))
-            {
-                phone.Start();
                 Assert.Contains("dialog \"No alerts\"", phone.Run("tap RelativeWarning"));
-            }
         }
     }
 }

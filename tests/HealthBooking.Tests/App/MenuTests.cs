@@ -27,10 +27,10 @@ namespace HealthBooking.Tests.App
         [Fact]
         public void Job28_SosOpensTheDialerWithTheEmergencyNumberForTheLocation()
         {
-            var phone = OpenFromMenu("txtSOS", "38.7223,-9.1393");
-            Assert.Equal("Portugal - 112", phone.Text("btn_send"));
+            var phone = OpenFromMenu("txtSOS", "51.5074,-0.1278"); // London
+            Assert.Equal("United Kingdom - 999", phone.Text("btn_send"));
 
-            Assert.Contains("intent: android.intent.action.DIAL tel:112", phone.Run("tap btn_send"));
+            Assert.Contains("intent: android.intent.action.DIAL tel:999", phone.Run("tap btn_send"));
         }
 
         [Fact]
