@@ -80,6 +80,20 @@ namespace HealthBooking.Tests.App
         }
 
         [Fact]
+        public void ThePlaceSearchNearAPointOffersThePlacesNearItAndReturnsTheChosenOne()
+        {
+            var phone = AtDashboard();
+            var intent = new Android.Content.Intent(phone.Top, typeof(HealthBooking.Droid.Support.UI.AutoCompleteListActivity));
+            intent.PutExtra("location", "{\"Latitude\": 38.7223, \"Longitude\": -9.1393}");
+            phone.Top.StartActivityForResult(intent, 107);
+
+            Assert.Contains("TextView address \"Cascais, Portugal\"", phone.Run("type et_search Cas"));
+            phone.Run("pick rcvListView 1");
+            Assert.StartsWith("screen DashboardActivity", phone.Run("tap Button_Save"));
+            Assert.Equal("Cascais, Portugal", phone.Text("tvNearMe"));
+        }
+
+        [Fact]
         public void Job11_NarrowingByDateAndSpecialty()
         {
             var phone = AtDashboard();
@@ -118,6 +132,29 @@ namespace HealthBooking.Tests.App
             var filter = again.Run("tap relativeFilter");
             Assert.Contains("RangeSliderControl costSlider 50€ - 70€ (of 0..200)", filter);
             Assert.Contains("SwitchCompat urgentSwitch \"Urgent\" [off]", filter);
+
+            // Started without the dashboard's extras, the screen builds its filters from the kept values.
+            again.Top.StartActivity(new Android.Content.Intent(again.Top, typeof(HealthBooking.Droid.Sections.Availability.FilterActivity)));
+            Assert.Contains("RangeSliderControl costSlider 50€ - 70€ (of 0..200)", again.Screen());
+        }
+
+        [Fact]
+        public void SigningInToBookAClinicSlotReturnsToADashboardOfClinicSlots()
+        {
+            var email = Patients.NewEmail();
+            Patients.SignedIn(email);
+            var phone = AtDashboard();
+            phone.Run("press lvSearch 1 btnBook");
+            Assert.StartsWith("screen SignInHomeActivity", phone.Run("press recy_data 1 btnBook")); // Ana's first slot: a clinic one, 45€
+            phone.Run("tap signInButton");
+            phone.Run("type emailText " + email);
+            phone.Run("type passwordText Secret123");
+            var screen = phone.Run("tap nextButton");
+
+            // No filter type is kept yet: the clinic type the sign-in was given stays, so no home visit is listed.
+            Assert.StartsWith("screen DashboardActivity", screen);
+            Assert.NotEmpty(Fees(screen));
+            Assert.Empty(Fees(screen).Intersect(new[] { "70€", "110€", "85€", "90€" }));
         }
 
         [Fact]

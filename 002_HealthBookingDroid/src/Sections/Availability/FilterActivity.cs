@@ -58,13 +58,13 @@ namespace HealthBooking.Droid.Sections.Availability
             saveButton.Click += SaveButton_Click;
             switcher.CheckedChange += UrgentSwitch_CheckedChange;
             
-            // When the caller sends no "FilterData" extra, the list can be null here and is built
+            // When the caller sends no "FilterData" extra, the list is null here and is built
             // in SetFilters.
-            filterData = JsonConvert.DeserializeObject<List<FilterData>>(Intent.GetStringExtra("FilterData"));
+            filterData = Intent.HasExtra("FilterData") ? JsonConvert.DeserializeObject<List<FilterData>>(Intent.GetStringExtra("FilterData")) : null;
 
             // The SlotType passed in is used only until SetFilters replaces it with the stored
-            // "filter_type" value.
-            type = JsonConvert.DeserializeObject<SlotType>(Intent.GetStringExtra("SlotType"));
+            // "filter_type" value; without the extra it stays NONE.
+            type = Intent.HasExtra("SlotType") ? JsonConvert.DeserializeObject<SlotType>(Intent.GetStringExtra("SlotType")) : type;
             
             SetFilters();
 
@@ -75,8 +75,8 @@ namespace HealthBooking.Droid.Sections.Availability
 
         private void SetFilters()
         {
-            // When nothing is stored, -1 is cast to SlotType and may not match a named value.
-            type = (SlotType)Preferences.Get("filter_type", -1);
+            // When nothing is stored, the type passed in stays.
+            type = (SlotType)Preferences.Get("filter_type", (int)type);
 
             int filterMinAvalability = Preferences.Get("filter_min_avalability", AppUtils.DEFAULT_MIN_AVAILABILITY);
             int filterMaxAvalability = Preferences.Get("filter_max_avalability", AppUtils.DEFAULT_MAX_AVAILABILITY);

@@ -233,9 +233,9 @@ namespace HealthBooking.Droid.Sections.Dashboard
                 var specializationRequestHandler = new RequestHandler<GetSpecialtiesResponse>(OnGetSpecialtiesSuccess, OnGetSpecialtiesError);
                 SearchManager.GetAllSpecialities(specializationRequestHandler);
                 // For every type except DOCTOR_AT_HOME, the type read from the intent is replaced
-                // by the one saved under "filter_type". When nothing is saved, the default -1 is
-                // cast to SlotType, so the search runs with that raw value.
-                type = (SlotType) Preferences.Get("filter_type", -1);
+                // by the one saved under "filter_type". When nothing is saved, the type read from
+                // the intent stays.
+                type = (SlotType) Preferences.Get("filter_type", (int) type);
             } else
             {
                 relativeLanguage.Visibility = ViewStates.Gone;
@@ -376,7 +376,8 @@ namespace HealthBooking.Droid.Sections.Dashboard
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
             // 106 is the location request code that GetLocationPermission uses.
-            if (requestCode == 106)
+            // An interrupted request answers with no results, and nothing is done.
+            if (requestCode == 106 && grantResults.Length > 0)
             {
                 // Only the first result is checked. PermissionsLocation is assumed to put fine
                 // location first.
@@ -556,7 +557,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
         private void ImageMenu_Click(object sender, EventArgs e)
         {
-            if (drawerLayout.IsDrawerOpen(GravityCompat.Start))
+            if (drawerLayout.IsDrawerOpen(GravityCompat.End))
             {
                 drawerLayout.CloseDrawer(GravityCompat.End);
             } else
@@ -637,8 +638,8 @@ namespace HealthBooking.Droid.Sections.Dashboard
             loading.Show(this.SupportFragmentManager, "LoadingDialog");
 
             // Reuses the location set by HandleKnownLocation when there is one, so the device
-            // coordinates stay in place until a typed address geocodes to new ones; clearing the
-            // address puts the device coordinates back.
+            // coordinates stay in place while no address is typed; a typed address that does not
+            // geocode leaves no coordinates; clearing the address puts the device coordinates back.
             location = location ?? new Location();
             location.Name = locationText;
 
@@ -646,11 +647,8 @@ namespace HealthBooking.Droid.Sections.Dashboard
             if (!string.IsNullOrEmpty(location.Name))
             {
                 var coordinates = await GetCoordinatesFromLocationAsync(location.Name);
-                if (coordinates != null)
-                {
-                    location.Latitude = coordinates.Latitude;
-                    location.Longitude = coordinates.Longitude;
-                }
+                location.Latitude = coordinates?.Latitude ?? 0;
+                location.Longitude = coordinates?.Longitude ?? 0;
             }
 
             // Parse date

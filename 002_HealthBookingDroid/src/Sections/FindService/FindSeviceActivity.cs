@@ -153,7 +153,8 @@ namespace HealthBooking.Droid.Sections.FindService
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
         {
-            if (requestCode == 106)
+            // An interrupted request answers with no results, and nothing is done.
+            if (requestCode == 106 && grantResults.Length > 0)
             {
                 // Only the first result is checked, which assumes the fine-location permission is
                 // the first entry in LocationUtils.PermissionsLocation.
@@ -248,14 +249,23 @@ namespace HealthBooking.Droid.Sections.FindService
 
         /// <summary>
         /// Moves the search centre to the first geocoder match for the picked place name. If
-        /// nothing matches, nothing changes.
+        /// nothing matches, nothing changes; a failed lookup shows its error.
         /// </summary>
-        private void SetGeoLocationData(string location)
+        private async void SetGeoLocationData(string location)
         {
             Geocoder geocoder = new Geocoder(this);
-            // This is a blocking network lookup limited to one result, and it runs on the calling
+            // This is a blocking network lookup limited to one result, so it runs off the UI
             // thread.
-            IList<Android.Locations.Address> addressList = geocoder.GetFromLocationName(location, 1);
+            IList<Android.Locations.Address> addressList;
+            try
+            {
+                addressList = await Task.Run(() => geocoder.GetFromLocationName(location, 1));
+            }
+            catch (Java.IO.IOException e)
+            {
+                ErrorDialog.Show(this, Resources.GetString(Resource.String.Error), e.Message);
+                return;
+            }
             if (addressList.Count > 0)
             {
                 if (currentLocation != null)
@@ -310,9 +320,9 @@ namespace HealthBooking.Droid.Sections.FindService
 
         private void OnNearbySuccess(NearbyResponse response)
         {
-            // Each successful response replaces all markers. This call assumes the map is already
-            // ready.
-            map.Clear();
+            // Each successful response replaces all markers. Before the map is ready nothing is
+            // drawn; OnMapReady searches again.
+            map?.Clear();
             for (int i = 0; i < response.results.Count; i++)
             {
                 GResult loc = response.results[i];

@@ -136,9 +136,13 @@ namespace HealthBooking.Droid.Support.Adapters
                 viewHolder.relative.SetBackgroundColor(Color.Transparent);
             }
 
-            // This handler is attached on each bind, so a holder that has been reused carries
-            // several of them; each one selects the current position.
-            viewHolder.relative.Click += (object sender, EventArgs e) =>
+            // The click handler is attached once per holder; a reused holder's rebind only
+            // replaces the action it runs, which selects the holder's current position.
+            if (viewHolder.ClickAction == null)
+            {
+                viewHolder.relative.Click += (object sender, EventArgs e) => viewHolder.ClickAction();
+            }
+            viewHolder.ClickAction = () =>
             {
                 // Resets GetPredictions to the current items before the selection is recorded.
                 GetPredictions = items;

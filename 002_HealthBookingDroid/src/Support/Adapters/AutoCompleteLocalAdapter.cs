@@ -139,9 +139,13 @@ namespace HealthBooking.Droid.Support.Adapters
                 viewHolder.relative.SetBackgroundColor(Color.Transparent);
             }
 
-            // Bind runs again each time a holder is reused, so every bind adds one more handler to
-            // the same view.
-            viewHolder.relative.Click += (e, i) =>
+            // Bind runs again each time a holder is reused, so the handler is attached once per
+            // holder and a rebind only replaces the action it runs.
+            if (viewHolder.ClickAction == null)
+            {
+                viewHolder.relative.Click += (e, i) => viewHolder.ClickAction();
+            }
+            viewHolder.ClickAction = () =>
             {
                 GetCandidates = items;
                 var candidates = GetCandidates.Count;

@@ -71,11 +71,11 @@ namespace HealthBooking.Droid.Support.UI
             base.OnStart();
             Adapter = new AutoCompleteAdapter();
             AdapterLocal = new AutoCompleteLocalAdapter();
-            // Both adapters start empty. Only the worldwide adapter is attached to the list, so
-            // local candidates fill AdapterLocal but are not shown by this list.
+            // Both adapters start empty. The list shows the adapter of the mode: local
+            // candidates in local mode, worldwide predictions otherwise.
             SetAutoCompleteAdapter(new List<Prediction>());
             SetAutoCompleteLocalAdapter(new List<Candidate>());
-            RcvCountries.SetAdapter(Adapter);
+            RcvCountries.SetAdapter(isLocal ? (RecyclerView.Adapter) AdapterLocal : Adapter);
             RcvCountries.SetLayoutManager(new LinearLayoutManager(this)
             {
                 Orientation = LinearLayoutManager.Vertical
@@ -188,11 +188,12 @@ namespace HealthBooking.Droid.Support.UI
         }
         private void OnEnter()
         {
-            // The selection is read from the worldwide adapter in both modes.
-            if (!string.IsNullOrEmpty(Adapter.GetSelectedValueName()))
+            // The selection is read from the adapter of the mode.
+            var selectedName = isLocal ? AdapterLocal.GetSelectedValueName() : Adapter.GetSelectedValueName();
+            if (!string.IsNullOrEmpty(selectedName))
             {
                 var returnIntent = new Android.Content.Intent();
-                returnIntent.PutExtra("LocationName", Adapter.GetSelectedValueName());
+                returnIntent.PutExtra("LocationName", selectedName);
 
                 SetResult(Result.Ok, returnIntent);
                 Finish();
