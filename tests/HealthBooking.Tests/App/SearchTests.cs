@@ -135,7 +135,7 @@ namespace HealthBooking.Tests.App
 
             // Started without the dashboard's extras, the screen builds its filters from the kept values.
             again.Top.StartActivity(new Android.Content.Intent(again.Top, typeof(HealthBooking.Droid.Sections.Availability.FilterActivity)));
-            Assert.Contains("RangeSliderControl costSlider 50€ - 70€ (of 0..200)", again.Screen());
+            Assert.Contains("RangeSliderControl costSlider 50€ - 70€ (of 0..200)", again.Run("screen"));
         }
 
         [Fact]
