@@ -469,8 +469,8 @@ namespace HealthBooking.Droid.Sections.Profile
 
         private void ImageButtonMenu_Click(object sender, EventArgs e)
         {
-            // The open check uses the Start gravity, but opening and closing use End.
-            if (drawerLayout.IsDrawerOpen(GravityCompat.Start))
+            // The open check, opening and closing all use End.
+            if (drawerLayout.IsDrawerOpen(GravityCompat.End))
             {
                 drawerLayout.CloseDrawer(GravityCompat.End);
             }
