@@ -136,12 +136,8 @@ namespace HealthBooking.Droid.Support.Adapters
                 viewHolder.relative.SetBackgroundColor(Color.Transparent);
             }
 
-            // The click handler is attached once per holder; a reused holder's rebind only
-            // replaces the action it runs, which selects the holder's current position.
-            if (viewHolder.ClickAction == null)
-            {
-                viewHolder.relative.Click += (object sender, EventArgs e) => viewHolder.ClickAction();
-            }
+            // The holder's row runs its click action, which each bind replaces; it selects the
+            // holder's current position.
             viewHolder.ClickAction = () =>
             {
                 // Resets GetPredictions to the current items before the selection is recorded.
@@ -193,6 +189,7 @@ namespace HealthBooking.Droid.Support.Adapters
                 txtItemName = itemView.FindViewById<TextView>(Resource.Id.txtItem); ;
                 relative = itemView.FindViewById<RelativeLayout>(Resource.Id.relative); ;
                 buttonSave = itemView.FindViewById<Button>(Resource.Id.btnSave);
+                relative.Click += (object sender, EventArgs e) => ClickAction?.Invoke();
             }
         }
 

@@ -125,12 +125,8 @@ namespace HealthBooking.Droid.Support.Adapters
                 viewHolder.relative.SetBackgroundColor(Color.Transparent);
             }
 
-            // Bind runs again each time a holder is reused, so the handler is attached once per
-            // holder and a rebind only replaces the action it runs.
-            if (viewHolder.ClickAction == null)
-            {
-                viewHolder.relative.Click += (e, i) => viewHolder.ClickAction();
-            }
+            // Bind runs again each time a holder is reused, so it only replaces the click action
+            // that the holder's row runs.
             viewHolder.ClickAction = () =>
             {
                 for (int index = 0; index < ItemCount; index++)
@@ -188,6 +184,7 @@ namespace HealthBooking.Droid.Support.Adapters
                 txtItemName = itemView.FindViewById<TextView>(Resource.Id.address);
                 relative = itemView.FindViewById<RelativeLayout>(Resource.Id.relative);
                 buttonSave = itemView.FindViewById<Button>(Resource.Id.buttonSave);
+                relative.Click += (e, i) => ClickAction?.Invoke();
             }
         }
 
