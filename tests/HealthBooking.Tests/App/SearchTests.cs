@@ -34,6 +34,7 @@ namespace HealthBooking.Tests.App
         static string[] Names(string screen) => Regex.Matches(screen, "TextView txtname \"([^\"]+)\"").Select(m => m.Groups[1].Value).ToArray();
         /// <summary>The titles of the map's markers, before the " : address" part.</summary>
         static string[] Markers(string screen) => Regex.Matches(screen, "Marker - #\\d+ \"([^:]+) :").Select(m => m.Groups[1].Value).ToArray();
+        static double Number(string text) => double.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
         static string[] Fees(string screen) => Regex.Matches(screen, "TextView txtFees \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
 
         [Fact]
@@ -48,7 +49,11 @@ namespace HealthBooking.Tests.App
             Assert.Contains("TextView txtDistance \"1.3 km\"", list);
             var screen = phone.Run("tap relativeMap");
             Assert.Contains("Marker - #0 \"", screen);
-            Assert.Contains("MapView map camera (38.7143, -9.2818)", screen); // the results' bounds: Almada to Luz, Cascais to Chiado
+            // The camera frames the results: the centre of the markers' bounds (the server tests may book some doctors out meanwhile).
+            var points = Regex.Matches(screen, "Marker - #\\d+ \"[^\"]*\" \\(([-.\\d]+), ([-.\\d]+)\\)").Select(m => (lat: Number(m.Groups[1].Value), lon: Number(m.Groups[2].Value))).ToArray();
+            var camera = Regex.Match(screen, "MapView map camera \\(([-.\\d]+), ([-.\\d]+)\\)");
+            Assert.Equal((points.Min(p => p.lat) + points.Max(p => p.lat)) / 2, Number(camera.Groups[1].Value), 0.0002);
+            Assert.Equal((points.Min(p => p.lon) + points.Max(p => p.lon)) / 2, Number(camera.Groups[2].Value), 0.0002);
             Assert.Equal(Names(list).Length, Regex.Matches(screen, "Marker - #").Count);
 
             Assert.StartsWith("screen DoctorProfileActivity", phone.Run("marker 0"));
