@@ -114,7 +114,7 @@ namespace Android.Content.Res
         public string GetText(int id) => Host.GetString(id);
     }
 
-    /// <summary>Opens files of 002_HealthBookingDroid/Assets.</summary>
+    /// <summary>Opens files of HealthBooking.Droid/Assets.</summary>
     public partial class AssetManager : Java.Lang.Object
     {
         public static readonly AssetManager Instance = new AssetManager();

@@ -1,6 +1,6 @@
 // Stand-in for the Android resource system and layout inflation: numbers are mapped to names through the
 // app's generated Resource class (reflection on HealthBooking.Droid.Resource+Layout, +Id, +String, ...),
-// layouts are read from 002_HealthBookingDroid/Resources/layout/<name>.xml, strings from values/*.xml,
+// layouts are read from HealthBooking.Droid/Resources/layout/<name>.xml, strings from values/*.xml,
 // and stand-in views are created by tag name.
 using System;
 using System.Collections.Generic;

@@ -62,7 +62,7 @@ namespace Stubs
             }
         }
 
-        /// <summary>The app's folder (002_HealthBookingDroid): HEALTHBOOKING_APP, else found walking up from the running directory.</summary>
+        /// <summary>The app's folder (HealthBooking.Droid): HEALTHBOOKING_APP, else found walking up from the running directory.</summary>
         public static string AppFolder
         {
             get
@@ -72,10 +72,10 @@ namespace Stubs
                 foreach (var start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
                     for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
                     {
-                        var c = Path.Combine(d.FullName, "002_HealthBookingDroid");
+                        var c = Path.Combine(d.FullName, "HealthBooking.Droid");
                         if (Directory.Exists(c)) return c;
                     }
-                throw new DirectoryNotFoundException("002_HealthBookingDroid not found; set HEALTHBOOKING_APP");
+                throw new DirectoryNotFoundException("HealthBooking.Droid not found; set HEALTHBOOKING_APP");
             }
         }
 

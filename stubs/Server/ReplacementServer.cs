@@ -1,5 +1,5 @@
 // Stand-in for the HealthBooking backend that BaseEntityBroker addresses (every route under /api/ that a
-// broker in 001_HealthBooking/src/DAL/Brokerage names), answering in the ResponsePackage envelope
+// broker in HealthBooking/src/DAL/Brokerage names), answering in the ResponsePackage envelope
 // {data, success, message, code} with the ResponseCode each manager takes as success. The work is done on
 // the Store; business outcomes travel in data.ResponseCode (HBOperationCodes), malformed requests in the
 // envelope code (ServicesResponseCodes). Payments/CreatePurchase is a billing service: it answers unpaid (the
