@@ -87,9 +87,8 @@ namespace HealthBooking.DAL.Brokerage.Base
             }
             catch (OperationCanceledException opCanEx)
             {
-                // -1002 when the token reports cancellation, otherwise -1003. HttpClient timeouts
-                // also surface as OperationCanceledException.
-                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? -1002 : -1003;
+                // HttpClient timeouts also surface as OperationCanceledException.
+                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? (int)CustomRequestError.OperationCanceled : (int)CustomRequestError.OperationTimeout;
 
                 throw new RequestError(BrokerEntity, url, errorCode, opCanEx.Message);
             }
@@ -124,7 +123,7 @@ namespace HealthBooking.DAL.Brokerage.Base
             }
             catch (OperationCanceledException opCanEx)
             {
-                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? -1002 : -1003;
+                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? (int)CustomRequestError.OperationCanceled : (int)CustomRequestError.OperationTimeout;
 
                 throw new RequestError(BrokerEntity, url, errorCode, opCanEx.Message);
             }
@@ -153,7 +152,7 @@ namespace HealthBooking.DAL.Brokerage.Base
             }
             catch (OperationCanceledException opCanEx)
             {
-                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? -1002 : -1003;
+                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? (int)CustomRequestError.OperationCanceled : (int)CustomRequestError.OperationTimeout;
 
                 throw new RequestError(BrokerEntity, url, errorCode, opCanEx.Message);
             }
@@ -227,7 +226,7 @@ namespace HealthBooking.DAL.Brokerage.Base
             }
             catch (OperationCanceledException opCanEx)
             {
-                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? -1002 : -1003;
+                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? (int)CustomRequestError.OperationCanceled : (int)CustomRequestError.OperationTimeout;
 
                 throw new RequestError(BrokerEntity, url, errorCode, opCanEx.Message);
             }
@@ -303,7 +302,7 @@ namespace HealthBooking.DAL.Brokerage.Base
 
             catch (OperationCanceledException opCanEx)
             {
-                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? -1002 : -1003;
+                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? (int)CustomRequestError.OperationCanceled : (int)CustomRequestError.OperationTimeout;
 
                 throw new RequestError(BrokerEntity, url, errorCode, opCanEx.Message);
             }
