@@ -33,8 +33,8 @@ namespace HealthBooking.DAL.Brokerage
             catch (TaskCanceledException e)
             {
                 // A timeout surfaces as a TaskCanceledException, which is mapped to RequestError
-                // with HTTP 408 (Request Timeout).
-                throw new HealthBooking.DAL.Base.RequestError(BrokerEntity, url, 408, e.Message);
+                // with the HTTP Request Timeout status.
+                throw new HealthBooking.DAL.Base.RequestError(BrokerEntity, url, (int)System.Net.HttpStatusCode.RequestTimeout, e.Message);
             }
         }
 
