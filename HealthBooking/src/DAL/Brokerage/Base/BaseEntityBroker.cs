@@ -190,8 +190,8 @@ namespace HealthBooking.DAL.Brokerage.Base
             try
             {
                 var jsonStatement = JsonConvert.SerializeObject(model);
-                var str = new StringContent(jsonStatement, Encoding.UTF8, "application/json");
-                var response = await client.PostAsync(url, str);
+                var content = new StringContent(jsonStatement, Encoding.UTF8, "application/json");
+                var response = await client.PostAsync(url, content);
 
                 // Only 500, 404 and 401 are mapped here. Any other non-success status falls
                 // through to envelope parsing.
@@ -218,11 +218,11 @@ namespace HealthBooking.DAL.Brokerage.Base
 
                 return package.data;
             }
-            catch (HttpRequestException h)
+            catch (HttpRequestException httpEx)
             {
                 // Status failures above and network errors both end up as UnknownException
                 // carrying the message text.
-                throw new RequestError(BrokerEntity, url, CustomRequestError.UnknownException, h.Message);
+                throw new RequestError(BrokerEntity, url, CustomRequestError.UnknownException, httpEx.Message);
             }
             catch (OperationCanceledException opCanEx)
             {
@@ -250,17 +250,17 @@ namespace HealthBooking.DAL.Brokerage.Base
             {
                 var content = new MultipartFormDataContent();
                 // Throws if UserId is null, and that is reported as UnknownException.
-                var stringContent = new StringContent(model.UserId, Encoding.UTF8);
-                var stringContent2 = new ByteArrayContent(model.ImageData);
-                stringContent2.Headers.Add("Content-Type", "image/jpeg");
+                var idContent = new StringContent(model.UserId, Encoding.UTF8);
+                var fileContent = new ByteArrayContent(model.ImageData);
+                fileContent.Headers.Add("Content-Type", "image/jpeg");
 
-                content.Add(stringContent, "\"id\"");
-                content.Add(stringContent2, "file", "file");
+                content.Add(idContent, "\"id\"");
+                content.Add(fileContent, "file", "file");
 
-                var z = content.Headers.ContentType.Parameters.FirstOrDefault(p => p.Name == "boundary");
+                var boundary = content.Headers.ContentType.Parameters.FirstOrDefault(p => p.Name == "boundary");
                 // Removes the quotes around the boundary value in the Content-Type header. Some
                 // servers fail to parse the multipart body when the boundary is quoted.
-                z.Value = z.Value.Replace("\"", string.Empty);
+                boundary.Value = boundary.Value.Replace("\"", string.Empty);
 
                 var response = await client.PostAsync(url, content);
                 if (response.StatusCode.Equals(HttpStatusCode.InternalServerError))
@@ -290,9 +290,9 @@ namespace HealthBooking.DAL.Brokerage.Base
 
                 return package.data;
             }
-            catch (HttpRequestException h)
+            catch (HttpRequestException httpEx)
             {
-                throw new RequestError(BrokerEntity, url, CustomRequestError.UnknownException, h.Message);
+                throw new RequestError(BrokerEntity, url, CustomRequestError.UnknownException, httpEx.Message);
             }
 
             catch (RequestError reqErr)
