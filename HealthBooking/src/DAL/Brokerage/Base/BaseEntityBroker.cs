@@ -76,10 +76,8 @@ namespace HealthBooking.DAL.Brokerage.Base
         {
             try
             {
-                T entity = JsonConvert.DeserializeObject<T>
+                return JsonConvert.DeserializeObject<T>
                     (await (await client.GetAsync(url)).Content.ReadAsStringAsync());
-
-                return entity;
             }
             catch (RequestError reqErr)
             {
@@ -141,10 +139,8 @@ namespace HealthBooking.DAL.Brokerage.Base
         {
             try
             {
-                T entity = JsonConvert.DeserializeObject<T>
+                return JsonConvert.DeserializeObject<T>
                     (await (await client.GetAsync(url)).Content.ReadAsStringAsync());
-
-                return entity;
             }
             catch (RequestError reqErr)
             {
@@ -318,9 +314,7 @@ namespace HealthBooking.DAL.Brokerage.Base
         /// </summary>
         protected async Task<byte[]> getByteArray(string url)
         {
-            byte[] response = await client.GetByteArrayAsync(url);
-            
-            return response;
+            return await client.GetByteArrayAsync(url);
         }
 
         private void UpdateClientHeaders()
