@@ -31,14 +31,14 @@ namespace HealthBooking.DAL.Brokerage
         public async Task<GetSlotsResponse> GetAppointments(GetSlotsRequest model)
         {
             // Fetches a doctor's slots through a POST body rather than through query parameters.
-            string entity = EntityRelativeUrl + "Slots/GetByDoctor";
-            return await postWithJSON<GetSlotsRequest, GetSlotsResponse>(entity, model);
+            string url = EntityRelativeUrl + "Slots/GetByDoctor";
+            return await postWithJSON<GetSlotsRequest, GetSlotsResponse>(url, model);
         }
 
         public async Task<GetRequestedAppointmentsResponse> GetRequestedAppointments(GetRequestedAppointmentsRequest model)
         {
-            string entity = EntityRelativeUrl + "Slots/GetRequestedAppointments";
-            return await postWithJSON<GetRequestedAppointmentsRequest, GetRequestedAppointmentsResponse>(entity, model);
+            string url = EntityRelativeUrl + "Slots/GetRequestedAppointments";
+            return await postWithJSON<GetRequestedAppointmentsRequest, GetRequestedAppointmentsResponse>(url, model);
         }
 
         /// <summary>
@@ -46,14 +46,14 @@ namespace HealthBooking.DAL.Brokerage
         /// </summary>
         public async Task<GetAllBookedAppointmentsResponse> GetAllBookedAppointments(GetAllBookedAppointmentsRequest model)
         {
-            string entity = EntityRelativeUrl + "Slots/GetAllBookedAppointments";
-            return await postWithJSON<GetAllBookedAppointmentsRequest, GetAllBookedAppointmentsResponse>(entity, model);
+            string url = EntityRelativeUrl + "Slots/GetAllBookedAppointments";
+            return await postWithJSON<GetAllBookedAppointmentsRequest, GetAllBookedAppointmentsResponse>(url, model);
         }
 
         public async Task<GetBookedAppointmentsResponse> GetBookedAppointmentsByDay(GetBookedAppointmentsRequest model)
         {
-            string entity = EntityRelativeUrl + "Slots/GetBookedAppointmentsByDay";
-            return await postWithJSON<GetBookedAppointmentsRequest, GetBookedAppointmentsResponse>(entity, model);
+            string url = EntityRelativeUrl + "Slots/GetBookedAppointmentsByDay";
+            return await postWithJSON<GetBookedAppointmentsRequest, GetBookedAppointmentsResponse>(url, model);
         }
 
         /// <summary>
@@ -61,8 +61,8 @@ namespace HealthBooking.DAL.Brokerage
         /// </summary>
         public async Task<BookingResponse> BookAppointment(BookingRequest model)
         {
-            string entity = EntityRelativeUrl + "Slots/BookAppointment";
-            return await postWithJSON<BookingRequest, BookingResponse>(entity, model);
+            string url = EntityRelativeUrl + "Slots/BookAppointment";
+            return await postWithJSON<BookingRequest, BookingResponse>(url, model);
         }
 
         /// <summary>
@@ -70,16 +70,16 @@ namespace HealthBooking.DAL.Brokerage
         /// </summary>
         public async Task<BookingResponse> BookHomeAppointment(HomeBookingRequest model)
         {
-            string entity = EntityRelativeUrl + "Slots/BookHomeAppointment";
-            return await postWithJSON<HomeBookingRequest, BookingResponse>(entity, model);
+            string url = EntityRelativeUrl + "Slots/BookHomeAppointment";
+            return await postWithJSON<HomeBookingRequest, BookingResponse>(url, model);
         }
 
         public async Task<BookingResponse> BookServiceAppointment(ServiceBookingRequest model)
         {
             // The service route is "BookServiceHomeAppointment", so service bookings go to the
             // home-service endpoint.
-            string entity = EntityRelativeUrl + "Slots/BookServiceHomeAppointment";
-            return await postWithJSON<ServiceBookingRequest, BookingResponse>(entity, model);
+            string url = EntityRelativeUrl + "Slots/BookServiceHomeAppointment";
+            return await postWithJSON<ServiceBookingRequest, BookingResponse>(url, model);
         }
 
         /// <summary>
@@ -88,14 +88,14 @@ namespace HealthBooking.DAL.Brokerage
         /// </summary>
         public async Task<CancelAppointmentResponse> CancelAppointment(CancelAppointmentRequest model)
         {
-            string entity = EntityRelativeUrl + "Slots/CancelAppointment";
-            return await postWithJSON<CancelAppointmentRequest, CancelAppointmentResponse>(entity, model);
+            string url = EntityRelativeUrl + "Slots/CancelAppointment";
+            return await postWithJSON<CancelAppointmentRequest, CancelAppointmentResponse>(url, model);
         }
 
         public async Task<ManageAppointmentResponse> ManageAppointment(ManageAppointmentRequest model)
         {
-            string entity = EntityRelativeUrl + "Slots/ManageAppointment";
-            return await postWithJSON<ManageAppointmentRequest, ManageAppointmentResponse>(entity, model);
+            string url = EntityRelativeUrl + "Slots/ManageAppointment";
+            return await postWithJSON<ManageAppointmentRequest, ManageAppointmentResponse>(url, model);
         }
     }
 }

@@ -21,8 +21,8 @@ namespace HealthBooking.DAL.Brokerage
         public async Task<UserResponse> GetUser(string userId)
         {
             // The userId is concatenated into the path as given, with no URL encoding.
-            string entity = EntityRelativeUrl + "User/GetUser/" + userId;
-            return await getFromJSON<UserResponse>(entity);
+            string apiURI = EntityRelativeUrl + "User/GetUser/" + userId;
+            return await getFromJSON<UserResponse>(apiURI);
         }
 
         /// <summary>
