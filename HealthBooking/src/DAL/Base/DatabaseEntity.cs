@@ -56,13 +56,13 @@ namespace HealthBooking.DAL.Base
             }
         }
 
-        public void Save(T obj)
+        public void Save(T entity)
         {
             lock (Lock)
             {
                 // Insert-or-replace by primary key, so saving an existing id overwrites the stored
                 // row.
-                dbConnection.InsertOrReplace(obj);
+                dbConnection.InsertOrReplace(entity);
             }
         }
 
