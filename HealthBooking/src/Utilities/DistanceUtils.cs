@@ -22,8 +22,7 @@ namespace HealthBooking.Utilities
             // Spherical law of cosines. The angle in degrees times 60 gives nautical miles, times
             // 1.1515 gives statute miles, and times 1.609344 gives km. For example, 1 degree along
             // a meridian is 60 × 1.1515 × 1.609344 ≈ 111.19 km.
-            var dist = Math.Acos(Math.Min(1, Math.Sin(radlat1) * Math.Sin(radlat2) + Math.Cos(radlat1) * Math.Cos(radlat2) * Math.Cos(radtheta))) * 180 / Math.PI * 60 * 1.1515 * 1.609344;
-            return dist;
+            return Math.Acos(Math.Min(1, Math.Sin(radlat1) * Math.Sin(radlat2) + Math.Cos(radlat1) * Math.Cos(radlat2) * Math.Cos(radtheta))) * 180 / Math.PI * 60 * 1.1515 * 1.609344;
         }
     }
 }
