@@ -76,10 +76,8 @@ namespace HealthBooking.DAL.Brokerage.Base
         {
             try
             {
-                T entity = JsonConvert.DeserializeObject<T>
+                return JsonConvert.DeserializeObject<T>
                     (await (await client.GetAsync(url)).Content.ReadAsStringAsync());
-
-                return entity;
             }
             catch (RequestError reqErr)
             {
@@ -87,9 +85,8 @@ namespace HealthBooking.DAL.Brokerage.Base
             }
             catch (OperationCanceledException opCanEx)
             {
-                // -1002 when the token reports cancellation, otherwise -1003. HttpClient timeouts
-                // also surface as OperationCanceledException.
-                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? -1002 : -1003;
+                // HttpClient timeouts also surface as OperationCanceledException.
+                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? (int)CustomRequestError.OperationCanceled : (int)CustomRequestError.OperationTimeout;
 
                 throw new RequestError(BrokerEntity, url, errorCode, opCanEx.Message);
             }
@@ -124,7 +121,7 @@ namespace HealthBooking.DAL.Brokerage.Base
             }
             catch (OperationCanceledException opCanEx)
             {
-                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? -1002 : -1003;
+                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? (int)CustomRequestError.OperationCanceled : (int)CustomRequestError.OperationTimeout;
 
                 throw new RequestError(BrokerEntity, url, errorCode, opCanEx.Message);
             }
@@ -142,10 +139,8 @@ namespace HealthBooking.DAL.Brokerage.Base
         {
             try
             {
-                T entity = JsonConvert.DeserializeObject<T>
+                return JsonConvert.DeserializeObject<T>
                     (await (await client.GetAsync(url)).Content.ReadAsStringAsync());
-
-                return entity;
             }
             catch (RequestError reqErr)
             {
@@ -153,7 +148,7 @@ namespace HealthBooking.DAL.Brokerage.Base
             }
             catch (OperationCanceledException opCanEx)
             {
-                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? -1002 : -1003;
+                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? (int)CustomRequestError.OperationCanceled : (int)CustomRequestError.OperationTimeout;
 
                 throw new RequestError(BrokerEntity, url, errorCode, opCanEx.Message);
             }
@@ -191,8 +186,8 @@ namespace HealthBooking.DAL.Brokerage.Base
             try
             {
                 var jsonStatement = JsonConvert.SerializeObject(model);
-                var str = new StringContent(jsonStatement, Encoding.UTF8, "application/json");
-                var response = await client.PostAsync(url, str);
+                var content = new StringContent(jsonStatement, Encoding.UTF8, "application/json");
+                var response = await client.PostAsync(url, content);
 
                 // Only 500, 404 and 401 are mapped here. Any other non-success status falls
                 // through to envelope parsing.
@@ -219,15 +214,15 @@ namespace HealthBooking.DAL.Brokerage.Base
 
                 return package.data;
             }
-            catch (HttpRequestException h)
+            catch (HttpRequestException httpEx)
             {
                 // Status failures above and network errors both end up as UnknownException
                 // carrying the message text.
-                throw new RequestError(BrokerEntity, url, CustomRequestError.UnknownException, h.Message);
+                throw new RequestError(BrokerEntity, url, CustomRequestError.UnknownException, httpEx.Message);
             }
             catch (OperationCanceledException opCanEx)
             {
-                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? -1002 : -1003;
+                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? (int)CustomRequestError.OperationCanceled : (int)CustomRequestError.OperationTimeout;
 
                 throw new RequestError(BrokerEntity, url, errorCode, opCanEx.Message);
             }
@@ -251,17 +246,17 @@ namespace HealthBooking.DAL.Brokerage.Base
             {
                 var content = new MultipartFormDataContent();
                 // Throws if UserId is null, and that is reported as UnknownException.
-                var stringContent = new StringContent(model.UserId, Encoding.UTF8);
-                var stringContent2 = new ByteArrayContent(model.ImageData);
-                stringContent2.Headers.Add("Content-Type", "image/jpeg");
+                var idContent = new StringContent(model.UserId, Encoding.UTF8);
+                var fileContent = new ByteArrayContent(model.ImageData);
+                fileContent.Headers.Add("Content-Type", "image/jpeg");
 
-                content.Add(stringContent, "\"id\"");
-                content.Add(stringContent2, "file", "file");
+                content.Add(idContent, "\"id\"");
+                content.Add(fileContent, "file", "file");
 
-                var z = content.Headers.ContentType.Parameters.FirstOrDefault(p => p.Name == "boundary");
+                var boundary = content.Headers.ContentType.Parameters.FirstOrDefault(p => p.Name == "boundary");
                 // Removes the quotes around the boundary value in the Content-Type header. Some
                 // servers fail to parse the multipart body when the boundary is quoted.
-                z.Value = z.Value.Replace("\"", string.Empty);
+                boundary.Value = boundary.Value.Replace("\"", string.Empty);
 
                 var response = await client.PostAsync(url, content);
                 if (response.StatusCode.Equals(HttpStatusCode.InternalServerError))
@@ -291,9 +286,9 @@ namespace HealthBooking.DAL.Brokerage.Base
 
                 return package.data;
             }
-            catch (HttpRequestException h)
+            catch (HttpRequestException httpEx)
             {
-                throw new RequestError(BrokerEntity, url, CustomRequestError.UnknownException, h.Message);
+                throw new RequestError(BrokerEntity, url, CustomRequestError.UnknownException, httpEx.Message);
             }
 
             catch (RequestError reqErr)
@@ -303,7 +298,7 @@ namespace HealthBooking.DAL.Brokerage.Base
 
             catch (OperationCanceledException opCanEx)
             {
-                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? -1002 : -1003;
+                int errorCode = opCanEx.CancellationToken.IsCancellationRequested ? (int)CustomRequestError.OperationCanceled : (int)CustomRequestError.OperationTimeout;
 
                 throw new RequestError(BrokerEntity, url, errorCode, opCanEx.Message);
             }
@@ -319,9 +314,7 @@ namespace HealthBooking.DAL.Brokerage.Base
         /// </summary>
         protected async Task<byte[]> getByteArray(string url)
         {
-            byte[] response = await client.GetByteArrayAsync(url);
-            
-            return response;
+            return await client.GetByteArrayAsync(url);
         }
 
         private void UpdateClientHeaders()
