@@ -34,7 +34,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new AlertBroker().GetAlerts(alertRequestModel);
-        if (response.ResponseCode != 29) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.ALERTS_RESULTS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.Alerts, response.ResponseCode, response.ResponseMessage));
           return;
         }

@@ -7,7 +7,7 @@ namespace HealthBooking.BL.EntityManagers
     public class BannerManager
     {
         /// <summary>
-        /// Code 182 is the only success; any other code is reported as a Banner error.
+        /// Any code but the success code is reported as a Banner error.
         /// </summary>
         public static async void GetActiveBanner(DAL.RequestHandler<DAL.Models.Banners.ActiveBannerResponse> requestHandler)
         {
@@ -16,7 +16,7 @@ namespace HealthBooking.BL.EntityManagers
                 var result = await new BannerBroker().GetActiveBanner();
 
                 // The server's code and message pass unchanged to the error delegate.
-                if (result.ResponseCode != 182)
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.BANNER_GET_ACTIVE_SUCCESS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(DAL.Brokerage.Base.BrokerEntity.Banner, result.ResponseCode, result.ResponseMessage));
                     return;

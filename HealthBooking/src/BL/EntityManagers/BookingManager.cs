@@ -23,8 +23,7 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new BookingBroker().GetRequestedAppointments(requestModel);
 
-                // Code 82 means the requested appointments were returned.
-                if (result.ResponseCode != 82)
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.APPOINTMENTS_GET_REQUESTED)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.Search, result.ResponseCode, result.ResponseMessage));
                     return;
@@ -45,8 +44,8 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new BookingBroker().ManageAppointment(requestModel);
 
-                // Both 94 and 83 count as success when managing an appointment.
-                if (result.ResponseCode != 94 && result.ResponseCode != 83)
+                // Both a cancellation and an approval count as success when managing an appointment.
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.USER_CANCEL_APPOINTMENT_SUCCESS && result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.APPOINTMENT_APPROVE_SUCCESS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.Search, result.ResponseCode, result.ResponseMessage));
                     return;
@@ -67,8 +66,7 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new BookingBroker().GetAppointments(requestModel);
 
-                // Code 76 marks a successful slot lookup.
-                if (result.ResponseCode != 76)
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.SLOTS_GET_SUCCESS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.Search, result.ResponseCode, result.ResponseMessage));
                     return;
@@ -88,8 +86,8 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new BookingBroker().GetAllBookedAppointments(requestModel);
 
-                // Both booked-appointment calls accept the same code 81.
-                if (result.ResponseCode != 81)
+                // Both booked-appointment calls accept the same code.
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.APPOINTMENTS_GET_BOOKED)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.Search, result.ResponseCode, result.ResponseMessage));
                     return;
@@ -109,7 +107,7 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new BookingBroker().GetBookedAppointmentsByDay(requestModel);
 
-                if (result.ResponseCode != 81)
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.APPOINTMENTS_GET_BOOKED)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.Search, result.ResponseCode, result.ResponseMessage));
                     return;
@@ -130,8 +128,8 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new BookingBroker().BookAppointment(requestModel);
 
-                // Home, clinic and service bookings all accept code 6 as success.
-                if (result.ResponseCode != 6)
+                // Home, clinic and service bookings all accept the same success code.
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.APPOINTMENT_CREATE_SUCCESS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.Search, result.ResponseCode, result.ResponseMessage));
                     return;
@@ -153,7 +151,7 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new BookingBroker().BookHomeAppointment(requestModel);
 
-                if (result.ResponseCode != 6)
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.APPOINTMENT_CREATE_SUCCESS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.Search, result.ResponseCode, result.ResponseMessage));
                     return;
@@ -175,7 +173,7 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new BookingBroker().BookServiceAppointment(requestModel);
 
-                if (result.ResponseCode != 6)
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.APPOINTMENT_CREATE_SUCCESS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.Search, result.ResponseCode, result.ResponseMessage));
                     return;
@@ -197,8 +195,8 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new BookingBroker().CancelAppointment(requestModel);
 
-                // Code 94 marks a cancellation, the same code ManageAppointment accepts.
-                if (result.ResponseCode != 94)
+                // A cancellation reports the same code ManageAppointment accepts.
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.USER_CANCEL_APPOINTMENT_SUCCESS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.Search, result.ResponseCode, result.ResponseMessage));
                     return;

@@ -116,7 +116,7 @@ namespace HealthBooking.BL.EntityManagers
         {
             ImageUserRequest model = new ImageUserRequest(Instance.ActiveUser.Id, image);
             ImageUserResponse response = await new DoctorBroker().UploadDoctorPhoto(model);
-            if (response.ResponseCode != 71)
+            if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.DOCTOR_UPDATE_IMAGE_SUCCESS)
             {
                 throw new DAL.Base.RequestError(BrokerEntity.DoctorProfile, response.ResponseCode, response.ResponseMessage);
             }
@@ -133,9 +133,8 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new DoctorBroker().UpdateUserProfile(updateModel);
 
-                // Only code 34 counts as success; the local profile is updated only after the
-                // server accepts the change.
-                if (result.ResponseCode != 34)
+                // The local profile is updated only after the server accepts the change.
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.DOCTOR_UPDATE_SUCCESS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.DoctorProfile, result.ResponseCode, result.ResponseMessage));
                     return;
@@ -202,8 +201,7 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new DoctorBroker().ResetPassword(requestModel);
 
-                // Only code 103 counts as a successful reset.
-                if (result.ResponseCode != 103)
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.DOCTOR_SEND_FORGOT_PASSWORD_EMAIL_SUCCESS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.User, result.ResponseCode, result.ResponseMessage));
                     return;

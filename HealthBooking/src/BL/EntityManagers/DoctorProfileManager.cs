@@ -23,8 +23,7 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new DoctorBroker().GetExperience(requestModel);
 
-                // Code 85 means experience was returned.
-                if (result.ResponseCode != 85)
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.DOCTOR_GET_EXPERIENCE_SUCCESS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.DoctorProfile, result.ResponseCode, result.ResponseMessage));
                     return;
@@ -45,8 +44,7 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new DoctorBroker().GetComments(requestModel);
 
-                // Code 87 means comments were returned.
-                if (result.ResponseCode != 87)
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.DOCTOR_GET_COMMENTS_SUCCESS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.DoctorProfile, result.ResponseCode, result.ResponseMessage));
                     return;
@@ -67,8 +65,7 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new DoctorBroker().AddComment(requestModel);
 
-                // Code 89 means the comment was accepted.
-                if (result.ResponseCode != 89)
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.DOCTOR_ADD_COMMENT_SUCCESS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.DoctorProfile, result.ResponseCode, result.ResponseMessage));
                     return;

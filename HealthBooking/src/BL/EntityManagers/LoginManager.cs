@@ -16,7 +16,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new LoginBroker ().PerformUserRegistration (userRegistrationModel);
-        if (response.ResponseCode != 0) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.REGISTER_LOGIN_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.Login, response.ResponseCode, response.ResponseMessage));
           return;
         }
@@ -33,7 +33,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new LoginBroker ().Login (loginModel);
-        if (response.ResponseCode != 0) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.REGISTER_LOGIN_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.Login, response.ResponseCode, response.ResponseMessage));
           return;
         }
@@ -67,7 +67,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new LoginBroker ().QuickLogin (loginModel);
-        if (response.ResponseCode != 0) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.REGISTER_LOGIN_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.Login, response.ResponseCode, response.ResponseMessage));
           return;
         }
@@ -124,7 +124,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new LoginBroker ().LoginDoctor (loginModel);
-        if (response.ResponseCode != 0) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.REGISTER_LOGIN_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.Login, response.ResponseCode, response.ResponseMessage));
           return;
         }

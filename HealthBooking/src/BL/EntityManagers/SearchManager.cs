@@ -25,9 +25,8 @@ namespace HealthBooking.BL.EntityManagers
 
                 var result = await new SearchBroker().Search(requestModel);
 
-                // Only response code 79 counts as success for a search; any other code becomes a
-                // RequestError carrying the server's code and message.
-                if (result.ResponseCode != 79)
+                // Any other code becomes a RequestError carrying the server's code and message.
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.SEARCH_SLOTS_RESULTS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.Search, result.ResponseCode, result.ResponseMessage));
                     return;
@@ -139,8 +138,7 @@ namespace HealthBooking.BL.EntityManagers
             {
                 var result = await new SearchBroker().GetAllSpecialities();
 
-                // Only code 149 counts as success for the speciality list.
-                if (result.ResponseCode != 149)
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.DOCTOR_LIST_OF_SPECIALITIES)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.Search, result.ResponseCode, result.ResponseMessage));
                     return;

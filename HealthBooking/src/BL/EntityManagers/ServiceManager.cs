@@ -11,9 +11,6 @@ namespace HealthBooking.BL.EntityManagers
     /// </summary>
 	public class ServiceManager
 	{
-        /// <summary>
-        /// Code 153 is the only success for a service search.
-        /// </summary>
         public static async void Search(GetAllServicesRequest requestModel, DAL.RequestHandler<ServiceSearchResponse> requestHandler)
         {
             try
@@ -21,7 +18,7 @@ namespace HealthBooking.BL.EntityManagers
                 var result = await new ServicesBroker().Search(requestModel);
 
                 // Errors here are tagged Service, unlike the search managers.
-                if (result.ResponseCode != 153)
+                if (result.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.SERVICE_GET_ALL_SUCCESS)
                 {
                     requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(DAL.Brokerage.Base.BrokerEntity.Service, result.ResponseCode, result.ResponseMessage));
 					return;

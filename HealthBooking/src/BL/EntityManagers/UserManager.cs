@@ -84,7 +84,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new UserBroker ().DownloadUserPhoto (requestModel);
-        if (response.ResponseCode != 50) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.USER_DOWNLOAD_IMAGE_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.Login, response.ResponseCode, response.ResponseMessage));
           return;
         }
@@ -106,7 +106,7 @@ namespace HealthBooking.BL.EntityManagers
         ImageUserRequest updateRequest = new ImageUserRequest (Instance.ActiveUser.Id, image);
 
         var response = await new UserBroker ().UploadUserPhoto (updateRequest);
-        if (response.ResponseCode != 16)
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.USER_UPDATE_SUCCESS)
           throw new RequestError (DAL.Brokerage.Base.BrokerEntity.User, response.ResponseCode, response.ResponseMessage);
 
         string storagePath = nativeHelper.StoreProfilePicture (image);
@@ -124,7 +124,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new UserBroker ().UpdateUserProfile (updateModel);
-        if (response.ResponseCode != 16) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.USER_UPDATE_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.Login, response.ResponseCode, response.ResponseMessage));
           return;
         }
@@ -168,7 +168,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new UserBroker ().ToogleFavorite (requestModel);
-        if (response.ResponseCode != 26) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.USER_UPDATE_FAVORITE_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.User, response.ResponseCode, response.ResponseMessage));
           return;
         }
@@ -186,7 +186,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new UserBroker ().RemoveFavorites (requestModel);
-        if (response.ResponseCode != 26) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.USER_UPDATE_FAVORITE_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.User, response.ResponseCode, response.ResponseMessage));
           return;
         }
@@ -204,7 +204,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new UserBroker ().GetFavorites (requestModel);
-        if (response.ResponseCode != 91) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.USER_GET_FAVORITES_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.User, response.ResponseCode, response.ResponseMessage));
           return;
         }
@@ -224,7 +224,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new UserBroker ().GetFavoritesDetails (requestModel);
-        if (response.ResponseCode != 93) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.USER_GET_FAVORITES_DETAILS_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.User, response.ResponseCode, response.ResponseMessage));
           return;
         }
@@ -239,7 +239,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new UserBroker ().GetNotifications (requestModel);
-        if (response.ResponseCode != 97) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.USER_GET_NOTIFICATIONS_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.User, response.ResponseCode, response.ResponseMessage));
           return;
         }
@@ -254,7 +254,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new UserBroker ().ResetPassword (requestModel);
-        if (response.ResponseCode != 110) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.USER_SEND_FORGOT_PASSWORD_EMAIL_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.User, response.ResponseCode, response.ResponseMessage));
           return;
         }
