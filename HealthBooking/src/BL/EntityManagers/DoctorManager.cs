@@ -100,8 +100,8 @@ namespace HealthBooking.BL.EntityManagers
             {
                 lock (entityAccessLock)
                 {
-                    DatabaseEntity<Doctor> storedTokensEntity = DatabaseEntity<Doctor>.GetInstance(StorageManager.Instance.DBConnection);
-                    storedTokensEntity.DeleteRecords();
+                    DatabaseEntity<Doctor> storedUsersEntity = DatabaseEntity<Doctor>.GetInstance(StorageManager.Instance.DBConnection);
+                    storedUsersEntity.DeleteRecords();
                     // Clears the cache so the next ActiveUser read goes back to the database.
                     user = null;
                 }

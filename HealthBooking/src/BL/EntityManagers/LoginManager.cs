@@ -96,17 +96,17 @@ namespace HealthBooking.BL.EntityManagers
       }
     }
 
-    private static User StoreUserData (UserLoginResponse loggedUser, Models.Interfaces.IUserRegistrationModel registrationModel)
+    private static User StoreUserData (UserLoginResponse loginResponse, Models.Interfaces.IUserRegistrationModel registrationModel)
     {
       // Save security header
-      Globals.NetworkHeader.SC_SSO_TOKEN = loggedUser.SecurityToken;
+      Globals.NetworkHeader.SC_SSO_TOKEN = loginResponse.SecurityToken;
 
-      var loginDetails = loggedUser.UserLoginDetails;
+      var loginDetails = loginResponse.UserLoginDetails;
       var user = new User (loginDetails.Id, loginDetails.Email, loginDetails.Image, loginDetails.Name,
                           loginDetails.Gender, loginDetails.Birthday, loginDetails.Country, loginDetails.Languages, loginDetails.PhoneNumber,
                           loginDetails.WantsPushNotifications, loginDetails.PaymentMethod, loginDetails.NIF, loginDetails.Favorites);
 
-      user.SetSecurityToken (loggedUser.SecurityToken);
+      user.SetSecurityToken (loginResponse.SecurityToken);
       user.SetPassword (registrationModel.Password);
 
       var dbEntity = DatabaseEntity<User>.GetInstance (StorageManager.Instance.DBConnection);

@@ -28,10 +28,10 @@ namespace HealthBooking.BL.Models.Doctor
         {
             // Invariant culture keeps the date parsing the same whatever the device locale. Throws
             // FormatException on unparseable text and ArgumentNullException on null.
-            var dateTime = DateTime.Parse(birthday, System.Globalization.CultureInfo.InvariantCulture).Ticks;
+            var birthdayTicks = DateTime.Parse(birthday, System.Globalization.CultureInfo.InvariantCulture).Ticks;
             Name = name;
             Gender = gender;
-            Birthday = dateTime;
+            Birthday = birthdayTicks;
             Country = country;
             Languages = languages;
             PhoneNumber = phoneNumber; 

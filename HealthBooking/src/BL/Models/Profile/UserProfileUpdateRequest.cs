@@ -30,7 +30,7 @@ namespace HealthBooking.BL.Models.Profile
 
 
         public UserProfileUpdateRequest(string id, string email, string name, Gender gender, long birthday,
-            string country, string[] languages, string phoneNumber, string nif, int payM)
+            string country, string[] languages, string phoneNumber, string nif, int paymentMethod)
         {
             Id = id;
             Email = email;
@@ -41,7 +41,7 @@ namespace HealthBooking.BL.Models.Profile
             Languages = languages;
             PhoneNumber = phoneNumber;
             NIF = nif;
-            PaymentMethod = payM;
+            PaymentMethod = paymentMethod;
         }
     }
 }
