@@ -16,7 +16,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new LoginBroker ().PerformUserRegistration (userRegistrationModel);
-        if (response.ResponseCode != 0) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.REGISTER_LOGIN_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.Login, response.ResponseCode, response.ResponseMessage));
           return;
         }
@@ -33,7 +33,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new LoginBroker ().Login (loginModel);
-        if (response.ResponseCode != 0) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.REGISTER_LOGIN_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.Login, response.ResponseCode, response.ResponseMessage));
           return;
         }
@@ -67,7 +67,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new LoginBroker ().QuickLogin (loginModel);
-        if (response.ResponseCode != 0) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.REGISTER_LOGIN_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.Login, response.ResponseCode, response.ResponseMessage));
           return;
         }
@@ -96,17 +96,17 @@ namespace HealthBooking.BL.EntityManagers
       }
     }
 
-    private static User StoreUserData (UserLoginResponse loggedUser, Models.Interfaces.IUserRegistrationModel registrationModel)
+    private static User StoreUserData (UserLoginResponse loginResponse, Models.Interfaces.IUserRegistrationModel registrationModel)
     {
       // Save security header
-      Globals.NetworkHeader.SC_SSO_TOKEN = loggedUser.SecurityToken;
+      Globals.NetworkHeader.SC_SSO_TOKEN = loginResponse.SecurityToken;
 
-      var loginDetails = loggedUser.UserLoginDetails;
+      var loginDetails = loginResponse.UserLoginDetails;
       var user = new User (loginDetails.Id, loginDetails.Email, loginDetails.Image, loginDetails.Name,
                           loginDetails.Gender, loginDetails.Birthday, loginDetails.Country, loginDetails.Languages, loginDetails.PhoneNumber,
                           loginDetails.WantsPushNotifications, loginDetails.PaymentMethod, loginDetails.NIF, loginDetails.Favorites);
 
-      user.SetSecurityToken (loggedUser.SecurityToken);
+      user.SetSecurityToken (loginResponse.SecurityToken);
       user.SetPassword (registrationModel.Password);
 
       var dbEntity = DatabaseEntity<User>.GetInstance (StorageManager.Instance.DBConnection);
@@ -124,7 +124,7 @@ namespace HealthBooking.BL.EntityManagers
     {
       try {
         var response = await new LoginBroker ().LoginDoctor (loginModel);
-        if (response.ResponseCode != 0) {
+        if (response.ResponseCode != (int)DAL.Enum.ResponseCodes.HBOperationCodes.REGISTER_LOGIN_SUCCESS) {
           requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.Login, response.ResponseCode, response.ResponseMessage));
           return;
         }
