@@ -106,11 +106,11 @@ namespace HealthBooking.Droid.Sections.Camera
         void CameraButton_Click(object sender, EventArgs e)
         {
             // Both storage and camera permission are needed; if either is denied, both are
-            // requested under code 102.
+            // requested together.
             if (ContextCompat.CheckSelfPermission(this, Manifest.Permission.WriteExternalStorage) == Permission.Denied 
                 || ContextCompat.CheckSelfPermission(this, Manifest.Permission.Camera) == Permission.Denied)
             { 
-                ActivityCompat.RequestPermissions(this, new string[] { Manifest.Permission.WriteExternalStorage, Manifest.Permission.Camera }, 102);
+                ActivityCompat.RequestPermissions(this, new string[] { Manifest.Permission.WriteExternalStorage, Manifest.Permission.Camera }, AppCodes.PERMISSIONS_REQUEST);
             }
             else
             {
@@ -173,10 +173,10 @@ namespace HealthBooking.Droid.Sections.Camera
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
-            if (requestCode == 102)
+            if (requestCode == AppCodes.PERMISSIONS_REQUEST)
             {
                 // grantResults[1] matches the camera permission, the second entry in the request
-                // made with code 102.
+                // made in CameraButton_Click.
                 if(grantResults.Length > 0 && grantResults[0] == Permission.Granted && grantResults[1] == Permission.Granted)
                 {
                     HandlePhoto();
@@ -192,10 +192,10 @@ namespace HealthBooking.Droid.Sections.Camera
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            // Code 100 is the camera capture; the result is read from photoFile, not from the
+            // The camera capture is read from photoFile, not from the
             // intent data, because the camera was told to write there via ExtraOutput. A cancelled
             // capture leaves no file to read.
-            if (requestCode == 100 && resultCode == Result.Ok)
+            if (requestCode == AppCodes.REQUEST_CAMERA && resultCode == Result.Ok)
             {
                 loading.Show(SupportFragmentManager, "LoadingDialog");
 
@@ -218,7 +218,7 @@ namespace HealthBooking.Droid.Sections.Camera
                 loading?.Dismiss();
 
             }
-            else if (requestCode == 101)
+            else if (requestCode == AppCodes.SELECT_FILE)
             {
                 loading.Show(SupportFragmentManager, "LoadingDialog");
 
@@ -249,7 +249,7 @@ namespace HealthBooking.Droid.Sections.Camera
                                     // overwritten.
                                     photoFile = new Java.IO.File(photoDirectory, string.Format("bada_{0}.jpg", Guid.NewGuid()));
                                     intent.PutExtra(MediaStore.ExtraOutput, Android.Net.Uri.FromFile(photoFile));
-                                    StartActivityForResult(intent, 100);
+                                    StartActivityForResult(intent, AppCodes.REQUEST_CAMERA);
                                 });
 
             options.SetNegativeButton(Resources.GetString(Resource.String.photoDialogOptionTwo),
@@ -258,7 +258,7 @@ namespace HealthBooking.Droid.Sections.Camera
                                           Intent pickIntent = new Intent(Intent.ActionPick, MediaStore.Images.Media.ExternalContentUri);
                                           pickIntent.SetType("image/*");
 
-                                          StartActivityForResult(Intent.CreateChooser(pickIntent, Resources.GetString(Resource.String.photoDialogOptionTwo)), 101);
+                                          StartActivityForResult(Intent.CreateChooser(pickIntent, Resources.GetString(Resource.String.photoDialogOptionTwo)), AppCodes.SELECT_FILE);
                                       });
 
             Dialog dialog = options.Create();

@@ -103,8 +103,8 @@ namespace HealthBooking.Droid.Sections.Registration
             textView_NIFError.Visibility = ViewStates.Gone;
 
             var intent = new Intent(this, typeof(CountryListActivity));
-            // Request code 103 is matched in OnActivityResult to read "CountryName".
-            StartActivityForResult(intent, 103);
+            // Matched in OnActivityResult to read "CountryName".
+            StartActivityForResult(intent, AppCodes.REQUEST_COUNTRY);
         }
 
         private void TextView_Languages_Click(object sender, EventArgs e)
@@ -115,8 +115,8 @@ namespace HealthBooking.Droid.Sections.Registration
             textView_NIFError.Visibility = ViewStates.Gone;
 
             var intent = new Intent(this, typeof(LanguageListActivity));
-            // Request code 104 is matched in OnActivityResult to read "Languages".
-            StartActivityForResult(intent, 104);
+            // Matched in OnActivityResult to read "Languages".
+            StartActivityForResult(intent, AppCodes.REQUEST_LANGUAGE);
         }
 
         private void EditText_Phone_Click(object sender, EventArgs e)
@@ -194,7 +194,7 @@ namespace HealthBooking.Droid.Sections.Registration
             {
                 switch (requestCode)
                 {
-                    case 103:
+                    case AppCodes.REQUEST_COUNTRY:
                         if (data.HasExtra("CountryName"))
                         {
                             var countryName = data.GetStringExtra("CountryName");
@@ -209,7 +209,7 @@ namespace HealthBooking.Droid.Sections.Registration
                         }
                         break;
 
-                    case 104:
+                    case AppCodes.REQUEST_LANGUAGE:
                         if (data.HasExtra("Languages"))
                         {
                             var langArray = data.GetStringArrayExtra("Languages");

@@ -178,7 +178,7 @@ namespace HealthBooking.Droid.Sections.SignIn
         private void GoogleButton_Click(object sender, EventArgs e)
         {
             Intent signInIntent = Auth.GoogleSignInApi.GetSignInIntent(mGoogleApiClient);
-            StartActivityForResult(signInIntent, 105);
+            StartActivityForResult(signInIntent, AppCodes.GOOGLE_SIGN_IN);
         }
 
         void HandleSignInResult(GoogleSignInResult result)
@@ -207,7 +207,7 @@ namespace HealthBooking.Droid.Sections.SignIn
             base.OnActivityResult(requestCode, resultCode, data);
 
             // result returned from launching the Intent from GoogleSignInApi.getSignInIntent(...);
-            if (requestCode == 105)
+            if (requestCode == AppCodes.GOOGLE_SIGN_IN)
             {
                 GoogleSignInResult result = Auth.GoogleSignInApi.GetSignInResultFromIntent(data);
                 HandleSignInResult(result);
@@ -314,7 +314,7 @@ namespace HealthBooking.Droid.Sections.SignIn
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
-            if (requestCode == 106)
+            if (requestCode == AppCodes.REQUEST_LOCATION)
             {
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
@@ -340,11 +340,11 @@ namespace HealthBooking.Droid.Sections.SignIn
             {
                 if (ShouldShowRequestPermissionRationale(Android.Manifest.Permission.AccessFineLocation))
                 {
-                    Snackbar.Make(emergencyButton, Resources.GetString(Resource.String.LocationGrantedPermissionText), Snackbar.LengthIndefinite).SetAction("OK", v => RequestPermissions(LocationUtils.PermissionsLocation, 106)).Show();
+                    Snackbar.Make(emergencyButton, Resources.GetString(Resource.String.LocationGrantedPermissionText), Snackbar.LengthIndefinite).SetAction("OK", v => RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION)).Show();
                 }
                 else
                 {
-                    RequestPermissions(LocationUtils.PermissionsLocation, 106);
+                    RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION);
                 }
             }
         }
