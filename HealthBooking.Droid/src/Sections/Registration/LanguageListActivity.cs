@@ -72,7 +72,7 @@ namespace HealthBooking.Droid.Sections.Registration
             Adapter.RefreshLookup();
             Adapter.NotifyDataSetChanged();
             rcvItemsList.SetAdapter(Adapter);
-            rcvItemsList.SetLayoutManager(new LinearLayoutManager(this) { Orientation = 1 });
+            rcvItemsList.SetLayoutManager(new LinearLayoutManager(this) { Orientation = LinearLayoutManager.Vertical });
         }
 
         private void SearchField_EditorAction(object sender, TextView.EditorActionEventArgs e)

@@ -88,7 +88,7 @@ namespace HealthBooking.Droid.Sections.Registration
             Adapter.RefreshLookup();
             Adapter.NotifyDataSetChanged();
             rcvItemsList.SetAdapter(Adapter);
-            rcvItemsList.SetLayoutManager(new LinearLayoutManager(this) { Orientation = 1 });
+            rcvItemsList.SetLayoutManager(new LinearLayoutManager(this) { Orientation = LinearLayoutManager.Vertical });
         }
 
         private void SearchField_TextChanged(object sender, Android.Text.TextChangedEventArgs e)
