@@ -133,10 +133,10 @@ namespace HealthBooking.Droid.Sections.Camera
             }
             else
             {
-                Intent intentMainActivity = new Intent(Application.Context, typeof(RegisterPersonalDetailActivity));
-                intentMainActivity.PutExtra("DashboardType", JsonConvert.SerializeObject(dashboardType));
+                Intent intentRegisterPersonalDetail = new Intent(Application.Context, typeof(RegisterPersonalDetailActivity));
+                intentRegisterPersonalDetail.PutExtra("DashboardType", JsonConvert.SerializeObject(dashboardType));
 
-                StartActivity(intentMainActivity);
+                StartActivity(intentRegisterPersonalDetail);
             }
         }
 
@@ -156,9 +156,9 @@ namespace HealthBooking.Droid.Sections.Camera
 
             UserManager.Instance.ReloadActiveUser();
 
-            Intent intentMainActivity = new Intent(Application.Context, typeof(RegisterPersonalDetailActivity));
-            intentMainActivity.PutExtra("DashboardType", JsonConvert.SerializeObject(dashboardType));
-            StartActivity(intentMainActivity);
+            Intent intentRegisterPersonalDetail = new Intent(Application.Context, typeof(RegisterPersonalDetailActivity));
+            intentRegisterPersonalDetail.PutExtra("DashboardType", JsonConvert.SerializeObject(dashboardType));
+            StartActivity(intentRegisterPersonalDetail);
         }
 
         void BackButton_Click(object sender, EventArgs e)

@@ -174,7 +174,7 @@ namespace HealthBooking.Droid.Sections.Registration
 
         private void NextButton_Click(object sender, EventArgs e)
         {
-            HandleSignIn();
+            HandleNext();
         }
 
         public override void OnBackPressed()
@@ -237,7 +237,7 @@ namespace HealthBooking.Droid.Sections.Registration
         /// Validates every field before returning, so every failing field shows its error label at
         /// once, not just the first.
         /// </summary>
-        private void HandleSignIn()
+        private void HandleNext()
         {
             bool isValid = true;
 

@@ -65,7 +65,7 @@ namespace HealthBooking.Droid.Sections.Registration
             radioButtonMale = FindViewById<RadioButton>(Resource.Id.radio_male);
             radioButtonFemale = FindViewById<RadioButton>(Resource.Id.radio_female);
 
-            ImageButton buttonClose = FindViewById<ImageButton>(Resource.Id.backButton);
+            ImageButton backButton = FindViewById<ImageButton>(Resource.Id.backButton);
 
             //Events
             nameErrorTextView.Click += NameErrorTextView_Click;
@@ -74,7 +74,7 @@ namespace HealthBooking.Droid.Sections.Registration
             radioButtonMale.Click += RadioButtonMale_Click;
             radioButtonFemale.Click += RadioButtonFemale_Click;
             nextButton.Click += NextButton_Click;
-            buttonClose.Click += BackButton_Click;
+            backButton.Click += BackButton_Click;
 
             //DashboardType
             dashboardType = JsonConvert.DeserializeObject<SlotType>(Intent.GetStringExtra("DashboardType"));

@@ -59,7 +59,7 @@ namespace HealthBooking.Droid.Sections.SignIn
 
             SetContentView(Resource.Layout.activity_signin_home);
 
-            ImageButton easyButton = FindViewById<ImageButton>(Resource.Id.closeButton);
+            ImageButton closeButton = FindViewById<ImageButton>(Resource.Id.closeButton);
             Button signInButton = FindViewById<Button>(Resource.Id.signInButton);
             ImageView facebookButton = FindViewById<ImageView>(Resource.Id.facebookButton);
             ImageView googleButton = FindViewById<ImageView>(Resource.Id.googleButton);
@@ -68,7 +68,7 @@ namespace HealthBooking.Droid.Sections.SignIn
 
             emergencyButton.Click += EmergencyButton_Click;
 
-            easyButton.Click += CloseButton_Click;
+            closeButton.Click += CloseButton_Click;
             signInButton.Click += SignInButton_Click;
             facebookButton.Click += FacebookButton_Click;
             googleButton.Click += GoogleButton_Click;
