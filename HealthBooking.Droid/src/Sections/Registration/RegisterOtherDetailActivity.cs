@@ -219,8 +219,7 @@ namespace HealthBooking.Droid.Sections.Registration
 
                             for (int i = 0; i < langArray.Length; i++)
                             {
-                                var langLocaleCode = LangUtils.GetLanguageAppCode(langArray[i]);
-                                languages[i] = langLocaleCode;
+                                languages[i] = LangUtils.GetLanguageAppCode(langArray[i]);
                             }
 
                             // The label shows the names as returned, while languages holds the

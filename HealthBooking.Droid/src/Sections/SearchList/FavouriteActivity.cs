@@ -113,15 +113,14 @@ namespace HealthBooking.Droid.Sections.SearchList
         }
         private void OnLoadFavoritesSuccess(GetFavoritesDetailsResponse response)
         {
-            var items = response.Slots;
             List<DoctorData> data = new List<DoctorData>();
 
-            foreach (var item in items)
+            foreach (var item in response.Slots)
             {
                 // A doctor with no slot is still listed, using the current time, a cost of 0 and
                 // an offline slot type.
                 var slotTime = item.Slot != null ? item.Slot.DateStart : DateTime.Now;
-                var cost = item.Slot != null ? ((double)item.Slot.Cost) : 0f;
+                var cost = item.Slot != null ? item.Slot.Cost : 0f;
                 var type = item.Slot != null ? item.Slot.Type : BL.Enum.SlotType.Offline;
 
                 DoctorData doctorData = new DoctorData(item.DoctorID, item.Name, item.Image, item.Specialty, item.Languages,
