@@ -364,20 +364,19 @@ namespace HealthBooking.Droid.Sections.Dashboard
                     // permission requested again.
                     Snackbar.Make(expListView, Resources.GetString(Resource.String.message_location_permission_deny), Snackbar.LengthIndefinite).SetAction("OK", (v) =>
                     {
-                        RequestPermissions(LocationUtils.PermissionsLocation, 106);
+                        RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION);
                     }).Show();
                 } else
                 {
-                    RequestPermissions(LocationUtils.PermissionsLocation, 106);
+                    RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION);
                 }
             }
         }
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
-            // 106 is the location request code that GetLocationPermission uses.
             // An interrupted request answers with no results, and nothing is done.
-            if (requestCode == 106 && grantResults.Length > 0)
+            if (requestCode == AppCodes.REQUEST_LOCATION && grantResults.Length > 0)
             {
                 // Only the first result is checked. PermissionsLocation is assumed to put fine
                 // location first.
@@ -462,26 +461,25 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
         private void LanguageSearchForm_Click(object sender, EventArgs e)
         {
-            StartActivityForResult(typeof(LanguageListActivity), 104);
+            StartActivityForResult(typeof(LanguageListActivity), AppCodes.REQUEST_LANGUAGE);
         }
 
         private void SpecializationSearchForm_Click(object sender, EventArgs e)
         {
             Intent intent = new Intent(this, typeof(SpecializationListActivity));
             intent.PutStringArrayListExtra("Specialties", specialtyList);
-            StartActivityForResult(intent, 108);
+            StartActivityForResult(intent, AppCodes.REQUEST_SPECIALIZATION);
         }
 
         private void DateSearchForm_Click(object sender, EventArgs e)
         {
-            StartActivityForResult(typeof(CalenderActivity), 109);
+            StartActivityForResult(typeof(CalenderActivity), AppCodes.REQUEST_DATE);
         }
 
         private void LocationSearchForm_Click(object sender, EventArgs e)
         {
             // While the collapsed near-me view is showing, the first tap only expands the search
-            // form and returns. A tap while the form is open launches place autocomplete (code
-            // 107).
+            // form and returns. A tap while the form is open launches place autocomplete.
             if (!this.searchOpen)
             {
                 this.arrowImageView.Visibility = ViewStates.Visible;
@@ -504,7 +502,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                 return;
             }
 
-            StartActivityForResult(typeof(AutoCompleteListActivity), 107);
+            StartActivityForResult(typeof(AutoCompleteListActivity), AppCodes.REQUEST_AUTOCOMPLETE);
         }
 
         private void GridSearch_Click(object sender, EventArgs e)
@@ -517,7 +515,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
             Intent intent = new Intent(this, typeof(FilterActivity));
             intent.PutExtra("FilterData", JsonConvert.SerializeObject(filterData));
             intent.PutExtra("SlotType", JsonConvert.SerializeObject(type));
-            StartActivityForResult(intent, 110);
+            StartActivityForResult(intent, AppCodes.REQUEST_FILTER);
         }
 
         private void ListButton_Click(object sender, EventArgs e)
@@ -848,10 +846,10 @@ namespace HealthBooking.Droid.Sections.Dashboard
             base.OnActivityResult(requestCode, resultCode, data);
 
             // Results are handled only on Ok. Each request code matches one StartActivityForResult
-            // call: 104 languages, 107 place, 108 specialty, 109 date, 110 filters.
+            // call.
             if (resultCode == Android.App.Result.Ok)
             {
-                if (requestCode == 107)
+                if (requestCode == AppCodes.REQUEST_AUTOCOMPLETE)
                 {
                     if (data.HasExtra("LocationName"))
                     {
@@ -861,7 +859,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                         OnSearch();
                     }
                 }
-                else if (requestCode == 109)
+                else if (requestCode == AppCodes.REQUEST_DATE)
                 {
                     if (data.HasExtra("SelectedDate"))
                     {
@@ -876,7 +874,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                         OnSearch();
                     }
                 }
-                else if (requestCode == 108)
+                else if (requestCode == AppCodes.REQUEST_SPECIALIZATION)
                 {
                     if (data.HasExtra("SpecializationName"))
                     {
@@ -889,7 +887,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                         OnSearch();
                     }
                 }
-                else if (requestCode == 104)
+                else if (requestCode == AppCodes.REQUEST_LANGUAGE)
                 {
                     if (data.HasExtra("Languages"))
                     {
@@ -909,7 +907,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                         textViewLanguage.SetText(str, TextView.BufferType.Spannable);
                         OnSearch();
                     }
-                }else if(requestCode == 110)
+                }else if(requestCode == AppCodes.REQUEST_FILTER)
                 {
                     if (data.HasExtra("FilterData") && data.HasExtra("SlotType"))
                     {
