@@ -177,11 +177,11 @@ namespace HealthBooking.Droid.Sections.Appointment
                 if (ShouldShowRequestPermissionRationale(Manifest.Permission.AccessFineLocation))
                 {
                     Snackbar.Make(imgFavorite, Resources.GetString(Resource.String.LocationDisclaimerBooking), Snackbar.LengthIndefinite)
-                        .SetAction("OK", v => RequestPermissions(LocationUtils.PermissionsLocation, 106)).Show();
+                        .SetAction("OK", v => RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION)).Show();
                 }
                 else
                 {
-                    RequestPermissions(LocationUtils.PermissionsLocation, 106);
+                    RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION);
                 }
             }
         }
@@ -190,8 +190,7 @@ namespace HealthBooking.Droid.Sections.Appointment
         {
             switch (requestCode)
             {
-                // 106 must match the request code passed to RequestPermissions above.
-                case 106:
+                case AppCodes.REQUEST_LOCATION:
                     // An empty grantResults means the request was interrupted and is treated as a
                     // denial.
                     if (grantResults.Length > 0 && grantResults[0] == Android.Content.PM.Permission.Granted)
@@ -427,7 +426,7 @@ namespace HealthBooking.Droid.Sections.Appointment
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
             // The analytics bundle is built for every result, but events are logged only for
-            // requests 111 and 113.
+            // the payment and completion requests.
             base.OnActivityResult(requestCode, resultCode, data);
 
             // Analytics
@@ -460,7 +459,7 @@ namespace HealthBooking.Droid.Sections.Appointment
                         fa.LogEvent("appointment_payment", analyticsData);
                     }
                     break;
-                case 113:
+                case AppCodes.REQUEST_CONFIRMED_BOOKING:
                     if (resultCode == Result.Ok)
                     {
                         // Go back to main activity
@@ -489,8 +488,8 @@ namespace HealthBooking.Droid.Sections.Appointment
             loading?.Dismiss();
 
             var intent = new Intent(this, typeof(AppointmentCompleteActivity));
-            // 113 must match the case in OnActivityResult that finishes this screen.
-            StartActivityForResult(intent, 113);
+            // Must match the case in OnActivityResult that finishes this screen.
+            StartActivityForResult(intent, AppCodes.REQUEST_CONFIRMED_BOOKING);
         }
 
         #endregion

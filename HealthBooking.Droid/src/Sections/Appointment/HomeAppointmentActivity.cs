@@ -154,20 +154,19 @@ namespace HealthBooking.Droid.Sections.Appointment
                 if (ShouldShowRequestPermissionRationale(Android.Manifest.Permission.AccessFineLocation))
                 {
                     Snackbar.Make(imgFavorite, Resources.GetString(Resource.String.location_message), Snackbar.LengthIndefinite)
-                            .SetAction("OK", (v) => RequestPermissions(LocationUtils.PermissionsLocation, 106))
+                            .SetAction("OK", (v) => RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION))
                             .Show();
                 }
                 else
                 {
-                    RequestPermissions(LocationUtils.PermissionsLocation, 106);
+                    RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION);
                 }
             }
         }
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
-            // 106 must match the request code passed to RequestPermissions above.
-            if (requestCode == 106)
+            if (requestCode == AppCodes.REQUEST_LOCATION)
             {
                 // Received permission result for location permission.
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
@@ -370,14 +369,14 @@ namespace HealthBooking.Droid.Sections.Appointment
             var intent = new Intent(this, typeof(AppointmentAddressActivity));
             intent.PutExtra("name", customUserLocation.Name);
             intent.PutExtra("address", customUserLocation.Address);
-            StartActivityForResult(intent, 116);
+            StartActivityForResult(intent, AppCodes.REQUEST_ADDRESS_BOOKING);
         }
 
         #region Actions Handler 
 
         /// <summary>
-        /// Flow is 116 address edit, then 111 payment, then booking, then 113 completion; each code
-        /// must match the matching StartActivityForResult call.
+        /// Flow is address edit, then payment, then booking, then completion; each code must match
+        /// the matching StartActivityForResult call.
         /// </summary>
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
@@ -407,7 +406,7 @@ namespace HealthBooking.Droid.Sections.Appointment
                         firebaseAnalytics.LogEvent("appointment_payment", bundle);
                     }
                     break;
-                case 113:
+                case AppCodes.REQUEST_CONFIRMED_BOOKING:
                     if (resultCode == Result.Ok)
                     {
                         var result = new Intent();
@@ -419,7 +418,7 @@ namespace HealthBooking.Droid.Sections.Appointment
                     // cancelled.
                     firebaseAnalytics.LogEvent("appointment_completed", bundle);
                     break;
-                case 116:
+                case AppCodes.REQUEST_ADDRESS_BOOKING:
                     if (resultCode == Result.Ok)
                     {
                         // Only the text is replaced; the coordinates stay those of the map centre.
@@ -449,7 +448,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             loading?.Dismiss();
 
             var intent = new Intent(this, typeof(AppointmentCompleteActivity));
-            StartActivityForResult(intent, 113);
+            StartActivityForResult(intent, AppCodes.REQUEST_CONFIRMED_BOOKING);
         }
 
         #endregion
