@@ -321,9 +321,9 @@ namespace HealthBooking.Droid.Sections.Appointment
             }
 
             // Add map
-            var hat     = map.AddPolyline(lineOptions);
-            hat.Color   = ContextCompat.GetColor(this, Resource.Color.Primary);
-            hat.Width   = 12;
+            var polyline    = map.AddPolyline(lineOptions);
+            polyline.Color  = ContextCompat.GetColor(this, Resource.Color.Primary);
+            polyline.Width  = 12;
             var bounds  = routedata.routes.Any() ? builder.Build() : null;
 
             if (bounds != null)

@@ -61,7 +61,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             appointmentData = JsonConvert.DeserializeObject<AppointmentData>(Intent.GetStringExtra("Appointment"));
             // The card details are only displayed here; the token is kept so it can be passed back
             // when the patient confirms.
-            var lastTwo = Intent.GetStringExtra("LastTwo");
+            var lastFour = Intent.GetStringExtra("LastTwo");
             var cardType = Intent.GetStringExtra("CardType");
             tokenId = Intent.GetStringExtra("TokenId");
 
@@ -76,8 +76,8 @@ namespace HealthBooking.Droid.Sections.Appointment
             txtLanguages.Text = Droid.Support.Utils.StringUtils.GetLinkedLanguage(profile.Languages);
             txtAppoitmentCost.Text = appointmentData.Cost + "€";
             txtAppoitDistance.Text = Utilities.StringUtils.GetFormattedDistance(appointmentData.Distance);
-            // Shown as, for example, "Visa ended in 42", with the label text taken from resources.
-            txtPayment.Text = cardType + " " + Resources.GetString(Resource.String.generic_endedin) + " " + lastTwo;
+            // Shown as, for example, "Visa ended in 4242", with the label text taken from resources.
+            txtPayment.Text = cardType + " " + Resources.GetString(Resource.String.generic_endedin) + " " + lastFour;
             txtLocationName.Text = customUserLocation == null ? appointmentData.Location.Name : customUserLocation.Name;
             txtLocationAddress.Text = customUserLocation == null ? appointmentData.Location.Address : customUserLocation.Address;
             txtDate.Text = DateUtils.FormatDateTimeDayMonth(appointmentData.Date);

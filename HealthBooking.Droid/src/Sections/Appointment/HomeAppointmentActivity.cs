@@ -75,7 +75,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             ImageView ratingThird = FindViewById<ImageView>(Resource.Id.ratingThird);
             ImageView ratingFourth = FindViewById<ImageView>(Resource.Id.ratingFourth);
             ImageView ratingFifth = FindViewById<ImageView>(Resource.Id.ratingFifth);
-            ImageView[] starts = new[] { ratingFirst, ratingSecond, ratingThird, ratingFourth, ratingFifth };
+            ImageView[] stars = new[] { ratingFirst, ratingSecond, ratingThird, ratingFourth, ratingFifth };
             ImageView imgInfo = FindViewById<ImageView>(Resource.Id.imgInfo);
             txtClinic = FindViewById<TextView>(Resource.Id.txtClinic);
             txtAddress = FindViewById<TextView>(Resource.Id.txtAddress);
@@ -103,7 +103,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             txtLanguageAvailability.Text = profile.Languages.GetLinkedLanguage(" / ");
             txtPrice.Text = $"{appointmentData.Cost}€";
             SetFavoriteState(UserManager.Instance.IsDoctorFavorite(profile.ID));
-            HandleRating(starts, profile.Rating);
+            HandleRating(stars, profile.Rating);
 
             // Cleared here so an interactable screen stays blank until reverse geocoding fills in
             // the clinic and address.
@@ -235,8 +235,8 @@ namespace HealthBooking.Droid.Sections.Appointment
                 if (!interactable)
                 {
                     var picture = !string.IsNullOrEmpty(profile.ImageURL) ? AzureStorageEndPoint_Doctor + profile.ImageURL : string.Empty;
-                    var bmpCrunch = GetSystemService(Context.LayoutInflaterService) as LayoutInflater;
-                    var markerView = bmpCrunch.Inflate(Resource.Layout.MarkerDoctor, null);
+                    var inflater = GetSystemService(Context.LayoutInflaterService) as LayoutInflater;
+                    var markerView = inflater.Inflate(Resource.Layout.MarkerDoctor, null);
                     var bmp = ImageUtils.GetMarkerBitmapFromView(markerView, picture);
 
                     Marker marker = map.AddMarker(new MarkerOptions()

@@ -75,7 +75,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
         private BottomNavigationView _navigationView;
 
         private ProfileListviewAdapter listAdapter;
-        private RecyclerView             expListView;
+        private RecyclerView             searchRecyclerView;
 
         private ImageView imgMap;
         private ImageView imgList;
@@ -132,7 +132,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
             _navigationView = FindViewById<BottomNavigationView>(Resource.Id.bottom_navigation);
 
-            expListView = FindViewById<RecyclerView>(Resource.Id.lvSearch);
+            searchRecyclerView = FindViewById<RecyclerView>(Resource.Id.lvSearch);
 
             gridLayout = FindViewById<GridLayout>(Resource.Id.gridLayout);
             arrowImageView = FindViewById<ImageView>(Resource.Id.imageArrow);
@@ -162,7 +162,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
             var textViewTitle = FindViewById<TextView>(Resource.Id.textViewTitle);
 
             var imageBack = FindViewById<ImageView>(Resource.Id.imageBack);
-            var imageNearMe = FindViewById<ImageView>(Resource.Id.imageArrow);
+            var imageArrow = FindViewById<ImageView>(Resource.Id.imageArrow);
             var relativeLocation = FindViewById<RelativeLayout>(Resource.Id.relativeLocation);
             var relativeMap = FindViewById<RelativeLayout>(Resource.Id.relativeMap);
             var relativeList = FindViewById<RelativeLayout>(Resource.Id.relativeList);
@@ -184,7 +184,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
             imageBack.Click += BackButton_Click;
             imageMenu.Click += ImageMenu_Click;
-            imageNearMe.Click += NearMeOpenButton_Click;
+            imageArrow.Click += NearMeOpenButton_Click;
             relativeMap.Click += MapButton_Click;
             relativeList.Click += ListButton_Click;
             relativeFilter.Click += FilterButton_Click;
@@ -306,10 +306,10 @@ namespace HealthBooking.Droid.Sections.Dashboard
             // The token is read by reflection from the Java result object, calling its getToken
             // method.
             var getTokenMethod = result.Class.GetMethod("getToken");
-            var id = getTokenMethod.Invoke(result).ToString();
-            if (!string.IsNullOrEmpty(id))
+            var token = getTokenMethod.Invoke(result).ToString();
+            if (!string.IsNullOrEmpty(token))
             {
-                RegisterIdForPushNotifications(id, ((User) UserManager.Instance.ActiveUser).Id);
+                RegisterIdForPushNotifications(token, ((User) UserManager.Instance.ActiveUser).Id);
             }
         }
 
@@ -362,7 +362,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                 {
                     // The rationale snackbar stays up until the user taps OK. Only then is the
                     // permission requested again.
-                    Snackbar.Make(expListView, Resources.GetString(Resource.String.message_location_permission_deny), Snackbar.LengthIndefinite).SetAction("OK", (v) =>
+                    Snackbar.Make(searchRecyclerView, Resources.GetString(Resource.String.message_location_permission_deny), Snackbar.LengthIndefinite).SetAction("OK", (v) =>
                     {
                         RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION);
                     }).Show();
@@ -382,7 +382,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                 // location first.
                 if (grantResults[0] == Permission.Granted)
                 {
-                    Snackbar snackbar = Snackbar.Make(expListView, Resources.GetString(Resource.String.message_location_permission_grant), Snackbar.LengthShort);
+                    Snackbar snackbar = Snackbar.Make(searchRecyclerView, Resources.GetString(Resource.String.message_location_permission_grant), Snackbar.LengthShort);
                     snackbar.Show();
 
                     HandleKnownLocation();
@@ -708,7 +708,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
             doctorList = new List<DoctorData>();
             listAdapter = new ProfileListviewAdapter(this, listdate, doctorList);
 
-            this.expListView.SetAdapter(listAdapter);
+            this.searchRecyclerView.SetAdapter(listAdapter);
             PlaceAvailableDoctorsOnMap(doctorList);
 
             loading?.Dismiss();
@@ -724,7 +724,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
             {
                 loading?.Dismiss();
                 listAdapter = new ProfileListviewAdapter(this, listdate, doctorList);
-                this.expListView.SetAdapter(listAdapter);
+                this.searchRecyclerView.SetAdapter(listAdapter);
 
                 PlaceAvailableDoctorsOnMap(doctorList);
                 this.searching = false;
@@ -754,8 +754,8 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
             listAdapter = new ProfileListviewAdapter(this, listdate, doctorList);
             listAdapter.NotifyDataSetChanged();
-            this.expListView.SetAdapter(listAdapter);
-            this.expListView.SetLayoutManager(new LinearLayoutManager(this) { Orientation = LinearLayoutManager.Vertical });
+            this.searchRecyclerView.SetAdapter(listAdapter);
+            this.searchRecyclerView.SetLayoutManager(new LinearLayoutManager(this) { Orientation = LinearLayoutManager.Vertical });
 
             PlaceAvailableDoctorsOnMap(doctorList);
             loading?.Dismiss();
@@ -798,7 +798,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                 // With no services found, the adapter is given two placeholder dates and an empty
                 // doctor list.
                 listAdapter = new ProfileListviewAdapter(this, new List<DateTime> { DateTime.Now, DateTime.Now }, doctorList);
-                this.expListView.SetAdapter(listAdapter);
+                this.searchRecyclerView.SetAdapter(listAdapter);
 
                 PlaceAvailableDoctorsOnMap(doctorList);
                 this.searching = false;
@@ -832,8 +832,8 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
             listAdapter = new ProfileListviewAdapter(this, listdate, doctorList);
             listAdapter.NotifyDataSetChanged();
-            this.expListView.SetAdapter(listAdapter);
-            this.expListView.SetLayoutManager(new LinearLayoutManager(this) { Orientation = LinearLayoutManager.Vertical });
+            this.searchRecyclerView.SetAdapter(listAdapter);
+            this.searchRecyclerView.SetLayoutManager(new LinearLayoutManager(this) { Orientation = LinearLayoutManager.Vertical });
 
             PlaceAvailableDoctorsOnMap(doctorList);
             loading?.Dismiss();
