@@ -589,7 +589,7 @@ namespace HealthBooking.Droid.Sections.Appointment
                 } while (b >= 0x20);
                 int dlng = ((result & 1) != 0 ? ~(result >> 1) : (result >> 1));
                 lng += dlng;
-                LatLng p = new LatLng((((double)lat / (double)100000)), (((double)lng / (double)100000)));
+                LatLng p = new LatLng((((double)lat / 100000)), (((double)lng / 100000)));
                 
                 poly.Add(p);
             }

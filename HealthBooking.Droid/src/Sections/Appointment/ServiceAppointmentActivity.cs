@@ -113,7 +113,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             txtCost.Text = profile.Cost > 0 ? profile.Cost.ToString() + "€" : Resources.GetString(Resource.String.generic_free);
             // When MinWaitTime is positive it reads like "10 - 20" followed by the minutes label;
             // otherwise the "normal" label is shown.
-            txtWaitTime.Text = profile.MinWaitTime > 0 ? Utilities.StringUtils.GetFormattedWaitTime((double)profile.MinWaitTime) + " - " + Utilities.StringUtils.GetFormattedWaitTime(profile.MaxWaitTime) + Resources.GetString(Resource.String.generic_min) : Resources.GetString(Resource.String.generic_normal);
+            txtWaitTime.Text = profile.MinWaitTime > 0 ? Utilities.StringUtils.GetFormattedWaitTime(profile.MinWaitTime) + " - " + Utilities.StringUtils.GetFormattedWaitTime(profile.MaxWaitTime) + Resources.GetString(Resource.String.generic_min) : Resources.GetString(Resource.String.generic_normal);
             SetFavoriteState(UserManager.Instance.IsDoctorFavorite(profile.ID));
             HandleRating(imgRatings, profile.Rating);
             // Cleared until reverse geocoding fills them, so stale layout text is never shown as
@@ -147,7 +147,7 @@ namespace HealthBooking.Droid.Sections.Appointment
         /// </summary>
         private void GetLocationPermission()
         {
-            if (CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == (int)Permission.Granted)
+            if (CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == Permission.Granted)
             {
                 HandleKnownLocation();
             }
@@ -263,7 +263,7 @@ namespace HealthBooking.Droid.Sections.Appointment
         public void OnMapReady(GoogleMap googleMap)
         {
             map = googleMap;
-            if (CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == (int)Permission.Granted)
+            if (CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == Permission.Granted)
             {
                 map.MyLocationEnabled = true;
             }
@@ -276,7 +276,7 @@ namespace HealthBooking.Droid.Sections.Appointment
 
         private void Map_CameraChange(object sender, GoogleMap.CameraChangeEventArgs e)
         {
-            LatLng pickedLatLng = map.CameraPosition.Target as LatLng;
+            LatLng pickedLatLng = map.CameraPosition.Target;
             CameraUpdateLocation(pickedLatLng);
         }
 

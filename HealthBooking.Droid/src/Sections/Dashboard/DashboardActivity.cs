@@ -1014,7 +1014,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
         #region Map and Near me
         void SetupMapIfNeeded()
         {
-            if (((TouchableMapFragment)this.SupportFragmentManager.FindFragmentById(Resource.Id.map)) != null)
+            if (this.SupportFragmentManager.FindFragmentById(Resource.Id.map) != null)
             {
                 ((TouchableMapFragment)this.SupportFragmentManager.FindFragmentById(Resource.Id.map)).GetMapAsync(this);
             }
