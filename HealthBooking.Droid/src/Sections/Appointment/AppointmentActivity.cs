@@ -195,8 +195,7 @@ namespace HealthBooking.Droid.Sections.Appointment
                     // denial.
                     if (grantResults.Length > 0 && grantResults[0] == Android.Content.PM.Permission.Granted)
                     {
-                        var snackbar = Snackbar.Make(imgFavorite, Resources.GetString(Resource.String.CanAccessNotification), Snackbar.LengthLong);
-                        snackbar.Show();
+                        Snackbar.Make(imgFavorite, Resources.GetString(Resource.String.CanAccessNotification), Snackbar.LengthLong).Show();
 
                         HandleKnownLocation();
                     }

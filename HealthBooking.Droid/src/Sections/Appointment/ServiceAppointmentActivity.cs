@@ -175,8 +175,7 @@ namespace HealthBooking.Droid.Sections.Appointment
                 // counts as a denial.
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
-                    var snack = Snackbar.Make(imgFavorite, Resources.GetString(Resource.String.geolocationpermission_granted_message), Snackbar.LengthShort);
-                    snack.Show();
+                    Snackbar.Make(imgFavorite, Resources.GetString(Resource.String.geolocationpermission_granted_message), Snackbar.LengthShort).Show();
 
                     HandleKnownLocation();
                 }

@@ -382,8 +382,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                 // location first.
                 if (grantResults[0] == Permission.Granted)
                 {
-                    Snackbar snackbar = Snackbar.Make(searchRecyclerView, Resources.GetString(Resource.String.message_location_permission_grant), Snackbar.LengthShort);
-                    snackbar.Show();
+                    Snackbar.Make(searchRecyclerView, Resources.GetString(Resource.String.message_location_permission_grant), Snackbar.LengthShort).Show();
 
                     HandleKnownLocation();
                 }
@@ -899,8 +898,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                         this.languages = new string[languages.Length];
                         for (int i = 0; i < languages.Length; i++)
                         {
-                            var appCode = LangUtils.GetLanguageAppCode(languages[i]);
-                            this.languages[i] = appCode;
+                            this.languages[i] = LangUtils.GetLanguageAppCode(languages[i]);
                         }
 
                         SpannableString str = StringUtils.FormatLanguages(this, languages, " ");
