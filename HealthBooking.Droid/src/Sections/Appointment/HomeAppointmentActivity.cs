@@ -75,7 +75,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             ImageView ratingThird = FindViewById<ImageView>(Resource.Id.ratingThird);
             ImageView ratingFourth = FindViewById<ImageView>(Resource.Id.ratingFourth);
             ImageView ratingFifth = FindViewById<ImageView>(Resource.Id.ratingFifth);
-            ImageView[] starts = new[] { ratingFirst, ratingSecond, ratingThird, ratingFourth, ratingFifth };
+            ImageView[] stars = new[] { ratingFirst, ratingSecond, ratingThird, ratingFourth, ratingFifth };
             ImageView imgInfo = FindViewById<ImageView>(Resource.Id.imgInfo);
             txtClinic = FindViewById<TextView>(Resource.Id.txtClinic);
             txtAddress = FindViewById<TextView>(Resource.Id.txtAddress);
@@ -103,7 +103,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             txtLanguageAvailability.Text = profile.Languages.GetLinkedLanguage(" / ");
             txtPrice.Text = $"{appointmentData.Cost}€";
             SetFavoriteState(UserManager.Instance.IsDoctorFavorite(profile.ID));
-            HandleRating(starts, profile.Rating);
+            HandleRating(stars, profile.Rating);
 
             // Cleared here so an interactable screen stays blank until reverse geocoding fills in
             // the clinic and address.
@@ -154,20 +154,19 @@ namespace HealthBooking.Droid.Sections.Appointment
                 if (ShouldShowRequestPermissionRationale(Android.Manifest.Permission.AccessFineLocation))
                 {
                     Snackbar.Make(imgFavorite, Resources.GetString(Resource.String.location_message), Snackbar.LengthIndefinite)
-                            .SetAction("OK", (v) => RequestPermissions(LocationUtils.PermissionsLocation, 106))
+                            .SetAction("OK", (v) => RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION))
                             .Show();
                 }
                 else
                 {
-                    RequestPermissions(LocationUtils.PermissionsLocation, 106);
+                    RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION);
                 }
             }
         }
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
-            // 106 must match the request code passed to RequestPermissions above.
-            if (requestCode == 106)
+            if (requestCode == AppCodes.REQUEST_LOCATION)
             {
                 // Received permission result for location permission.
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
@@ -236,8 +235,8 @@ namespace HealthBooking.Droid.Sections.Appointment
                 if (!interactable)
                 {
                     var picture = !string.IsNullOrEmpty(profile.ImageURL) ? AzureStorageEndPoint_Doctor + profile.ImageURL : string.Empty;
-                    var bmpCrunch = GetSystemService(Context.LayoutInflaterService) as LayoutInflater;
-                    var markerView = bmpCrunch.Inflate(Resource.Layout.MarkerDoctor, null);
+                    var inflater = GetSystemService(Context.LayoutInflaterService) as LayoutInflater;
+                    var markerView = inflater.Inflate(Resource.Layout.MarkerDoctor, null);
                     var bmp = ImageUtils.GetMarkerBitmapFromView(markerView, picture);
 
                     Marker marker = map.AddMarker(new MarkerOptions()
@@ -370,14 +369,14 @@ namespace HealthBooking.Droid.Sections.Appointment
             var intent = new Intent(this, typeof(AppointmentAddressActivity));
             intent.PutExtra("name", customUserLocation.Name);
             intent.PutExtra("address", customUserLocation.Address);
-            StartActivityForResult(intent, 116);
+            StartActivityForResult(intent, AppCodes.REQUEST_ADDRESS_BOOKING);
         }
 
         #region Actions Handler 
 
         /// <summary>
-        /// Flow is 116 address edit, then 111 payment, then booking, then 113 completion; each code
-        /// must match the matching StartActivityForResult call.
+        /// Flow is address edit, then payment, then booking, then completion; each code must match
+        /// the matching StartActivityForResult call.
         /// </summary>
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
@@ -407,7 +406,7 @@ namespace HealthBooking.Droid.Sections.Appointment
                         firebaseAnalytics.LogEvent("appointment_payment", bundle);
                     }
                     break;
-                case 113:
+                case AppCodes.REQUEST_CONFIRMED_BOOKING:
                     if (resultCode == Result.Ok)
                     {
                         var result = new Intent();
@@ -419,7 +418,7 @@ namespace HealthBooking.Droid.Sections.Appointment
                     // cancelled.
                     firebaseAnalytics.LogEvent("appointment_completed", bundle);
                     break;
-                case 116:
+                case AppCodes.REQUEST_ADDRESS_BOOKING:
                     if (resultCode == Result.Ok)
                     {
                         // Only the text is replaced; the coordinates stay those of the map centre.
@@ -449,7 +448,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             loading?.Dismiss();
 
             var intent = new Intent(this, typeof(AppointmentCompleteActivity));
-            StartActivityForResult(intent, 113);
+            StartActivityForResult(intent, AppCodes.REQUEST_CONFIRMED_BOOKING);
         }
 
         #endregion
@@ -590,7 +589,7 @@ namespace HealthBooking.Droid.Sections.Appointment
                 } while (b >= 0x20);
                 int dlng = ((result & 1) != 0 ? ~(result >> 1) : (result >> 1));
                 lng += dlng;
-                LatLng p = new LatLng((((double)lat / (double)100000)), (((double)lng / (double)100000)));
+                LatLng p = new LatLng((((double)lat / 100000)), (((double)lng / 100000)));
                 
                 poly.Add(p);
             }

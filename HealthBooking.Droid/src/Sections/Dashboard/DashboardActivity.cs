@@ -75,7 +75,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
         private BottomNavigationView _navigationView;
 
         private ProfileListviewAdapter listAdapter;
-        private RecyclerView             expListView;
+        private RecyclerView             searchRecyclerView;
 
         private ImageView imgMap;
         private ImageView imgList;
@@ -132,7 +132,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
             _navigationView = FindViewById<BottomNavigationView>(Resource.Id.bottom_navigation);
 
-            expListView = FindViewById<RecyclerView>(Resource.Id.lvSearch);
+            searchRecyclerView = FindViewById<RecyclerView>(Resource.Id.lvSearch);
 
             gridLayout = FindViewById<GridLayout>(Resource.Id.gridLayout);
             arrowImageView = FindViewById<ImageView>(Resource.Id.imageArrow);
@@ -162,7 +162,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
             var textViewTitle = FindViewById<TextView>(Resource.Id.textViewTitle);
 
             var imageBack = FindViewById<ImageView>(Resource.Id.imageBack);
-            var imageNearMe = FindViewById<ImageView>(Resource.Id.imageArrow);
+            var imageArrow = FindViewById<ImageView>(Resource.Id.imageArrow);
             var relativeLocation = FindViewById<RelativeLayout>(Resource.Id.relativeLocation);
             var relativeMap = FindViewById<RelativeLayout>(Resource.Id.relativeMap);
             var relativeList = FindViewById<RelativeLayout>(Resource.Id.relativeList);
@@ -184,7 +184,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
             imageBack.Click += BackButton_Click;
             imageMenu.Click += ImageMenu_Click;
-            imageNearMe.Click += NearMeOpenButton_Click;
+            imageArrow.Click += NearMeOpenButton_Click;
             relativeMap.Click += MapButton_Click;
             relativeList.Click += ListButton_Click;
             relativeFilter.Click += FilterButton_Click;
@@ -306,10 +306,10 @@ namespace HealthBooking.Droid.Sections.Dashboard
             // The token is read by reflection from the Java result object, calling its getToken
             // method.
             var getTokenMethod = result.Class.GetMethod("getToken");
-            var id = getTokenMethod.Invoke(result).ToString();
-            if (!string.IsNullOrEmpty(id))
+            var token = getTokenMethod.Invoke(result).ToString();
+            if (!string.IsNullOrEmpty(token))
             {
-                RegisterIdForPushNotifications(id, ((User) UserManager.Instance.ActiveUser).Id);
+                RegisterIdForPushNotifications(token, ((User) UserManager.Instance.ActiveUser).Id);
             }
         }
 
@@ -362,29 +362,27 @@ namespace HealthBooking.Droid.Sections.Dashboard
                 {
                     // The rationale snackbar stays up until the user taps OK. Only then is the
                     // permission requested again.
-                    Snackbar.Make(expListView, Resources.GetString(Resource.String.message_location_permission_deny), Snackbar.LengthIndefinite).SetAction("OK", (v) =>
+                    Snackbar.Make(searchRecyclerView, Resources.GetString(Resource.String.message_location_permission_deny), Snackbar.LengthIndefinite).SetAction("OK", (v) =>
                     {
-                        RequestPermissions(LocationUtils.PermissionsLocation, 106);
+                        RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION);
                     }).Show();
                 } else
                 {
-                    RequestPermissions(LocationUtils.PermissionsLocation, 106);
+                    RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION);
                 }
             }
         }
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
-            // 106 is the location request code that GetLocationPermission uses.
             // An interrupted request answers with no results, and nothing is done.
-            if (requestCode == 106 && grantResults.Length > 0)
+            if (requestCode == AppCodes.REQUEST_LOCATION && grantResults.Length > 0)
             {
                 // Only the first result is checked. PermissionsLocation is assumed to put fine
                 // location first.
                 if (grantResults[0] == Permission.Granted)
                 {
-                    Snackbar snackbar = Snackbar.Make(expListView, Resources.GetString(Resource.String.message_location_permission_grant), Snackbar.LengthShort);
-                    snackbar.Show();
+                    Snackbar.Make(searchRecyclerView, Resources.GetString(Resource.String.message_location_permission_grant), Snackbar.LengthShort).Show();
 
                     HandleKnownLocation();
                 }
@@ -462,26 +460,25 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
         private void LanguageSearchForm_Click(object sender, EventArgs e)
         {
-            StartActivityForResult(typeof(LanguageListActivity), 104);
+            StartActivityForResult(typeof(LanguageListActivity), AppCodes.REQUEST_LANGUAGE);
         }
 
         private void SpecializationSearchForm_Click(object sender, EventArgs e)
         {
             Intent intent = new Intent(this, typeof(SpecializationListActivity));
             intent.PutStringArrayListExtra("Specialties", specialtyList);
-            StartActivityForResult(intent, 108);
+            StartActivityForResult(intent, AppCodes.REQUEST_SPECIALIZATION);
         }
 
         private void DateSearchForm_Click(object sender, EventArgs e)
         {
-            StartActivityForResult(typeof(CalenderActivity), 109);
+            StartActivityForResult(typeof(CalenderActivity), AppCodes.REQUEST_DATE);
         }
 
         private void LocationSearchForm_Click(object sender, EventArgs e)
         {
             // While the collapsed near-me view is showing, the first tap only expands the search
-            // form and returns. A tap while the form is open launches place autocomplete (code
-            // 107).
+            // form and returns. A tap while the form is open launches place autocomplete.
             if (!this.searchOpen)
             {
                 this.arrowImageView.Visibility = ViewStates.Visible;
@@ -504,7 +501,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                 return;
             }
 
-            StartActivityForResult(typeof(AutoCompleteListActivity), 107);
+            StartActivityForResult(typeof(AutoCompleteListActivity), AppCodes.REQUEST_AUTOCOMPLETE);
         }
 
         private void GridSearch_Click(object sender, EventArgs e)
@@ -517,7 +514,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
             Intent intent = new Intent(this, typeof(FilterActivity));
             intent.PutExtra("FilterData", JsonConvert.SerializeObject(filterData));
             intent.PutExtra("SlotType", JsonConvert.SerializeObject(type));
-            StartActivityForResult(intent, 110);
+            StartActivityForResult(intent, AppCodes.REQUEST_FILTER);
         }
 
         private void ListButton_Click(object sender, EventArgs e)
@@ -710,7 +707,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
             doctorList = new List<DoctorData>();
             listAdapter = new ProfileListviewAdapter(this, listdate, doctorList);
 
-            this.expListView.SetAdapter(listAdapter);
+            this.searchRecyclerView.SetAdapter(listAdapter);
             PlaceAvailableDoctorsOnMap(doctorList);
 
             loading?.Dismiss();
@@ -726,7 +723,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
             {
                 loading?.Dismiss();
                 listAdapter = new ProfileListviewAdapter(this, listdate, doctorList);
-                this.expListView.SetAdapter(listAdapter);
+                this.searchRecyclerView.SetAdapter(listAdapter);
 
                 PlaceAvailableDoctorsOnMap(doctorList);
                 this.searching = false;
@@ -756,8 +753,8 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
             listAdapter = new ProfileListviewAdapter(this, listdate, doctorList);
             listAdapter.NotifyDataSetChanged();
-            this.expListView.SetAdapter(listAdapter);
-            this.expListView.SetLayoutManager(new LinearLayoutManager(this) { Orientation = LinearLayoutManager.Vertical });
+            this.searchRecyclerView.SetAdapter(listAdapter);
+            this.searchRecyclerView.SetLayoutManager(new LinearLayoutManager(this) { Orientation = LinearLayoutManager.Vertical });
 
             PlaceAvailableDoctorsOnMap(doctorList);
             loading?.Dismiss();
@@ -800,7 +797,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                 // With no services found, the adapter is given two placeholder dates and an empty
                 // doctor list.
                 listAdapter = new ProfileListviewAdapter(this, new List<DateTime> { DateTime.Now, DateTime.Now }, doctorList);
-                this.expListView.SetAdapter(listAdapter);
+                this.searchRecyclerView.SetAdapter(listAdapter);
 
                 PlaceAvailableDoctorsOnMap(doctorList);
                 this.searching = false;
@@ -834,8 +831,8 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
             listAdapter = new ProfileListviewAdapter(this, listdate, doctorList);
             listAdapter.NotifyDataSetChanged();
-            this.expListView.SetAdapter(listAdapter);
-            this.expListView.SetLayoutManager(new LinearLayoutManager(this) { Orientation = LinearLayoutManager.Vertical });
+            this.searchRecyclerView.SetAdapter(listAdapter);
+            this.searchRecyclerView.SetLayoutManager(new LinearLayoutManager(this) { Orientation = LinearLayoutManager.Vertical });
 
             PlaceAvailableDoctorsOnMap(doctorList);
             loading?.Dismiss();
@@ -848,10 +845,10 @@ namespace HealthBooking.Droid.Sections.Dashboard
             base.OnActivityResult(requestCode, resultCode, data);
 
             // Results are handled only on Ok. Each request code matches one StartActivityForResult
-            // call: 104 languages, 107 place, 108 specialty, 109 date, 110 filters.
+            // call.
             if (resultCode == Android.App.Result.Ok)
             {
-                if (requestCode == 107)
+                if (requestCode == AppCodes.REQUEST_AUTOCOMPLETE)
                 {
                     if (data.HasExtra("LocationName"))
                     {
@@ -861,7 +858,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                         OnSearch();
                     }
                 }
-                else if (requestCode == 109)
+                else if (requestCode == AppCodes.REQUEST_DATE)
                 {
                     if (data.HasExtra("SelectedDate"))
                     {
@@ -876,7 +873,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                         OnSearch();
                     }
                 }
-                else if (requestCode == 108)
+                else if (requestCode == AppCodes.REQUEST_SPECIALIZATION)
                 {
                     if (data.HasExtra("SpecializationName"))
                     {
@@ -889,7 +886,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                         OnSearch();
                     }
                 }
-                else if (requestCode == 104)
+                else if (requestCode == AppCodes.REQUEST_LANGUAGE)
                 {
                     if (data.HasExtra("Languages"))
                     {
@@ -901,15 +898,14 @@ namespace HealthBooking.Droid.Sections.Dashboard
                         this.languages = new string[languages.Length];
                         for (int i = 0; i < languages.Length; i++)
                         {
-                            var appCode = LangUtils.GetLanguageAppCode(languages[i]);
-                            this.languages[i] = appCode;
+                            this.languages[i] = LangUtils.GetLanguageAppCode(languages[i]);
                         }
 
                         SpannableString str = StringUtils.FormatLanguages(this, languages, " ");
                         textViewLanguage.SetText(str, TextView.BufferType.Spannable);
                         OnSearch();
                     }
-                }else if(requestCode == 110)
+                }else if(requestCode == AppCodes.REQUEST_FILTER)
                 {
                     if (data.HasExtra("FilterData") && data.HasExtra("SlotType"))
                     {
@@ -1016,7 +1012,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
         #region Map and Near me
         void SetupMapIfNeeded()
         {
-            if (((TouchableMapFragment)this.SupportFragmentManager.FindFragmentById(Resource.Id.map)) != null)
+            if (this.SupportFragmentManager.FindFragmentById(Resource.Id.map) != null)
             {
                 ((TouchableMapFragment)this.SupportFragmentManager.FindFragmentById(Resource.Id.map)).GetMapAsync(this);
             }
