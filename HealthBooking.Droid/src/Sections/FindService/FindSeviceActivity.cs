@@ -104,9 +104,9 @@ namespace HealthBooking.Droid.Sections.FindService
 
         private void SearchEditText_Click(object sender, EventArgs e)
         {
-            // Request code 107 must match the check in OnActivityResult. The picker returns its
+            // The request code must match the check in OnActivityResult. The picker returns its
             // choice in the "LocationName" extra.
-            StartActivityForResult(typeof(AutoCompleteListActivity), 107);
+            StartActivityForResult(typeof(AutoCompleteListActivity), AppCodes.REQUEST_AUTOCOMPLETE);
         }
 
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
@@ -114,7 +114,7 @@ namespace HealthBooking.Droid.Sections.FindService
             base.OnActivityResult(requestCode, resultCode, data);
             // A cancelled picker returns without Result.Ok, so the search box and map stay
             // unchanged.
-            if (resultCode == Result.Ok && requestCode == 107)
+            if (resultCode == Result.Ok && requestCode == AppCodes.REQUEST_AUTOCOMPLETE)
             {
                 if (data.HasExtra("LocationName"))
                 {
@@ -138,15 +138,15 @@ namespace HealthBooking.Droid.Sections.FindService
                 if (ShouldShowRequestPermissionRationale(Android.Manifest.Permission.AccessFineLocation))
                 {
                     // The indefinite snackbar defers the system prompt until the user taps OK.
-                    // Request code 106 is matched in OnRequestPermissionsResult.
+                    // The request code is matched in OnRequestPermissionsResult.
                     Snackbar.Make(expListView, Resources.GetString(Resource.String.HowItAccess), Snackbar.LengthIndefinite).SetAction("OK", (v) =>
                     {
-                        RequestPermissions(LocationUtils.PermissionsLocation, 106);
+                        RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION);
                     }).Show();
                 }
                 else
                 {
-                    RequestPermissions(LocationUtils.PermissionsLocation, 106);
+                    RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION);
                 }
             }
         }
@@ -154,7 +154,7 @@ namespace HealthBooking.Droid.Sections.FindService
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
         {
             // An interrupted request answers with no results, and nothing is done.
-            if (requestCode == 106 && grantResults.Length > 0)
+            if (requestCode == AppCodes.REQUEST_LOCATION && grantResults.Length > 0)
             {
                 // Only the first result is checked, which assumes the fine-location permission is
                 // the first entry in LocationUtils.PermissionsLocation.

@@ -15,6 +15,7 @@ using HealthBooking.DAL;
 using HealthBooking.DAL.Base;
 using HealthBooking.DAL.Models.Users;
 using HealthBooking.Droid.Support.Adapters;
+using HealthBooking.Droid.Support.Utils;
 using HealthBooking.Utilities;
 using HealthBooking.Utilities.Models;
 
@@ -122,9 +123,9 @@ namespace HealthBooking.Droid.Sections.Notification
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            // A screen opened with request code 115 that returns Ok makes the list reload so it
+            // A screen opened with this request code that returns Ok makes the list reload so it
             // shows changed appointments.
-            if (requestCode == 115 && resultCode == Result.Ok)
+            if (requestCode == AppCodes.REQUEST_APPOINTMENT_CANCEL && resultCode == Result.Ok)
                 GetNotifications();
         }
     }

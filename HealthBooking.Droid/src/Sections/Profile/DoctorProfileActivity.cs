@@ -169,22 +169,22 @@ namespace HealthBooking.Droid.Sections.Profile
                 // The permission request waits until the user taps OK on the indefinite snackbar.
                 Snackbar.Make(recyclerViewSlots, Resources.GetString(Resource.String.explanation_location_permission), Snackbar.LengthIndefinite)
                     .SetAction("OK", v => RequestPermissions(LocationUtils.PermissionsLocation,
-                        106)).Show();
+                        AppCodes.REQUEST_LOCATION)).Show();
             }
             else
             {
                 RequestPermissions(LocationUtils.PermissionsLocation,
-                        106);
+                        AppCodes.REQUEST_LOCATION);
             }
         }
 
         /// <summary>
-        /// Request code 106 matches the code passed to RequestPermissions above. Only the first
+        /// The request code matches the code passed to RequestPermissions above. Only the first
         /// result is checked; an interrupted request (no results) counts as denied.
         /// </summary>
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
-            if (requestCode == 106)
+            if (requestCode == AppCodes.REQUEST_LOCATION)
             {
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
@@ -502,8 +502,8 @@ namespace HealthBooking.Droid.Sections.Profile
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            // A result of Ok for request code 114 closes this profile as well.
-            if (requestCode == 114 && resultCode == Android.App.Result.Ok)
+            // A result of Ok for this request code closes this profile as well.
+            if (requestCode == AppCodes.REQUEST_APPOINTMENT_DETAIL && resultCode == Android.App.Result.Ok)
             {
                 this.OnBackPressed();
             }

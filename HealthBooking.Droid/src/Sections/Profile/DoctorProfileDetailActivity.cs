@@ -116,22 +116,22 @@ namespace HealthBooking.Droid.Sections.Profile
             {
                 Snackbar.Make(recyclerViewSlots, Resources.GetString(Resource.String.explanation_location_permission), Snackbar.LengthIndefinite)
                     .SetAction("OK", v => RequestPermissions(LocationUtils.PermissionsLocation,
-                        106)).Show();
+                        AppCodes.REQUEST_LOCATION)).Show();
             }
             else
             {
                 RequestPermissions(LocationUtils.PermissionsLocation,
-                        106);
+                        AppCodes.REQUEST_LOCATION);
             }
         }
 
         /// <summary>
-        /// Request code 106 matches the code used in GetLocationPermission. Only the first grant
+        /// The request code matches the code used in GetLocationPermission. Only the first grant
         /// result is checked; an interrupted request (no results) counts as denied.
         /// </summary>
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
-            if (requestCode == 106)
+            if (requestCode == AppCodes.REQUEST_LOCATION)
             {
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {

@@ -129,11 +129,11 @@ namespace HealthBooking.Droid.Sections.Profile
                 // Get the Tag to update the correct Textview (open camera vs gallery)
                 switch (requestCode)
                 {
-                    // 102 is the permission request code, so no activity result is expected for it
-                    // and it is ignored.
-                    case 102:
+                    // No activity result is expected for the permission request code, so it is
+                    // ignored.
+                    case AppCodes.PERMISSIONS_REQUEST:
                         break;
-                    case 103:
+                    case AppCodes.REQUEST_COUNTRY:
                         // this code means we will update the country textview
                         if (data.HasExtra("CountryName"))
                         {
@@ -143,7 +143,7 @@ namespace HealthBooking.Droid.Sections.Profile
                         break;
                     // The picker returns language names; the codes are kept in languages for the
                     // save request, while the field shows the formatted names.
-                    case 104:
+                    case AppCodes.REQUEST_LANGUAGE:
                         // this code means we will update the languages textview
                         if (data.HasExtra("Languages"))
                         {
@@ -165,7 +165,7 @@ namespace HealthBooking.Droid.Sections.Profile
                         break;
                     // Camera result: the photo was written to photoFile, whose Uri was passed in
                     // HandlePhoto, so photoFile must be set before this runs.
-                    case 100:
+                    case AppCodes.REQUEST_CAMERA:
                         //Take picture
                         loading.Show(SupportFragmentManager, "LoadingDialog");
                         // Tells the media scanner about the new file so it shows in the gallery,
@@ -186,7 +186,7 @@ namespace HealthBooking.Droid.Sections.Profile
                         break;
                     // Gallery result: the picked image's Uri comes in data.Data instead of a file
                     // this activity created.
-                    case 101:
+                    case AppCodes.SELECT_FILE:
                         //Search image
                         loading.Show(SupportFragmentManager, "LoadingDialog");
                         if (data != null)
@@ -203,7 +203,7 @@ namespace HealthBooking.Droid.Sections.Profile
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
-            if (requestCode == 102)
+            if (requestCode == AppCodes.PERMISSIONS_REQUEST)
             {
                 if (grantResults.Length != 0 && grantResults[0] == Permission.Granted && grantResults[1] == Permission.Granted)
                 {
@@ -230,14 +230,14 @@ namespace HealthBooking.Droid.Sections.Profile
                 // photoDirectory.
                 photoFile = new File(photoDirectory, $"rallanor_{Guid.NewGuid()}.jpg");
                 intent.PutExtra(MediaStore.ExtraOutput, Android.Net.Uri.FromFile(photoFile));
-                StartActivityForResult(intent, 100);
+                StartActivityForResult(intent, AppCodes.REQUEST_CAMERA);
             });
 
             alertSheet.SetNegativeButton(Resources.GetString(Resource.String.change_photo_collection), (senderAlert, args) =>
             {
                 var imageIntent = new Intent(Intent.ActionPick, MediaStore.Images.Media.ExternalContentUri);
                 imageIntent.SetType("image/*");
-                StartActivityForResult(Intent.CreateChooser(imageIntent, Resources.GetString(Resource.String.change_photo_collection)), 101);
+                StartActivityForResult(Intent.CreateChooser(imageIntent, Resources.GetString(Resource.String.change_photo_collection)), AppCodes.SELECT_FILE);
             });
             Dialog dialog = alertSheet.Create();
             dialog.Show();
@@ -304,7 +304,7 @@ namespace HealthBooking.Droid.Sections.Profile
 
         /// <summary>
         /// Storage is needed for the camera file and Camera for the capture; if either is missing
-        /// both are requested together under code 102.
+        /// both are requested together under PERMISSIONS_REQUEST.
         /// </summary>
         private void UserImage_Click(object sender, EventArgs e)
         {
@@ -312,7 +312,7 @@ namespace HealthBooking.Droid.Sections.Profile
             if (ContextCompat.CheckSelfPermission(this, Manifest.Permission.WriteExternalStorage) == Permission.Denied ||
                      ContextCompat.CheckSelfPermission(this, Manifest.Permission.Camera) == Permission.Denied)
             {
-                ActivityCompat.RequestPermissions(this, new string[] { Manifest.Permission.WriteExternalStorage, Manifest.Permission.Camera }, 102);
+                ActivityCompat.RequestPermissions(this, new string[] { Manifest.Permission.WriteExternalStorage, Manifest.Permission.Camera }, AppCodes.PERMISSIONS_REQUEST);
             }
             else
             {
@@ -340,12 +340,12 @@ namespace HealthBooking.Droid.Sections.Profile
 
         private void TextView_languages_Click(object sender, EventArgs e)
         {
-            StartActivityForResult(typeof(LanguageListActivity), 104);
+            StartActivityForResult(typeof(LanguageListActivity), AppCodes.REQUEST_LANGUAGE);
         }
 
         private void TextView_country_Click(object sender, EventArgs e)
         {
-            StartActivityForResult(typeof(CountryListActivity), 103);
+            StartActivityForResult(typeof(CountryListActivity), AppCodes.REQUEST_COUNTRY);
         }
 
         // the textview birthday was clicked, so it shows a datepicker so the user can select their birthday
