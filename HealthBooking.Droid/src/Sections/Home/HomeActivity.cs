@@ -38,7 +38,7 @@ namespace HealthBooking.Droid.Sections.Home
     public class HomeActivity : AppCompatActivity, View.IOnClickListener
     {
         /// <summary>
-        /// Set just before a dashboard is opened; (SlotType)(-1) stands for the find-a-doctor path,
+        /// Set just before a dashboard is opened; SlotType.ALL stands for the find-a-doctor path,
         /// DoctorAtHome for the home-visit path, and it travels as a JSON extra named
         /// "DashboardType".
         /// </summary>
@@ -264,7 +264,7 @@ namespace HealthBooking.Droid.Sections.Home
                 var user = UserManager.Instance.ActiveUser;
                 loading.Show(SupportFragmentManager, "LoadingDialog");
 
-                dashboardType = (SlotType)(-1);
+                dashboardType = SlotType.ALL;
 
                 var request = new QuickLoginRequest(user.Email, user.Password, user.SecurityToken);
                 var requestHandler = new RequestHandler<UserLoginResponse>(OnLoginSuccess, OnLoginError);
@@ -273,7 +273,7 @@ namespace HealthBooking.Droid.Sections.Home
             }
             else
             {
-                dashboardType = (SlotType)(-1);
+                dashboardType = SlotType.ALL;
 
                 var intent = new Intent(Application.Context, typeof(DashboardActivity));
                 intent.PutExtra("DashboardType", JsonConvert.SerializeObject(dashboardType));
