@@ -303,7 +303,7 @@ namespace HealthBooking.Droid.Sections.FindService
 
             var requestHandler = new RequestHandler<NearbyResponse>(OnNearbySuccess, OnNearbyError);
             
-            List<ServiceData> servicesData = listAdapter.AvailableServices.FindAll(obj => obj.Active == true);
+            List<ServiceData> servicesData = listAdapter.AvailableServices.FindAll(service => service.Active == true);
 
             string[] availableTypes = new string[servicesData.Count];
             for (int i = 0; i < servicesData.Count; i++)
@@ -378,12 +378,12 @@ namespace HealthBooking.Droid.Sections.FindService
                     }
             }
 
-            ViewGroup.LayoutParams params1 = listView.LayoutParameters;
+            ViewGroup.LayoutParams layoutParams = listView.LayoutParameters;
             // Dividers are counted only between groups, not between children. With one group, the
             // added divider height is 0.
             var height = totalHeight  + (listView.DividerHeight * (listAdapter.GroupCount - 1));
-            params1.Height = height;
-            listView.LayoutParameters = params1;
+            layoutParams.Height = height;
+            listView.LayoutParameters = layoutParams;
             listView.RequestLayout();
         }
 

@@ -35,8 +35,8 @@ namespace HealthBooking.Droid.Sections.History
 
             SetContentView(Resource.Layout.activity_history);
 
-            TextView tittle = FindViewById<TextView>(Resource.Id.titleText);
-            tittle.Text = GetString(Resource.String.medicalHistory);
+            TextView title = FindViewById<TextView>(Resource.Id.titleText);
+            title.Text = GetString(Resource.String.medicalHistory);
 
             Button goToProfileBtn = FindViewById<Button>(Resource.Id.goToProfileBtn);
             goToProfileBtn.SetOnClickListener(this);

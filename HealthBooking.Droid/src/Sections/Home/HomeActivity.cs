@@ -72,7 +72,7 @@ namespace HealthBooking.Droid.Sections.Home
             var warningView = FindViewById<RelativeLayout>(Resource.Id.RelativeWarning);
             var findADoctorView = FindViewById<RelativeLayout>(Resource.Id.RelativeFindDoctor);
             var doctorAtHomeView = FindViewById<RelativeLayout>(Resource.Id.RelativeDoctorAtHome);
-            var faqView = FindViewById<RelativeLayout>(Resource.Id.RelativeService);
+            var serviceView = FindViewById<RelativeLayout>(Resource.Id.RelativeService);
 
             drawerLayout = FindViewById<DrawerLayout>(Resource.Id.drawer_layout);
 
@@ -96,7 +96,7 @@ namespace HealthBooking.Droid.Sections.Home
             warningView.Click += RelativeLayoutWarning_Click;
             findADoctorView.Click += RelativeLayoutFindADoctor_Click;
             doctorAtHomeView.Click += RelativeLayoutDoctorAtHome_Click;
-            faqView.Click += RelativeLayoutService_Click;
+            serviceView.Click += RelativeLayoutService_Click;
             menuButton.Click += ImageButton_Click;
 
             sosButton.SetOnClickListener(this);

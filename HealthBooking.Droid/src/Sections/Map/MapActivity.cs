@@ -273,7 +273,7 @@ namespace HealthBooking.Droid.Sections.Map
         private void SetGeoLocationData(string location, string countryCode)
         {
             var countryList = CountryListInfoRepository.GetCountries(Assets);
-            var locationInfo = countryList.Find(obj => obj.Name == location);
+            var locationInfo = countryList.Find(country => country.Name == location);
 
             // map is only assigned in OnMapReady, which moves the camera to a country shown before.
             if (locationInfo != null)
@@ -316,7 +316,7 @@ namespace HealthBooking.Droid.Sections.Map
             var handler = new RequestHandler<AlertResponse>(OnAlertLoadingSuccess, OnAlertLoadingError);
             await AlertManager.GetAlertsForCountry(request, handler);
 
-            var terrorismHandler = new RequestHandler<TerrorismResponse>(OnTerrorismoLoadingSuccess, OnTerrorismLoadingError);
+            var terrorismHandler = new RequestHandler<TerrorismResponse>(OnTerrorismLoadingSuccess, OnTerrorismLoadingError);
             await AlertManager.GetTerrorismAlertsForCountry(countryCode, terrorismHandler);
 
             var travelHandler = new RequestHandler<TravelAdvisoryResponse>(OnTravelAdvisoryLoadingSuccess, OnTravelAdvisoryLoadingError);
@@ -405,7 +405,7 @@ namespace HealthBooking.Droid.Sections.Map
             terrorismWarnings = new List<AlertData>();
             loading?.Dismiss();
         }
-        private void OnTerrorismoLoadingSuccess(TerrorismResponse response)
+        private void OnTerrorismLoadingSuccess(TerrorismResponse response)
         {
             terrorismWarnings = new List<AlertData>();
             if (response == null || response.results == null || !response.results.Any())
@@ -498,7 +498,7 @@ namespace HealthBooking.Droid.Sections.Map
                 // loaded by GetLocationPermissionAsync or the permission result path, so only the
                 // camera is moved here, to a country shown before the map was ready.
                 this.map.MyLocationEnabled = true;
-                var locationInfo = CountryListInfoRepository.GetCountries(Assets).Find(obj => obj.Name == searchEditText?.Text);
+                var locationInfo = CountryListInfoRepository.GetCountries(Assets).Find(country => country.Name == searchEditText?.Text);
                 if (locationInfo != null)
                     this.map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(locationInfo.Latitude, locationInfo.Longitude), MAP_ZOOM));
             }
@@ -539,13 +539,13 @@ namespace HealthBooking.Droid.Sections.Map
                 }
             }
 
-            ViewGroup.LayoutParams params1 = listView.LayoutParameters;
+            ViewGroup.LayoutParams layoutParams = listView.LayoutParameters;
             // Dividers sit only between groups, e.g. 5 groups give 4 divider heights.
             int height = totalHeight
                     + (listView.DividerHeight * (listAdapter.GroupCount - 1));
 
-            params1.Height = height;
-            listView.LayoutParameters = params1;
+            layoutParams.Height = height;
+            listView.LayoutParameters = layoutParams;
             listView.RequestLayout();
         }
         public bool OnGroupClick(ExpandableListView parent, View clickedView, int groupPosition, long id)

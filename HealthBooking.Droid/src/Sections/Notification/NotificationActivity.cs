@@ -40,11 +40,11 @@ namespace HealthBooking.Droid.Sections.Notification
             SetContentView(Resource.Layout.activity_notification);
 
             notificationRecyclerView = FindViewById<RecyclerView>(Resource.Id.notificationsRecyclerView);
-            TextView tittle = FindViewById<TextView>(Resource.Id.titleText);
+            TextView title = FindViewById<TextView>(Resource.Id.titleText);
             noResultsText = FindViewById<TextView>(Resource.Id.noResultsTxt);
             ImageButton back = FindViewById<ImageButton>(Resource.Id.backButton);
 
-            tittle.Text = GetString(Resource.String.notifications);
+            title.Text = GetString(Resource.String.notifications);
 
             back.Click += BackButton_Click;
 

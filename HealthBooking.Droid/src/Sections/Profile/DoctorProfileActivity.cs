@@ -55,7 +55,7 @@ namespace HealthBooking.Droid.Sections.Profile
         private ExperienceAdapter experienceAdapter;
 
         private RecyclerView recyclerViewComments;
-        private CommentsAdapter commenstAdapter;
+        private CommentsAdapter commentsAdapter;
 
         private ImageView imgFavorite;
 
@@ -368,9 +368,9 @@ namespace HealthBooking.Droid.Sections.Profile
                 data.Add(new CommentData(item.Name, item.UserId, item.Comment, (float)item.Classification));
             }
 
-            commenstAdapter = new CommentsAdapter(this, Resources.GetString(Resource.String.comments), data);
-            commenstAdapter.NotifyDataSetChanged();
-            recyclerViewComments.SetAdapter(commenstAdapter);
+            commentsAdapter = new CommentsAdapter(this, Resources.GetString(Resource.String.comments), data);
+            commentsAdapter.NotifyDataSetChanged();
+            recyclerViewComments.SetAdapter(commentsAdapter);
             recyclerViewComments.SetLayoutManager(new LinearLayoutManager(this)
             {
                 Orientation = LinearLayoutManager.Vertical,

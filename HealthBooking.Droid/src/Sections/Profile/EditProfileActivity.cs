@@ -174,13 +174,13 @@ namespace HealthBooking.Droid.Sections.Profile
                         var contentUri = Android.Net.Uri.FromFile(photoFile);
                         mediaScanIntent.SetData(contentUri);
                         SendBroadcast(mediaScanIntent);
-                        Bitmap b = ImageUtils.GetBitmapFromUri(ContentResolver, contentUri, AppUtils.ThumbnailSize, AppUtils.ThumbnailSize);
-                        if (b != null)
+                        Bitmap capturedImage = ImageUtils.GetBitmapFromUri(ContentResolver, contentUri, AppUtils.ThumbnailSize, AppUtils.ThumbnailSize);
+                        if (capturedImage != null)
                         {
-                            userImage.SetImageBitmap(b);
+                            userImage.SetImageBitmap(capturedImage);
                             // The thumbnail bytes are kept and only uploaded when the user saves;
                             // closing the screen discards them.
-                            profileImageData = ImageUtils.BitmapToBytes(b);
+                            profileImageData = ImageUtils.BitmapToBytes(capturedImage);
                         }
                         loading?.Dismiss();
                         break;
