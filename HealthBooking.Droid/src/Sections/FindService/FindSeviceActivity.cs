@@ -179,8 +179,7 @@ namespace HealthBooking.Droid.Sections.FindService
             // The built-in my-location button is hidden, but the blue position dot is still turned
             // on when permission is granted.
             this.map.UiSettings.MyLocationButtonEnabled = false;
-            string permission = Android.Manifest.Permission.AccessFineLocation;
-            if (this.CheckSelfPermission(permission) == Permission.Granted)
+            if (this.CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == Permission.Granted)
             {
                 this.map.MyLocationEnabled = true;
 
@@ -207,7 +206,7 @@ namespace HealthBooking.Droid.Sections.FindService
                     // The null-conditional covers the case where permission was granted before the
                     // map finished loading. OnMapReady will run this method again once the map
                     // exists.
-                    map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), (float)LocationUtils.MAP_ZOOM));
+                    map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), LocationUtils.MAP_ZOOM));
                 }
             }
             catch (FeatureNotSupportedException fnsEx)
@@ -275,14 +274,14 @@ namespace HealthBooking.Droid.Sections.FindService
                     currentLocation.Latitude = addressList[0].Latitude;
                     currentLocation.Longitude = addressList[0].Longitude;
 
-                    map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(addressList[0].Latitude, addressList[0].Longitude), (float)LocationUtils.MAP_ZOOM));
+                    map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(addressList[0].Latitude, addressList[0].Longitude), LocationUtils.MAP_ZOOM));
                     searchEditText.Text = location;
                     LoadAvailableServices();
                 }
                 else
                 {
                     currentLocation = new Xamarin.Essentials.Location(addressList[0].Latitude, addressList[0].Longitude);
-                    map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(addressList[0].Latitude, addressList[0].Longitude), (float)LocationUtils.MAP_ZOOM));
+                    map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(addressList[0].Latitude, addressList[0].Longitude), LocationUtils.MAP_ZOOM));
                     searchEditText.Text = location;
                     LoadAvailableServices();
                 }

@@ -340,8 +340,7 @@ namespace HealthBooking.Droid.Sections.Home
             {
                 return;
             }
-            var permissionCheck = CheckSelfPermission(permission);
-            if (permissionCheck != Android.Content.PM.Permission.Granted)
+            if (CheckSelfPermission(permission) != Android.Content.PM.Permission.Granted)
             {
                 ErrorDialog.Show(this, Resources.GetString(Resource.String.permission_location_required), Resources.GetString(Resource.String.error));
                 return;

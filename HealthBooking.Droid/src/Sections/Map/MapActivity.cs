@@ -491,8 +491,7 @@ namespace HealthBooking.Droid.Sections.Map
             // The map is display-only; it is moved only by code through AnimateCamera.
             this.map.UiSettings.SetAllGesturesEnabled(false);
 
-            var permission = Android.Manifest.Permission.AccessFineLocation;
-            if (CheckSelfPermission(permission) == Permission.Granted)
+            if (CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == Permission.Granted)
             {
                 // The location layer runs only when permission was already granted; the country is
                 // loaded by GetLocationPermissionAsync or the permission result path, so only the

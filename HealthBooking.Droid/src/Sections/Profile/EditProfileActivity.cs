@@ -137,8 +137,7 @@ namespace HealthBooking.Droid.Sections.Profile
                         // this code means we will update the country textview
                         if (data.HasExtra("CountryName"))
                         {
-                            var country = data.GetStringExtra("CountryName");
-                            countryEditText.Text = country;
+                            countryEditText.Text = data.GetStringExtra("CountryName");
                         }
                         break;
                     // The picker returns language names; the codes are kept in languages for the
@@ -155,8 +154,7 @@ namespace HealthBooking.Droid.Sections.Profile
                             languages = new string[languagesPassed.Length];
                             for (var i = 0; i < languagesPassed.Length; i++)
                             {
-                                var code = LangUtils.GetLanguageAppCode(languagesPassed[i]);
-                                languages[i] = code;
+                                languages[i] = LangUtils.GetLanguageAppCode(languagesPassed[i]);
                             }
 
                             languagesString = StringUtils.FormatLanguages(this, languagesPassed, " ");
