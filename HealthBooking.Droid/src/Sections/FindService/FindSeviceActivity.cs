@@ -104,9 +104,9 @@ namespace HealthBooking.Droid.Sections.FindService
 
         private void SearchEditText_Click(object sender, EventArgs e)
         {
-            // Request code 107 must match the check in OnActivityResult. The picker returns its
+            // The request code must match the check in OnActivityResult. The picker returns its
             // choice in the "LocationName" extra.
-            StartActivityForResult(typeof(AutoCompleteListActivity), 107);
+            StartActivityForResult(typeof(AutoCompleteListActivity), AppCodes.REQUEST_AUTOCOMPLETE);
         }
 
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
@@ -114,7 +114,7 @@ namespace HealthBooking.Droid.Sections.FindService
             base.OnActivityResult(requestCode, resultCode, data);
             // A cancelled picker returns without Result.Ok, so the search box and map stay
             // unchanged.
-            if (resultCode == Result.Ok && requestCode == 107)
+            if (resultCode == Result.Ok && requestCode == AppCodes.REQUEST_AUTOCOMPLETE)
             {
                 if (data.HasExtra("LocationName"))
                 {
@@ -138,15 +138,15 @@ namespace HealthBooking.Droid.Sections.FindService
                 if (ShouldShowRequestPermissionRationale(Android.Manifest.Permission.AccessFineLocation))
                 {
                     // The indefinite snackbar defers the system prompt until the user taps OK.
-                    // Request code 106 is matched in OnRequestPermissionsResult.
+                    // The request code is matched in OnRequestPermissionsResult.
                     Snackbar.Make(expListView, Resources.GetString(Resource.String.HowItAccess), Snackbar.LengthIndefinite).SetAction("OK", (v) =>
                     {
-                        RequestPermissions(LocationUtils.PermissionsLocation, 106);
+                        RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION);
                     }).Show();
                 }
                 else
                 {
-                    RequestPermissions(LocationUtils.PermissionsLocation, 106);
+                    RequestPermissions(LocationUtils.PermissionsLocation, AppCodes.REQUEST_LOCATION);
                 }
             }
         }
@@ -154,7 +154,7 @@ namespace HealthBooking.Droid.Sections.FindService
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
         {
             // An interrupted request answers with no results, and nothing is done.
-            if (requestCode == 106 && grantResults.Length > 0)
+            if (requestCode == AppCodes.REQUEST_LOCATION && grantResults.Length > 0)
             {
                 // Only the first result is checked, which assumes the fine-location permission is
                 // the first entry in LocationUtils.PermissionsLocation.
@@ -179,8 +179,7 @@ namespace HealthBooking.Droid.Sections.FindService
             // The built-in my-location button is hidden, but the blue position dot is still turned
             // on when permission is granted.
             this.map.UiSettings.MyLocationButtonEnabled = false;
-            string permission = Android.Manifest.Permission.AccessFineLocation;
-            if (this.CheckSelfPermission(permission) == Permission.Granted)
+            if (this.CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == Permission.Granted)
             {
                 this.map.MyLocationEnabled = true;
 
@@ -207,7 +206,7 @@ namespace HealthBooking.Droid.Sections.FindService
                     // The null-conditional covers the case where permission was granted before the
                     // map finished loading. OnMapReady will run this method again once the map
                     // exists.
-                    map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), (float)LocationUtils.MAP_ZOOM));
+                    map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), LocationUtils.MAP_ZOOM));
                 }
             }
             catch (FeatureNotSupportedException fnsEx)
@@ -275,14 +274,14 @@ namespace HealthBooking.Droid.Sections.FindService
                     currentLocation.Latitude = addressList[0].Latitude;
                     currentLocation.Longitude = addressList[0].Longitude;
 
-                    map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(addressList[0].Latitude, addressList[0].Longitude), (float)LocationUtils.MAP_ZOOM));
+                    map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(addressList[0].Latitude, addressList[0].Longitude), LocationUtils.MAP_ZOOM));
                     searchEditText.Text = location;
                     LoadAvailableServices();
                 }
                 else
                 {
                     currentLocation = new Xamarin.Essentials.Location(addressList[0].Latitude, addressList[0].Longitude);
-                    map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(addressList[0].Latitude, addressList[0].Longitude), (float)LocationUtils.MAP_ZOOM));
+                    map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(addressList[0].Latitude, addressList[0].Longitude), LocationUtils.MAP_ZOOM));
                     searchEditText.Text = location;
                     LoadAvailableServices();
                 }
@@ -303,7 +302,7 @@ namespace HealthBooking.Droid.Sections.FindService
 
             var requestHandler = new RequestHandler<NearbyResponse>(OnNearbySuccess, OnNearbyError);
             
-            List<ServiceData> servicesData = listAdapter.AvailableServices.FindAll(obj => obj.Active == true);
+            List<ServiceData> servicesData = listAdapter.AvailableServices.FindAll(service => service.Active == true);
 
             string[] availableTypes = new string[servicesData.Count];
             for (int i = 0; i < servicesData.Count; i++)
@@ -378,12 +377,12 @@ namespace HealthBooking.Droid.Sections.FindService
                     }
             }
 
-            ViewGroup.LayoutParams params1 = listView.LayoutParameters;
+            ViewGroup.LayoutParams layoutParams = listView.LayoutParameters;
             // Dividers are counted only between groups, not between children. With one group, the
             // added divider height is 0.
             var height = totalHeight  + (listView.DividerHeight * (listAdapter.GroupCount - 1));
-            params1.Height = height;
-            listView.LayoutParameters = params1;
+            layoutParams.Height = height;
+            listView.LayoutParameters = layoutParams;
             listView.RequestLayout();
         }
 

@@ -38,7 +38,7 @@ namespace HealthBooking.Droid.Sections.Home
     public class HomeActivity : AppCompatActivity, View.IOnClickListener
     {
         /// <summary>
-        /// Set just before a dashboard is opened; (SlotType)(-1) stands for the find-a-doctor path,
+        /// Set just before a dashboard is opened; SlotType.ALL stands for the find-a-doctor path,
         /// DoctorAtHome for the home-visit path, and it travels as a JSON extra named
         /// "DashboardType".
         /// </summary>
@@ -72,7 +72,7 @@ namespace HealthBooking.Droid.Sections.Home
             var warningView = FindViewById<RelativeLayout>(Resource.Id.RelativeWarning);
             var findADoctorView = FindViewById<RelativeLayout>(Resource.Id.RelativeFindDoctor);
             var doctorAtHomeView = FindViewById<RelativeLayout>(Resource.Id.RelativeDoctorAtHome);
-            var faqView = FindViewById<RelativeLayout>(Resource.Id.RelativeService);
+            var serviceView = FindViewById<RelativeLayout>(Resource.Id.RelativeService);
 
             drawerLayout = FindViewById<DrawerLayout>(Resource.Id.drawer_layout);
 
@@ -96,7 +96,7 @@ namespace HealthBooking.Droid.Sections.Home
             warningView.Click += RelativeLayoutWarning_Click;
             findADoctorView.Click += RelativeLayoutFindADoctor_Click;
             doctorAtHomeView.Click += RelativeLayoutDoctorAtHome_Click;
-            faqView.Click += RelativeLayoutService_Click;
+            serviceView.Click += RelativeLayoutService_Click;
             menuButton.Click += ImageButton_Click;
 
             sosButton.SetOnClickListener(this);
@@ -264,7 +264,7 @@ namespace HealthBooking.Droid.Sections.Home
                 var user = UserManager.Instance.ActiveUser;
                 loading.Show(SupportFragmentManager, "LoadingDialog");
 
-                dashboardType = (SlotType)(-1);
+                dashboardType = SlotType.ALL;
 
                 var request = new QuickLoginRequest(user.Email, user.Password, user.SecurityToken);
                 var requestHandler = new RequestHandler<UserLoginResponse>(OnLoginSuccess, OnLoginError);
@@ -273,7 +273,7 @@ namespace HealthBooking.Droid.Sections.Home
             }
             else
             {
-                dashboardType = (SlotType)(-1);
+                dashboardType = SlotType.ALL;
 
                 var intent = new Intent(Application.Context, typeof(DashboardActivity));
                 intent.PutExtra("DashboardType", JsonConvert.SerializeObject(dashboardType));
@@ -340,8 +340,7 @@ namespace HealthBooking.Droid.Sections.Home
             {
                 return;
             }
-            var permissionCheck = CheckSelfPermission(permission);
-            if (permissionCheck != Android.Content.PM.Permission.Granted)
+            if (CheckSelfPermission(permission) != Android.Content.PM.Permission.Granted)
             {
                 ErrorDialog.Show(this, Resources.GetString(Resource.String.permission_location_required), Resources.GetString(Resource.String.error));
                 return;

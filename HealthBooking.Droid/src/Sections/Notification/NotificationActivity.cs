@@ -15,6 +15,7 @@ using HealthBooking.DAL;
 using HealthBooking.DAL.Base;
 using HealthBooking.DAL.Models.Users;
 using HealthBooking.Droid.Support.Adapters;
+using HealthBooking.Droid.Support.Utils;
 using HealthBooking.Utilities;
 using HealthBooking.Utilities.Models;
 
@@ -39,11 +40,11 @@ namespace HealthBooking.Droid.Sections.Notification
             SetContentView(Resource.Layout.activity_notification);
 
             notificationRecyclerView = FindViewById<RecyclerView>(Resource.Id.notificationsRecyclerView);
-            TextView tittle = FindViewById<TextView>(Resource.Id.titleText);
+            TextView title = FindViewById<TextView>(Resource.Id.titleText);
             noResultsText = FindViewById<TextView>(Resource.Id.noResultsTxt);
             ImageButton back = FindViewById<ImageButton>(Resource.Id.backButton);
 
-            tittle.Text = GetString(Resource.String.notifications);
+            title.Text = GetString(Resource.String.notifications);
 
             back.Click += BackButton_Click;
 
@@ -122,9 +123,9 @@ namespace HealthBooking.Droid.Sections.Notification
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            // A screen opened with request code 115 that returns Ok makes the list reload so it
+            // A screen opened with this request code that returns Ok makes the list reload so it
             // shows changed appointments.
-            if (requestCode == 115 && resultCode == Result.Ok)
+            if (requestCode == AppCodes.REQUEST_APPOINTMENT_CANCEL && resultCode == Result.Ok)
                 GetNotifications();
         }
     }
