@@ -192,9 +192,9 @@ namespace HealthBooking.Droid.Support.Adapters
                 var intent = new Intent(context, typeof(AppointmentActivity));
                 intent.PutExtra("Doctor", JsonConvert.SerializeObject(profile));
                 intent.PutExtra("Appointment", JsonConvert.SerializeObject(data));
-                // Both booking flows use request code 114, so the hosting activity's result
+                // Both booking flows use the same request code, so the hosting activity's result
                 // handler cannot tell them apart by code.
-                context.StartActivityForResult(intent, 114);
+                context.StartActivityForResult(intent, Utils.AppCodes.REQUEST_APPOINTMENT_DETAIL);
             }
 
             private void BookHome(AppointmentData data)
@@ -202,7 +202,7 @@ namespace HealthBooking.Droid.Support.Adapters
                 var intent = new Intent(context, typeof(HomeAppointmentActivity));
                 intent.PutExtra("Doctor", JsonConvert.SerializeObject(profile));
                 intent.PutExtra("Appointment", JsonConvert.SerializeObject(data));
-                context.StartActivityForResult(intent, 114);
+                context.StartActivityForResult(intent, Utils.AppCodes.REQUEST_APPOINTMENT_DETAIL);
             }
 
             private bool HandleSignedInUser(HealthBooking.BL.Enum.SlotType type)

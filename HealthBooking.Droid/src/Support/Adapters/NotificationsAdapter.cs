@@ -188,9 +188,9 @@ namespace HealthBooking.Droid.Support.Adapters
 				NotificationData notKeyValue = JsonConvert.DeserializeObject<NotificationData>(seralizedNotKeyValue);
 				Intent intent = new Intent(context, typeof(Sections.Appointment.AppointmentCancelActivity));
 				intent.PutExtra("Notification", JsonConvert.SerializeObject(notKeyValue));
-				// Request code 115 is what the activity has to match in OnActivityResult to react
-				// to a cancellation.
-				context.StartActivityForResult(intent, 115);
+				// The activity has to match this request code in OnActivityResult to react to a
+				// cancellation.
+				context.StartActivityForResult(intent, AppCodes.REQUEST_APPOINTMENT_CANCEL);
 			}
 
 			private void BtnProfile_Click(object sender, EventArgs e)

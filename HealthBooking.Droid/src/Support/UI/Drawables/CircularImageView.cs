@@ -56,11 +56,10 @@ namespace HealthBooking.Droid.Support.UI.Drawables
             else
             {
                 TypedArray a = Context.ObtainStyledAttributes(set, Resource.Styleable.CircularImageView);
-                // Attribute indices 2 and 3 give the gradient ends and 1 the border width, each
-                // defaulting to the accent colour or 10 px.
-                gradientColor01 = a.GetColor(2, new Color(ContextCompat.GetColor(Context, Resource.Color.colorAccent)));
-                gradientColor02 = a.GetColor(3, new Color(ContextCompat.GetColor(Context, Resource.Color.colorAccent)));
-                borderWidth = (int)a.GetDimensionPixelSize(1, 10);
+                // Each defaults to the accent colour or 10 px.
+                gradientColor01 = a.GetColor(Resource.Styleable.CircularImageView_civ_gradient1, new Color(ContextCompat.GetColor(Context, Resource.Color.colorAccent)));
+                gradientColor02 = a.GetColor(Resource.Styleable.CircularImageView_civ_gradient2, new Color(ContextCompat.GetColor(Context, Resource.Color.colorAccent)));
+                borderWidth = a.GetDimensionPixelSize(Resource.Styleable.CircularImageView_civ_border_width, 10);
                 // The TypedArray must be recycled once the values are read.
                 a.Recycle();
             }
