@@ -586,11 +586,10 @@ namespace HealthBooking.Droid.Support.Utils
         }
 
         /// <summary>
-        /// Despite the parameter name, this takes a specialty display name and returns its
-        /// three-letter code. For example, "Cardiologia" returns "CAR" on a Portuguese device but
-        /// null on an English one.
+        /// Takes a specialty display name and returns its three-letter code. For example,
+        /// "Cardiologia" returns "CAR" on a Portuguese device but null on an English one.
         /// </summary>
-        public static string GetSpecialtyAppCode(string language)
+        public static string GetSpecialtyAppCode(string specialty)
         {
             switch (GetLanguageCode())
             {
@@ -598,11 +597,11 @@ namespace HealthBooking.Droid.Support.Utils
                     // An unmatched or differently cased name returns null here. A name must match
                     // the stored text exactly, including spacing such as "Dermato - venerology" in
                     // the English table.
-                    return specialtiesDictionaryPT.FirstOrDefault(x => x.Value == language).Key;
+                    return specialtiesDictionaryPT.FirstOrDefault(x => x.Value == specialty).Key;
                 case "en":
-                    return specialtiesDictionaryEN.FirstOrDefault(x => x.Value == language).Key;
+                    return specialtiesDictionaryEN.FirstOrDefault(x => x.Value == specialty).Key;
                 default:
-                    return specialtiesDictionaryEN.FirstOrDefault(x => x.Value == language).Key;
+                    return specialtiesDictionaryEN.FirstOrDefault(x => x.Value == specialty).Key;
             }
         }
 
@@ -610,18 +609,18 @@ namespace HealthBooking.Droid.Support.Utils
         /// There is no null or empty guard here, unlike GetLanguageFromAppCode. A null code throws
         /// ArgumentNullException, and an unknown code throws KeyNotFoundException.
         /// </summary>
-        public static string GetSpecialtyFromAppCode(string languageCode)
+        public static string GetSpecialtyFromAppCode(string specialtyCode)
         {
             // Picks the table by current UI language, so for example "CAR" gives "Cardiologia" in
             // Portuguese and "Cardiology" otherwise.
             switch (GetLanguageCode())
             {
                 case "pt":
-                    return specialtiesDictionaryPT[languageCode];
+                    return specialtiesDictionaryPT[specialtyCode];
                 case "en":
-                    return specialtiesDictionaryEN[languageCode];
+                    return specialtiesDictionaryEN[specialtyCode];
                 default:
-                    return specialtiesDictionaryEN[languageCode];
+                    return specialtiesDictionaryEN[specialtyCode];
             }
         }
 
@@ -630,30 +629,30 @@ namespace HealthBooking.Droid.Support.Utils
         /// empty list returns an empty list, and a null list throws. A single unknown code throws
         /// and no partial list is returned.
         /// </summary>
-        public static List<string> GetSpecialtiesFromAppCodes(List<string> languageCodes)
+        public static List<string> GetSpecialtiesFromAppCodes(List<string> specialtyCodes)
         {
-            var tmp = new List<string>();
+            var specialties = new List<string>();
             // Indexing stays within Count, which is read on each pass. Changing the list from
             // another thread while this runs can still throw.
-            for (int i = 0; i < languageCodes.Count; i++)
+            for (int i = 0; i < specialtyCodes.Count; i++)
             {
                 // The culture is read again for every element, so all names come from one table
                 // only as long as the UI culture does not change during the loop.
                 switch (GetLanguageCode())
                 {
                     case "pt":
-                        tmp.Add(specialtiesDictionaryPT[languageCodes[i]]);
+                        specialties.Add(specialtiesDictionaryPT[specialtyCodes[i]]);
                         continue;
                     case "en":
-                        tmp.Add(specialtiesDictionaryEN[languageCodes[i]]);
+                        specialties.Add(specialtiesDictionaryEN[specialtyCodes[i]]);
                         continue;
                     default:
-                        tmp.Add(specialtiesDictionaryEN[languageCodes[i]]);
+                        specialties.Add(specialtiesDictionaryEN[specialtyCodes[i]]);
                         continue;
                 }
             }
             // This is a new list each call, so callers may change it without touching the tables.
-            return tmp;
+            return specialties;
         }
     }
 }
