@@ -205,7 +205,7 @@ namespace HealthBooking.Droid.Support.Adapters
                 txtItemName = itemView.FindViewById<TextView>(Resource.Id.address);
                 relative = itemView.FindViewById<RelativeLayout>(Resource.Id.relative);
                 buttonSave = itemView.FindViewById<Button>(Resource.Id.buttonSave);
-                relative.Click += (e, i) => ClickAction?.Invoke();
+                relative.Click += (sender, e) => ClickAction?.Invoke();
             }
         }
 

@@ -24,7 +24,7 @@ namespace HealthBooking.Droid.Support.Adapters
         public static string GetCountryCode(AssetManager assets, string country)
         {
             var countries = GetCountries(assets);
-            var countryInfo = countries.Find(obj => obj.Name == country);
+            var countryInfo = countries.Find(info => info.Name == country);
 
             return countryInfo?.Country;
         }

@@ -102,14 +102,14 @@ namespace HealthBooking.Droid.Support.Adapters
 
         public override int RowsInSection(int section)
         {
-            var key = ItemsLookup.ElementAt(section);
-            return key.Count();
+            var group = ItemsLookup.ElementAt(section);
+            return group.Count();
         }
 
         public override Models.CountryInfo GetItem(IndexPath indexPath)
         {
-            var key = ItemsLookup.ElementAt(indexPath.SectionIndex);
-            return key.ElementAt(indexPath.ItemIndex.GetValueOrDefault());
+            var group = ItemsLookup.ElementAt(indexPath.SectionIndex);
+            return group.ElementAt(indexPath.ItemIndex.GetValueOrDefault());
         }
 
         public override RecyclerView.ViewHolder OnCreateItemViewHolder(ViewGroup parent)
@@ -174,8 +174,8 @@ namespace HealthBooking.Droid.Support.Adapters
         {
             var viewHolder = holder as SectionViewHolder;
 
-            var countryInfo = ItemsLookup.ElementAt(section);
-            viewHolder.txtAlphabate.Text = countryInfo.Key;
+            var group = ItemsLookup.ElementAt(section);
+            viewHolder.txtAlphabate.Text = group.Key;
         }
 
         internal class ItemViewHolder : RecyclerView.ViewHolder

@@ -167,23 +167,23 @@ namespace HealthBooking.Droid.Support.Adapters
             {
                 // Reads the tag written in OnBindItemViewHolder, so the handler only works after a
                 // bind has run.
-                var args = (string)(sender as Button).Tag;
+                var appointmentJson = (string)(sender as Button).Tag;
 
-                var type = JsonConvert.DeserializeObject<AppointmentData>(args);
+                var appointment = JsonConvert.DeserializeObject<AppointmentData>(appointmentJson);
                 // Signed-out users go to sign-in and the booking stops here; the tap must be
                 // repeated after signing in.
-                var canBook = HandleSignedInUser(type.Type);
+                var canBook = HandleSignedInUser(appointment.Type);
                 if (!canBook)
                     return;
 
                 // Any slot type other than Clinic goes to the home-visit flow.
-                if (type.Type == HealthBooking.BL.Enum.SlotType.Clinic)
+                if (appointment.Type == HealthBooking.BL.Enum.SlotType.Clinic)
                 {
-                    Book(type);
+                    Book(appointment);
                 }
                 else
                 {
-                    BookHome(type);
+                    BookHome(appointment);
                 }
             }
 
@@ -209,12 +209,12 @@ namespace HealthBooking.Droid.Support.Adapters
             {
                 if (!UserManager.Instance.HasActiveUser)
                 {
-                    var i = new Intent(Application.Context, typeof(SignInHomeActivity));
+                    var intent = new Intent(Application.Context, typeof(SignInHomeActivity));
                     // Slot type is passed as JSON so the sign-in screen gets the kind of booking
                     // that was attempted.
-                    i.PutExtra("DashboardType", JsonConvert.SerializeObject(type));
-                    i.SetFlags(ActivityFlags.ClearTop);
-                    context.StartActivity(i);
+                    intent.PutExtra("DashboardType", JsonConvert.SerializeObject(type));
+                    intent.SetFlags(ActivityFlags.ClearTop);
+                    context.StartActivity(intent);
                     return false;
                 }
                 return true;

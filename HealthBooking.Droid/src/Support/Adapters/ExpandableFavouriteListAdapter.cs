@@ -40,23 +40,23 @@ namespace HealthBooking.Droid.Support.Adapters
             var imgFavorite = (ImageView)sender;
             // The tag holds the doctor JSON set in GetView. Deserializing it yields a fresh copy,
             // not the entry in doctorList.
-            string nodeJson = (string)imgFavorite.Tag;
-            var node = JsonConvert.DeserializeObject<DoctorData>(nodeJson);
-            HandleFavorite(node);
+            string doctorJson = (string)imgFavorite.Tag;
+            var doctor = JsonConvert.DeserializeObject<DoctorData>(doctorJson);
+            HandleFavorite(doctor);
         }
 
         private void BtnProfile_Click(object sender, EventArgs e)
         {
             var button = (Button)sender;
-            string nodeJson = (string)button.Tag;
-            var node = JsonConvert.DeserializeObject<DoctorData>(nodeJson);
+            string doctorJson = (string)button.Tag;
+            var doctor = JsonConvert.DeserializeObject<DoctorData>(doctorJson);
 
             // Care entries go straight to booking and every other type opens the profile. This
             // matches the button text chosen in GetView.
-            if (node.Type != HealthBooking.BL.Enum.SlotType.Care)
-                SeeProfile(node);
+            if (doctor.Type != HealthBooking.BL.Enum.SlotType.Care)
+                SeeProfile(doctor);
             else
-                Book(node);
+                Book(doctor);
         }
 
         void SeeProfile(DoctorData doctor)
@@ -165,8 +165,8 @@ namespace HealthBooking.Droid.Support.Adapters
             // Rows are recycled, so every field, tag and handler below is set again on each bind.
             convertView = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.list_item_search_doctor, null);
 
-            var nodeJson = (string)GetItem(position);
-            var node = JsonConvert.DeserializeObject<DoctorData>(nodeJson);
+            var doctorJson = (string)GetItem(position);
+            var doctor = JsonConvert.DeserializeObject<DoctorData>(doctorJson);
 
             var imgProfile = convertView.FindViewById<ImageView>(Resource.Id.imgProfile);
             var txtTitle = convertView.FindViewById<TextView>(Resource.Id.txtTitle);
@@ -187,10 +187,10 @@ namespace HealthBooking.Droid.Support.Adapters
             var ratingImages = new ImageView[] { imgRating, imgRating1, imgRating2, imgRating3, imgRating4, };
             var btnProfile = convertView.FindViewById<Button>(Resource.Id.btnProfile);
 
-            if (!string.IsNullOrEmpty(node.ImageURL))
+            if (!string.IsNullOrEmpty(doctor.ImageURL))
             {
                 // ImageURL is a relative path appended to the doctor storage endpoint.
-                var imageUrl = AppUtils.AzureStorageEndPoint_Doctor + node.ImageURL;
+                var imageUrl = AppUtils.AzureStorageEndPoint_Doctor + doctor.ImageURL;
                 ImageService.Instance.LoadUrl(imageUrl).Into(imgProfile);
             }
             else
@@ -198,32 +198,32 @@ namespace HealthBooking.Droid.Support.Adapters
                 imgProfile.SetImageBitmap(null);
             }
 
-            if (node.Type != HealthBooking.BL.Enum.SlotType.Care)
+            if (doctor.Type != HealthBooking.BL.Enum.SlotType.Care)
             {
-                txtTitle.Text = string.IsNullOrEmpty(node.Name) ? context.Resources.GetString(Resource.String.search_doctor_name) : node.Name;
-                txtSpecialty.Text = string.IsNullOrEmpty(node.Specialty) ? context.Resources.GetString(Resource.String.search_doctor_specialty) : LangUtils.GetSpecialtyFromAppCode(node.Specialty);
+                txtTitle.Text = string.IsNullOrEmpty(doctor.Name) ? context.Resources.GetString(Resource.String.search_doctor_name) : doctor.Name;
+                txtSpecialty.Text = string.IsNullOrEmpty(doctor.Specialty) ? context.Resources.GetString(Resource.String.search_doctor_specialty) : LangUtils.GetSpecialtyFromAppCode(doctor.Specialty);
                 // Languages must be non-null. An empty array shows the placeholder string instead.
-                txtOtherInfo.Text = node.Languages.Length == 0 ? context.Resources.GetString(Resource.String.search_doctor_languages) : StringUtils.GetLinkedLanguage(node.Languages, " / ");
+                txtOtherInfo.Text = doctor.Languages.Length == 0 ? context.Resources.GetString(Resource.String.search_doctor_languages) : StringUtils.GetLinkedLanguage(doctor.Languages, " / ");
                 btnProfile.Text = context.Resources.GetString(Resource.String.search_doctor_profile);
-                btnProfile.Tag = nodeJson;
+                btnProfile.Tag = doctorJson;
             }
             else
             {
-                txtTitle.Text = string.IsNullOrEmpty(node.Name) ? context.Resources.GetString(Resource.String.search_doctor_name) : node.Name;
-                txtSpecialty.Text = string.IsNullOrEmpty(node.Specialty) ? context.Resources.GetString(Resource.String.search_doctor_type) : LangUtils.GetSpecialtyFromAppCode(node.Specialty);
-                txtOtherInfo.Text = node.Languages.Length == 0 ? context.Resources.GetString(Resource.String.search_doctor_languages) : StringUtils.GetLinkedLanguage(node.Languages, " / ");
+                txtTitle.Text = string.IsNullOrEmpty(doctor.Name) ? context.Resources.GetString(Resource.String.search_doctor_name) : doctor.Name;
+                txtSpecialty.Text = string.IsNullOrEmpty(doctor.Specialty) ? context.Resources.GetString(Resource.String.search_doctor_type) : LangUtils.GetSpecialtyFromAppCode(doctor.Specialty);
+                txtOtherInfo.Text = doctor.Languages.Length == 0 ? context.Resources.GetString(Resource.String.search_doctor_languages) : StringUtils.GetLinkedLanguage(doctor.Languages, " / ");
                 btnProfile.Text = context.Resources.GetString(Resource.String.search_doctor_book);
-                btnProfile.Tag = nodeJson;
+                btnProfile.Tag = doctorJson;
             }
             // A zero or negative cost shows no price. A cost of 40 shows "40€".
-            txtPrice.Text = node.Cost > 0 ? node.Cost.ToString() + "€" : string.Empty;
+            txtPrice.Text = doctor.Cost > 0 ? doctor.Cost.ToString() + "€" : string.Empty;
 
-            HandleRating(ratingImages, node.Rating);
-            txtCommentCount.Text = node.Comments.ToString();
-            SetFavoriteState(imgFavorite, UserManager.Instance.IsDoctorFavorite(node.ID));
+            HandleRating(ratingImages, doctor.Rating);
+            txtCommentCount.Text = doctor.Comments.ToString();
+            SetFavoriteState(imgFavorite, UserManager.Instance.IsDoctorFavorite(doctor.ID));
 
             // The handlers read the doctor from this tag, so it must be refreshed on every bind.
-            imgFavorite.Tag = nodeJson;
+            imgFavorite.Tag = doctorJson;
             // Removing before adding keeps exactly one handler on a recycled view. Without the
             // removal, each rebind would add another handler, and one tap would toggle the
             // favourite several times.

@@ -22,10 +22,10 @@ namespace HealthBooking.Droid.Support.Adapters
         private Dictionary<string, List<AlertData>> listData;
         private string[] headers;
 
-        public ExpandableListAdapter(FragmentActivity context, Dictionary<string, List<AlertData>> listDataHeader)
+        public ExpandableListAdapter(FragmentActivity context, Dictionary<string, List<AlertData>> listData)
         {
             this.context = context;
-            this.listData = listDataHeader;
+            this.listData = listData;
             // Keys are copied once, so group positions map to headers by index in the dictionary's
             // enumeration order. Keys added to the dictionary later get no header here.
             headers = new string[listData.Count];
@@ -142,7 +142,7 @@ namespace HealthBooking.Droid.Support.Adapters
 
         public override View GetGroupView(int groupPosition, bool isExpanded, View convertView, ViewGroup parent)
         {
-            string id = (string)GetGroup(groupPosition);
+            string header = (string)GetGroup(groupPosition);
             View convertedView = convertView;
             GroupViewHolder holder;
 
@@ -163,7 +163,7 @@ namespace HealthBooking.Droid.Support.Adapters
                 };
             }
             holder = (GroupViewHolder)convertedView.Tag;
-            holder.TxtWarningGroup.Text = id;
+            holder.TxtWarningGroup.Text = header;
             // The icon is chosen by group position, not header text. Reordering the dictionary
             // therefore changes which icon a category gets.
             holder.ImgWarningIcon.SetImageResource(GetWarningImageResource(groupPosition));

@@ -161,9 +161,9 @@ namespace HealthBooking.Droid.Support.Adapters
         public override void OnBindItemViewHolder(RecyclerView.ViewHolder holder, IndexPath indexPath)
         {
             var viewHolder = holder as ItemViewHolder;
-            var m = GetItem(indexPath);
+            var item = GetItem(indexPath);
 
-            viewHolder.txtItemName.Text = m.Name;
+            viewHolder.txtItemName.Text = item.Name;
             bool isExists = false;
             for (int i = 0; i < selectedIndexes.Count; i++)
             {

@@ -184,10 +184,10 @@ namespace HealthBooking.Droid.Support.Adapters
 			{
 				// The Tag holds the JSON string set during binding; reading the Tag before any
 				// bind throws on the cast or on deserialization.
-				string seralizedNotKeyValue = (string)((Button)sender).Tag;
-				NotificationData notKeyValue = JsonConvert.DeserializeObject<NotificationData>(seralizedNotKeyValue);
+				string serializedNotification = (string)((Button)sender).Tag;
+				NotificationData notification = JsonConvert.DeserializeObject<NotificationData>(serializedNotification);
 				Intent intent = new Intent(context, typeof(Sections.Appointment.AppointmentCancelActivity));
-				intent.PutExtra("Notification", JsonConvert.SerializeObject(notKeyValue));
+				intent.PutExtra("Notification", JsonConvert.SerializeObject(notification));
 				// The activity has to match this request code in OnActivityResult to react to a
 				// cancellation.
 				context.StartActivityForResult(intent, AppCodes.REQUEST_APPOINTMENT_CANCEL);
@@ -195,10 +195,10 @@ namespace HealthBooking.Droid.Support.Adapters
 
 			private void BtnProfile_Click(object sender, EventArgs e)
 			{
-				string seralizedNotKeyValue = (string)((Button)sender).Tag;
-				NotificationData notKeyValue = JsonConvert.DeserializeObject<NotificationData>(seralizedNotKeyValue);
+				string serializedNotification = (string)((Button)sender).Tag;
+				NotificationData notification = JsonConvert.DeserializeObject<NotificationData>(serializedNotification);
 
-				SeeAppointment(notKeyValue);
+				SeeAppointment(notification);
 			}
 
 			private void ImgDelete_Click(object sender, EventArgs e)

@@ -181,10 +181,10 @@ namespace HealthBooking.Droid.Support.Adapters {
 			SectionViewHolder viewHolder = holder as SectionViewHolder;
 			// The header reads the date of the dictionary section, which leaves out empty dates
 			// just as the rows do.
-			DateTime item = IndexedTableItems.Keys.ElementAt(section);
-			var weekDay = DateUtils.FormatWeekDay(item);
-			var day = DateUtils.FormatDateTimeDayMonth(item);
-			var time = DateUtils.FormatDateTimeHour(item);
+			DateTime date = IndexedTableItems.Keys.ElementAt(section);
+			var weekDay = DateUtils.FormatWeekDay(date);
+			var day = DateUtils.FormatDateTimeDayMonth(date);
+			var time = DateUtils.FormatDateTimeHour(date);
 
 			viewHolder.txtDay.Text = weekDay;
 			viewHolder.txtDate.Text = day;
@@ -312,8 +312,8 @@ namespace HealthBooking.Droid.Support.Adapters {
 					return;
 				}
 
-				var msisdnVerified = HandleSignedInUser(doctor.Type);
-				if (!msisdnVerified) {
+				var canBook = HandleSignedInUser(doctor.Type);
+				if (!canBook) {
 					return;
 				}
 
