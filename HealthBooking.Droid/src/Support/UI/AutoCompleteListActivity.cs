@@ -29,7 +29,7 @@ namespace HealthBooking.Droid.Support.UI
         ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.StateVisible | SoftInput.AdjustResize)]
     public class AutoCompleteListActivity : AppCompatActivity
     {
-        public RecyclerView RcvCountries { get; set; }
+        public RecyclerView RcvSuggestions { get; set; }
         private AutoCompleteAdapter Adapter { get; set; }
         private AutoCompleteLocalAdapter AdapterLocal { get; set; }
         private EditText searchField;
@@ -42,7 +42,7 @@ namespace HealthBooking.Droid.Support.UI
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.activity_listview);
 
-            RcvCountries = FindViewById<RecyclerView>(Resource.Id.rcvListView);
+            RcvSuggestions = FindViewById<RecyclerView>(Resource.Id.rcvListView);
             ImageButton closeButton = FindViewById<ImageButton>(Resource.Id.imgClose);
             Button ButtonSave = FindViewById<Button>(Resource.Id.Button_Save);
             searchField = FindViewById<EditText>(Resource.Id.et_search);
@@ -75,8 +75,8 @@ namespace HealthBooking.Droid.Support.UI
             // candidates in local mode, worldwide predictions otherwise.
             SetAutoCompleteAdapter(new List<Prediction>());
             SetAutoCompleteLocalAdapter(new List<Candidate>());
-            RcvCountries.SetAdapter(isLocal ? (RecyclerView.Adapter) AdapterLocal : Adapter);
-            RcvCountries.SetLayoutManager(new LinearLayoutManager(this)
+            RcvSuggestions.SetAdapter(isLocal ? (RecyclerView.Adapter) AdapterLocal : Adapter);
+            RcvSuggestions.SetLayoutManager(new LinearLayoutManager(this)
             {
                 Orientation = LinearLayoutManager.Vertical
 
@@ -138,15 +138,15 @@ namespace HealthBooking.Droid.Support.UI
 
             if (isLocal)
             {
-                var request = new RequestHandler<AutocompleteLocalResponse>(OnAutoCompleteLocalSuccess, OnAutoCompleteError);
+                var handler = new RequestHandler<AutocompleteLocalResponse>(OnAutoCompleteLocalSuccess, OnAutoCompleteError);
                 // Local search sends the point's coordinates together with the text and the
                 // current language code.
-                HealthBooking.BL.EntityManagers.SearchManager.AutoCompleteLocal(searchInput, LangUtils.GetLanguageCode(), location.Latitude, location.Longitude, request);
+                HealthBooking.BL.EntityManagers.SearchManager.AutoCompleteLocal(searchInput, LangUtils.GetLanguageCode(), location.Latitude, location.Longitude, handler);
             }
             else
             {
-                var request = new RequestHandler<AutocompleteResponse>(OnAutoCompleteSuccess, OnAutoCompleteError);
-                HealthBooking.BL.EntityManagers.SearchManager.AutoComplete(searchInput, LangUtils.GetLanguageCode(), request);
+                var handler = new RequestHandler<AutocompleteResponse>(OnAutoCompleteSuccess, OnAutoCompleteError);
+                HealthBooking.BL.EntityManagers.SearchManager.AutoComplete(searchInput, LangUtils.GetLanguageCode(), handler);
             }
         }
 

@@ -71,11 +71,11 @@ namespace HealthBooking.Droid.Support.UI.Drawables
             this.Invalidate();
         }
 
-        public void SetInnerColor(Color borderColor)
+        public void SetInnerColor(Color innerColor)
         {
             if (innerPaint != null)
             {
-                innerPaint.Color = borderColor;
+                innerPaint.Color = innerColor;
             }
             this.Invalidate();
         }
