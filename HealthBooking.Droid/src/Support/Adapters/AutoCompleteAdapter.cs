@@ -94,8 +94,7 @@ namespace HealthBooking.Droid.Support.Adapters
         public override int NumbersOfSections()
         {
             // With no predictions there are no sections and no rows.
-            var keys = ItemsLookup.Count;
-            return keys;
+            return ItemsLookup.Count;
         }
 
         public override int RowsInSection(int section)
@@ -114,8 +113,7 @@ namespace HealthBooking.Droid.Support.Adapters
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.countrylistviewlayout, parent, false);
 
-            var vh = new ItemViewHolder(itemView);
-            return vh;
+            return new ItemViewHolder(itemView);
         }
 
         public override void OnBindItemViewHolder(RecyclerView.ViewHolder holder, IndexPath indexPath)
@@ -165,8 +163,7 @@ namespace HealthBooking.Droid.Support.Adapters
         public override RecyclerView.ViewHolder OnCreateSectionViewHolder(ViewGroup parent)
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.sectionviewlayout, parent, false);
-            var vh = new SectionViewHolder(itemView);
-            return vh;
+            return new SectionViewHolder(itemView);
         }
 
         public override void OnBindSectionViewHolder(RecyclerView.ViewHolder holder, int section)
@@ -186,8 +183,8 @@ namespace HealthBooking.Droid.Support.Adapters
 
             public ItemViewHolder(View itemView) : base(itemView)
             {
-                txtItemName = itemView.FindViewById<TextView>(Resource.Id.txtItem); ;
-                relative = itemView.FindViewById<RelativeLayout>(Resource.Id.relative); ;
+                txtItemName = itemView.FindViewById<TextView>(Resource.Id.txtItem);
+                relative = itemView.FindViewById<RelativeLayout>(Resource.Id.relative);
                 buttonSave = itemView.FindViewById<Button>(Resource.Id.btnSave);
                 relative.Click += (object sender, EventArgs e) => ClickAction?.Invoke();
             }

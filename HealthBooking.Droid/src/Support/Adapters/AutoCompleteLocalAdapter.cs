@@ -114,9 +114,7 @@ namespace HealthBooking.Droid.Support.Adapters
             var view = LayoutInflater.From(parent.Context)
                     .Inflate(Resource.Layout.ItemSpealitiesAutoComplete, parent, false);
 
-            var vh = new ItemViewHolder(view);
-
-            return vh;
+            return new ItemViewHolder(view);
         }
 
         public override void OnBindItemViewHolder(RecyclerView.ViewHolder holder, IndexPath indexPath)

@@ -84,8 +84,7 @@ namespace HealthBooking.Droid.Support.Adapters
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.lytProfileDetailAdapterItem, parent, false);
 
-            var vh = new ItemViewHolder(context, profile, itemView);
-            return vh;
+            return new ItemViewHolder(context, profile, itemView);
         }
 
         public override void OnBindItemViewHolder(RecyclerView.ViewHolder holder, IndexPath indexPath)
@@ -122,8 +121,7 @@ namespace HealthBooking.Droid.Support.Adapters
         public override RecyclerView.ViewHolder OnCreateSectionViewHolder(ViewGroup parent)
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.lytSectionAdapterItem, parent, false);
-            var vh = new SectionViewHolder(itemView);
-            return vh;
+            return new SectionViewHolder(itemView);
         }
 
         public override void OnBindSectionViewHolder(RecyclerView.ViewHolder holder, int section)

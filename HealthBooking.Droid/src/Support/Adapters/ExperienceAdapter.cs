@@ -36,10 +36,8 @@ namespace HealthBooking.Droid.Support.Adapters {
 			var itemView = LayoutInflater.From(parent.Context)
 				.Inflate(Resource.Layout.adapter_experience_list_details, parent, false);
 
-			var viewHolder = new ItemViewHolder(itemView);
-
 			// Return
-			return viewHolder;
+			return new ItemViewHolder(itemView);
 		}
 
 		public override void OnBindItemViewHolder(RecyclerView.ViewHolder holder, IndexPath indexPath) {
@@ -82,8 +80,7 @@ namespace HealthBooking.Droid.Support.Adapters {
 
 		public override void OnBindSectionViewHolder(RecyclerView.ViewHolder holder, int section) {
 			SectionViewHolder viewHolder = holder as SectionViewHolder;
-			var item = Key;
-			viewHolder.txtTitle.Text = item;
+			viewHolder.txtTitle.Text = Key;
 		}
 
 		internal class ItemViewHolder : RecyclerView.ViewHolder {

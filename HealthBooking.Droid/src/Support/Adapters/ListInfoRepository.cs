@@ -18,7 +18,7 @@ namespace HealthBooking.Droid.Support.Adapters
 
         static ListInfoRepository()
         {
-            var timeList = new List<ListInfo>()
+            time = new List<ListInfo>()
             {
                 new ListInfo
                 {
@@ -41,7 +41,6 @@ namespace HealthBooking.Droid.Support.Adapters
                     Name = "8 PM",
                 }
             };
-            time = timeList;
         }
     }
 }

@@ -191,8 +191,7 @@ namespace HealthBooking.Droid.Support.Adapters
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.list_header_view, parent, false);
 
-            var itemViewHolder = new SectionViewHolder(itemView);
-            return itemViewHolder;
+            return new SectionViewHolder(itemView);
         }
 
         public override void OnBindSectionViewHolder(ViewHolder holder, int section)

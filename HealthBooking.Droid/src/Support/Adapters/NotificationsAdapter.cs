@@ -58,8 +58,7 @@ namespace HealthBooking.Droid.Support.Adapters
 		{
 			var itemView = LayoutInflater.From (parent.Context).Inflate (Resource.Layout.ListLayout_Notification, parent, false);
 
-			var vh = new ItemViewHolder (context, itemView);
-			return vh;
+			return new ItemViewHolder (context, itemView);
 		}
 
 		public override void OnBindItemViewHolder (RecyclerView.ViewHolder holder, SectionedRecyclerViewAdapter<NotificationData>.IndexPath indexPath)
@@ -114,8 +113,7 @@ namespace HealthBooking.Droid.Support.Adapters
 			// Keys are taken by position, which relies on the dictionary never gaining or losing
 			// entries after construction.
 			var key = IndexedTableItems.Keys.ElementAt (section);
-			var rowsInSection = IndexedTableItems [key].Count ();
-			return rowsInSection;
+			return IndexedTableItems [key].Count ();
 		}
 
 		public override int NumbersOfSections ()
@@ -128,8 +126,7 @@ namespace HealthBooking.Droid.Support.Adapters
 		{
 			var itemView = LayoutInflater.From (parent.Context).Inflate (Resource.Layout.ListLayout_Section, parent, false);
 
-			var vh = new SectionViewHolder (itemView);
-			return vh;
+			return new SectionViewHolder (itemView);
 		}
 
 		/// <summary>

@@ -153,10 +153,8 @@ namespace HealthBooking.Droid.Support.Adapters {
 			var itemView = LayoutInflater.From(parent.Context)
 				.Inflate(Resource.Layout.adapter_doctor_list_details, parent, false);
 
-			var viewHolder = new ItemViewHolder(context, itemView);
-
 			// Return
-			return viewHolder;
+			return new ItemViewHolder(context, itemView);
 		}
 
 		public override bool ShowHeader => true;

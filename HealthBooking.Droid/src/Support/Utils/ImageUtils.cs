@@ -105,9 +105,7 @@ namespace HealthBooking.Droid.Support.Utils
         {
             string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 
-            string profilePhotoFullPath = Path.Combine(path, AppUtils.ProfileImageFilename);
-
-            return profilePhotoFullPath;
+            return Path.Combine(path, AppUtils.ProfileImageFilename);
         }
 
         public static void DeleteProfileImage()
