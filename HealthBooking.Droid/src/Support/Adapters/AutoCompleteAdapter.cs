@@ -94,36 +94,34 @@ namespace HealthBooking.Droid.Support.Adapters
         public override int NumbersOfSections()
         {
             // With no predictions there are no sections and no rows.
-            var keys = ItemsLookup.Count;
-            return keys;
+            return ItemsLookup.Count;
         }
 
         public override int RowsInSection(int section)
         {
-            var key = ItemsLookup.ElementAt(section);
-            return key.Count();
+            var group = ItemsLookup.ElementAt(section);
+            return group.Count();
         }
 
         public override Prediction GetItem(IndexPath indexPath)
         {
-            var key = ItemsLookup.ElementAt(indexPath.SectionIndex);
-            return key.ElementAt(indexPath.ItemIndex.GetValueOrDefault());
+            var group = ItemsLookup.ElementAt(indexPath.SectionIndex);
+            return group.ElementAt(indexPath.ItemIndex.GetValueOrDefault());
         }
 
         public override RecyclerView.ViewHolder OnCreateItemViewHolder(ViewGroup parent)
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.countrylistviewlayout, parent, false);
 
-            var vh = new ItemViewHolder(itemView);
-            return vh;
+            return new ItemViewHolder(itemView);
         }
 
         public override void OnBindItemViewHolder(RecyclerView.ViewHolder holder, IndexPath indexPath)
         {
             var viewHolder = holder as ItemViewHolder;
 
-            var countryInfo = GetItem(indexPath);
-            viewHolder.txtItemName.Text = countryInfo.Description;
+            var prediction = GetItem(indexPath);
+            viewHolder.txtItemName.Text = prediction.Description;
             // Compared with AdapterPosition, which includes header rows when headers are shown.
             if (selectedIndex == viewHolder.AdapterPosition)
             {
@@ -165,16 +163,15 @@ namespace HealthBooking.Droid.Support.Adapters
         public override RecyclerView.ViewHolder OnCreateSectionViewHolder(ViewGroup parent)
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.sectionviewlayout, parent, false);
-            var vh = new SectionViewHolder(itemView);
-            return vh;
+            return new SectionViewHolder(itemView);
         }
 
         public override void OnBindSectionViewHolder(RecyclerView.ViewHolder holder, int section)
         {
             var viewHolder = holder as SectionViewHolder;
 
-            var countryInfo = ItemsLookup.ElementAt(section);
-            viewHolder.txtAlphabate.Text = countryInfo.Key;
+            var group = ItemsLookup.ElementAt(section);
+            viewHolder.txtAlphabate.Text = group.Key;
         }
 
         internal class ItemViewHolder : RecyclerView.ViewHolder
@@ -186,8 +183,8 @@ namespace HealthBooking.Droid.Support.Adapters
 
             public ItemViewHolder(View itemView) : base(itemView)
             {
-                txtItemName = itemView.FindViewById<TextView>(Resource.Id.txtItem); ;
-                relative = itemView.FindViewById<RelativeLayout>(Resource.Id.relative); ;
+                txtItemName = itemView.FindViewById<TextView>(Resource.Id.txtItem);
+                relative = itemView.FindViewById<RelativeLayout>(Resource.Id.relative);
                 buttonSave = itemView.FindViewById<Button>(Resource.Id.btnSave);
                 relative.Click += (object sender, EventArgs e) => ClickAction?.Invoke();
             }

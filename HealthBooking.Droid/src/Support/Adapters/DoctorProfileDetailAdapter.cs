@@ -84,8 +84,7 @@ namespace HealthBooking.Droid.Support.Adapters
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.lytProfileDetailAdapterItem, parent, false);
 
-            var vh = new ItemViewHolder(context, profile, itemView);
-            return vh;
+            return new ItemViewHolder(context, profile, itemView);
         }
 
         public override void OnBindItemViewHolder(RecyclerView.ViewHolder holder, IndexPath indexPath)
@@ -122,8 +121,7 @@ namespace HealthBooking.Droid.Support.Adapters
         public override RecyclerView.ViewHolder OnCreateSectionViewHolder(ViewGroup parent)
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.lytSectionAdapterItem, parent, false);
-            var vh = new SectionViewHolder(itemView);
-            return vh;
+            return new SectionViewHolder(itemView);
         }
 
         public override void OnBindSectionViewHolder(RecyclerView.ViewHolder holder, int section)
@@ -167,23 +165,23 @@ namespace HealthBooking.Droid.Support.Adapters
             {
                 // Reads the tag written in OnBindItemViewHolder, so the handler only works after a
                 // bind has run.
-                var args = (string)(sender as Button).Tag;
+                var appointmentJson = (string)(sender as Button).Tag;
 
-                var type = JsonConvert.DeserializeObject<AppointmentData>(args);
+                var appointment = JsonConvert.DeserializeObject<AppointmentData>(appointmentJson);
                 // Signed-out users go to sign-in and the booking stops here; the tap must be
                 // repeated after signing in.
-                var canBook = HandleSignedInUser(type.Type);
+                var canBook = HandleSignedInUser(appointment.Type);
                 if (!canBook)
                     return;
 
                 // Any slot type other than Clinic goes to the home-visit flow.
-                if (type.Type == HealthBooking.BL.Enum.SlotType.Clinic)
+                if (appointment.Type == HealthBooking.BL.Enum.SlotType.Clinic)
                 {
-                    Book(type);
+                    Book(appointment);
                 }
                 else
                 {
-                    BookHome(type);
+                    BookHome(appointment);
                 }
             }
 
@@ -192,9 +190,9 @@ namespace HealthBooking.Droid.Support.Adapters
                 var intent = new Intent(context, typeof(AppointmentActivity));
                 intent.PutExtra("Doctor", JsonConvert.SerializeObject(profile));
                 intent.PutExtra("Appointment", JsonConvert.SerializeObject(data));
-                // Both booking flows use request code 114, so the hosting activity's result
+                // Both booking flows use the same request code, so the hosting activity's result
                 // handler cannot tell them apart by code.
-                context.StartActivityForResult(intent, 114);
+                context.StartActivityForResult(intent, Utils.AppCodes.REQUEST_APPOINTMENT_DETAIL);
             }
 
             private void BookHome(AppointmentData data)
@@ -202,19 +200,19 @@ namespace HealthBooking.Droid.Support.Adapters
                 var intent = new Intent(context, typeof(HomeAppointmentActivity));
                 intent.PutExtra("Doctor", JsonConvert.SerializeObject(profile));
                 intent.PutExtra("Appointment", JsonConvert.SerializeObject(data));
-                context.StartActivityForResult(intent, 114);
+                context.StartActivityForResult(intent, Utils.AppCodes.REQUEST_APPOINTMENT_DETAIL);
             }
 
             private bool HandleSignedInUser(HealthBooking.BL.Enum.SlotType type)
             {
                 if (!UserManager.Instance.HasActiveUser)
                 {
-                    var i = new Intent(Application.Context, typeof(SignInHomeActivity));
+                    var intent = new Intent(Application.Context, typeof(SignInHomeActivity));
                     // Slot type is passed as JSON so the sign-in screen gets the kind of booking
                     // that was attempted.
-                    i.PutExtra("DashboardType", JsonConvert.SerializeObject(type));
-                    i.SetFlags(ActivityFlags.ClearTop);
-                    context.StartActivity(i);
+                    intent.PutExtra("DashboardType", JsonConvert.SerializeObject(type));
+                    intent.SetFlags(ActivityFlags.ClearTop);
+                    context.StartActivity(intent);
                     return false;
                 }
                 return true;

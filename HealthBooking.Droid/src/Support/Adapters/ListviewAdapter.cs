@@ -161,9 +161,9 @@ namespace HealthBooking.Droid.Support.Adapters
         public override void OnBindItemViewHolder(RecyclerView.ViewHolder holder, IndexPath indexPath)
         {
             var viewHolder = holder as ItemViewHolder;
-            var m = GetItem(indexPath);
+            var item = GetItem(indexPath);
 
-            viewHolder.txtItemName.Text = m.Name;
+            viewHolder.txtItemName.Text = item.Name;
             bool isExists = false;
             for (int i = 0; i < selectedIndexes.Count; i++)
             {
@@ -191,8 +191,7 @@ namespace HealthBooking.Droid.Support.Adapters
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.list_header_view, parent, false);
 
-            var itemViewHolder = new SectionViewHolder(itemView);
-            return itemViewHolder;
+            return new SectionViewHolder(itemView);
         }
 
         public override void OnBindSectionViewHolder(ViewHolder holder, int section)

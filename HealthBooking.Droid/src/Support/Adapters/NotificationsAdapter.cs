@@ -58,8 +58,7 @@ namespace HealthBooking.Droid.Support.Adapters
 		{
 			var itemView = LayoutInflater.From (parent.Context).Inflate (Resource.Layout.ListLayout_Notification, parent, false);
 
-			var vh = new ItemViewHolder (context, itemView);
-			return vh;
+			return new ItemViewHolder (context, itemView);
 		}
 
 		public override void OnBindItemViewHolder (RecyclerView.ViewHolder holder, SectionedRecyclerViewAdapter<NotificationData>.IndexPath indexPath)
@@ -114,8 +113,7 @@ namespace HealthBooking.Droid.Support.Adapters
 			// Keys are taken by position, which relies on the dictionary never gaining or losing
 			// entries after construction.
 			var key = IndexedTableItems.Keys.ElementAt (section);
-			var rowsInSection = IndexedTableItems [key].Count ();
-			return rowsInSection;
+			return IndexedTableItems [key].Count ();
 		}
 
 		public override int NumbersOfSections ()
@@ -128,8 +126,7 @@ namespace HealthBooking.Droid.Support.Adapters
 		{
 			var itemView = LayoutInflater.From (parent.Context).Inflate (Resource.Layout.ListLayout_Section, parent, false);
 
-			var vh = new SectionViewHolder (itemView);
-			return vh;
+			return new SectionViewHolder (itemView);
 		}
 
 		/// <summary>
@@ -184,21 +181,21 @@ namespace HealthBooking.Droid.Support.Adapters
 			{
 				// The Tag holds the JSON string set during binding; reading the Tag before any
 				// bind throws on the cast or on deserialization.
-				string seralizedNotKeyValue = (string)((Button)sender).Tag;
-				NotificationData notKeyValue = JsonConvert.DeserializeObject<NotificationData>(seralizedNotKeyValue);
+				string serializedNotification = (string)((Button)sender).Tag;
+				NotificationData notification = JsonConvert.DeserializeObject<NotificationData>(serializedNotification);
 				Intent intent = new Intent(context, typeof(Sections.Appointment.AppointmentCancelActivity));
-				intent.PutExtra("Notification", JsonConvert.SerializeObject(notKeyValue));
-				// Request code 115 is what the activity has to match in OnActivityResult to react
-				// to a cancellation.
-				context.StartActivityForResult(intent, 115);
+				intent.PutExtra("Notification", JsonConvert.SerializeObject(notification));
+				// The activity has to match this request code in OnActivityResult to react to a
+				// cancellation.
+				context.StartActivityForResult(intent, AppCodes.REQUEST_APPOINTMENT_CANCEL);
 			}
 
 			private void BtnProfile_Click(object sender, EventArgs e)
 			{
-				string seralizedNotKeyValue = (string)((Button)sender).Tag;
-				NotificationData notKeyValue = JsonConvert.DeserializeObject<NotificationData>(seralizedNotKeyValue);
+				string serializedNotification = (string)((Button)sender).Tag;
+				NotificationData notification = JsonConvert.DeserializeObject<NotificationData>(serializedNotification);
 
-				SeeAppointment(notKeyValue);
+				SeeAppointment(notification);
 			}
 
 			private void ImgDelete_Click(object sender, EventArgs e)

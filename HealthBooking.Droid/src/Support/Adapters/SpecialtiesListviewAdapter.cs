@@ -100,9 +100,7 @@ namespace HealthBooking.Droid.Support.Adapters
             var view = LayoutInflater.From(parent.Context)
                     .Inflate(Resource.Layout.ItemSpealitiesAutoComplete, parent, false);
 
-            var vh = new ItemViewHolder(view);
-
-            return vh;
+            return new ItemViewHolder(view);
         }
 
         public override void OnBindItemViewHolder(RecyclerView.ViewHolder holder, IndexPath indexPath)
@@ -184,7 +182,7 @@ namespace HealthBooking.Droid.Support.Adapters
                 txtItemName = itemView.FindViewById<TextView>(Resource.Id.address);
                 relative = itemView.FindViewById<RelativeLayout>(Resource.Id.relative);
                 buttonSave = itemView.FindViewById<Button>(Resource.Id.buttonSave);
-                relative.Click += (e, i) => ClickAction?.Invoke();
+                relative.Click += (sender, e) => ClickAction?.Invoke();
             }
         }
 
