@@ -272,7 +272,7 @@ namespace HealthBooking.Droid.Sections.Profile
             // STEP2: filling image, if there is any
             await LoadUserImage();
 
-            var phonePrefix = FileAccessUtils.GetLanguageCodeFromJson(Assets, "CountryCodes.json", user.Country) + " ";
+            var phonePrefix = FileAccessUtils.GetDialCodeFromJson(Assets, "CountryCodes.json", user.Country) + " ";
 
             // STEP3: filling user info
             nameEditText.Text = user.Name;
@@ -372,7 +372,7 @@ namespace HealthBooking.Droid.Sections.Profile
             // The phone field is shown as prefix plus number, so the same prefix string, built
             // from the stored country, is removed before validating and sending. If the prefix
             // text was edited, nothing is removed and the whole text is kept.
-            var phonePrefix = FileAccessUtils.GetLanguageCodeFromJson(Assets, "CountryCodes.json", user.Country) + " ";
+            var phonePrefix = FileAccessUtils.GetDialCodeFromJson(Assets, "CountryCodes.json", user.Country) + " ";
             var phoneNumber = phoneEditText.Text.Replace(phonePrefix, string.Empty) ;
             // Stays 0 unless the birthday passes both checks, and it is only sent when every check
             // passes.

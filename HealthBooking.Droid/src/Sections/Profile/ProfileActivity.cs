@@ -116,7 +116,7 @@ namespace HealthBooking.Droid.Sections.Profile
             await LoadUserImage();
             // The phone number is stored without its country prefix, which is looked up in
             // CountryCodes.json by the user's country.
-            var phonePrefix = FileAccessUtils.GetLanguageCodeFromJson(Assets, "CountryCodes.json", user.Country) + " ";
+            var phonePrefix = FileAccessUtils.GetDialCodeFromJson(Assets, "CountryCodes.json", user.Country) + " ";
 
             // STEP3: filling user info
 

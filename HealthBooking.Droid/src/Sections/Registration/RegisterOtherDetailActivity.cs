@@ -137,7 +137,7 @@ namespace HealthBooking.Droid.Sections.Registration
             // Also true on the first change because phoneText starts empty.
             if (!phoneText.Equals(editText_Phone.Text))
             {
-                var filteredCountryCode = FileAccessUtils.GetLanguageCodeFromJson(Assets, "CountryCodes.json", textView_country.Text);
+                var filteredCountryCode = FileAccessUtils.GetDialCodeFromJson(Assets, "CountryCodes.json", textView_country.Text);
                 phoneText = editText_Phone.Text;
                 // Strips only the prefix with its trailing space, so a prefix the user has partly
                 // erased stays in the text and the code is added in front of it again.
@@ -200,7 +200,7 @@ namespace HealthBooking.Droid.Sections.Registration
                             var countryName = data.GetStringExtra("CountryName");
 
                             textView_country.Text = countryName;
-                            var filteredCountryCode = FileAccessUtils.GetLanguageCodeFromJson(Assets, "CountryCodes.json", textView_country.Text);
+                            var filteredCountryCode = FileAccessUtils.GetDialCodeFromJson(Assets, "CountryCodes.json", textView_country.Text);
 
                             // The prefix is written after the country label has its new text, so
                             // the handler above looks up the same code.
@@ -240,7 +240,7 @@ namespace HealthBooking.Droid.Sections.Registration
         {
             bool isValid = true;
 
-            var countryCode = FileAccessUtils.GetLanguageCodeFromJson(Assets, "CountryCodes.json", textView_country.Text) + " ";
+            var countryCode = FileAccessUtils.GetDialCodeFromJson(Assets, "CountryCodes.json", textView_country.Text) + " ";
             // Removes "code plus space" to leave the bare number, which is what is checked and
             // saved.
             string phone = editText_Phone.Text.Replace(countryCode, string.Empty);

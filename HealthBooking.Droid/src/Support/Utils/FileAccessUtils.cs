@@ -86,7 +86,7 @@ namespace HealthBooking.Droid.Support.Utils
 		/// Reads the same EmergencyData shape and returns its dial_code, so the result is a dialing
 		/// prefix looked up by a substring match on the name.
 		/// </summary>
-		public static string GetLanguageCodeFromJson(AssetManager assets, string filename, string country)
+		public static string GetDialCodeFromJson(AssetManager assets, string filename, string country)
 		{
 			string input;
 			using (StreamReader sr = new StreamReader(assets.Open(filename)))
