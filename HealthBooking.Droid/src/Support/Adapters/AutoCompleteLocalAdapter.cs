@@ -142,7 +142,7 @@ namespace HealthBooking.Droid.Support.Adapters
             viewHolder.ClickAction = () =>
             {
                 GetCandidates = items;
-                var candidates = GetCandidates.Count;
+                var count = GetCandidates.Count;
                 // The loop stops at the tapped holder's own position, so it amounts to taking
                 // AdapterPosition whenever that lies between 0 and ItemCount.
                 for (int index = 0; index < ItemCount; index++)
