@@ -374,8 +374,7 @@ namespace HealthBooking.Droid.Support.Adapters {
 			/// it. ClearTop removes the activities above an existing sign-in screen.
 			/// </summary>
 			private bool HandleSignedInUser(SlotType type) {
-				var hasActiveUser = UserManager.Instance.HasActiveUser;
-				if (!hasActiveUser) {
+				if (!UserManager.Instance.HasActiveUser) {
 					var intent = new Intent(Application.Context, typeof(SignInHomeActivity));
 					intent.PutExtra("DashboardType", JsonConvert.SerializeObject(type));
 					intent.SetFlags(ActivityFlags.ClearTop);

@@ -120,9 +120,7 @@ namespace HealthBooking.Droid.Support.Utils
 
         public static bool UserProfilePhotoExists()
         {
-            string filename = GetProfilePhotoPath();
-
-            return System.IO.File.Exists(filename);
+            return System.IO.File.Exists(GetProfilePhotoPath());
         }
 
         public static Bitmap GetStoredUserProfilePhoto()
