@@ -93,8 +93,7 @@ namespace HealthBooking.Droid.Sections.Menu
                 // Received permission result for location permission.
                 if (grantResults.Length > 0 && grantResults[0] == Android.Content.PM.Permission.Granted)
                 {
-                    var snackbar = Snackbar.Make(sendButton, Resources.GetString(Resource.String.permission_location_available), Snackbar.LengthShort);
-                    snackbar.Show();
+                    Snackbar.Make(sendButton, Resources.GetString(Resource.String.permission_location_available), Snackbar.LengthShort).Show();
 
                     HandleKnownLocation();
                 }

@@ -318,8 +318,7 @@ namespace HealthBooking.Droid.Sections.SignIn
             {
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
-                    Snackbar snackBarMessage = Snackbar.Make(emergencyButton, Resources.GetString(Resource.String.LocationGranted), Snackbar.LengthShort);
-                    snackBarMessage.Show();
+                    Snackbar.Make(emergencyButton, Resources.GetString(Resource.String.LocationGranted), Snackbar.LengthShort).Show();
 
                     HandleKnownLocation();
                 }
