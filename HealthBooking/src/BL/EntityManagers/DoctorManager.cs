@@ -73,9 +73,7 @@ namespace HealthBooking.BL.EntityManagers
 				{
 					DatabaseEntity<Doctor> storedUsersEntity = DatabaseEntity<Doctor>.GetInstance(StorageManager.Instance.DBConnection);
 
-					Doctor user = storedUsersEntity.GetListQuery().FirstOrDefault();
-
-					return (user != null);
+					return (storedUsersEntity.GetListQuery().FirstOrDefault() != null);
 				}
 			}
         }
@@ -190,8 +188,7 @@ namespace HealthBooking.BL.EntityManagers
                     return true;
                 });
 
-                DAL.Base.RequestError error = new DAL.Base.RequestError(BrokerEntity.DoctorProfile, CustomRequestError.GeneralPurposeException, errorMessage);
-                requestHandler.ExecuteErrorDelegate(error);
+                requestHandler.ExecuteErrorDelegate(new DAL.Base.RequestError(BrokerEntity.DoctorProfile, CustomRequestError.GeneralPurposeException, errorMessage));
             }
         }
 

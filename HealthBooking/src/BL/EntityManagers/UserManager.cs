@@ -159,8 +159,7 @@ namespace HealthBooking.BL.EntityManagers
           }
           return true;
         });
-        RequestError requestError = new RequestError (DAL.Brokerage.Base.BrokerEntity.User, CustomRequestError.GeneralPurposeException, errorMessage);
-        requestHandler.ExecuteErrorDelegate (requestError);
+        requestHandler.ExecuteErrorDelegate (new RequestError (DAL.Brokerage.Base.BrokerEntity.User, CustomRequestError.GeneralPurposeException, errorMessage));
       }
     }
 
