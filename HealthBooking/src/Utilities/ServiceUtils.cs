@@ -217,7 +217,7 @@ namespace HealthBooking.Utilities
             // This default is what comes back when dataList is empty, or when no place lies closer
             // than the starting bound. Callers get an object built by the parameterless
             // constructor, not the figures of any listed place.
-            var retVal = new ServiceData();
+            var nearest = new ServiceData();
             // Starting bound for the search, held as a double so it compares directly with the
             // value DistanceUtils.Distance returns. It is far larger than the figures the table
             // should produce, so for ordinary positions the first entry always replaces it and the
@@ -228,20 +228,20 @@ namespace HealthBooking.Utilities
                 // The user's coordinates are passed first and the listed place's second, both as
                 // latitude then longitude. The result is compared only against other results of
                 // this same call, so its unit does not matter here as long as it stays consistent.
-                var tDist = DistanceUtils.Distance(userLocation.Latitude, userLocation.Longitude, dataList[i].Location.Latitude, dataList[i].Location.Longitude);
+                var distance = DistanceUtils.Distance(userLocation.Latitude, userLocation.Longitude, dataList[i].Location.Latitude, dataList[i].Location.Longitude);
                 // The comparison is strict, so when two places are exactly the same distance away
                 // the one added earlier in the static constructor wins. Reordering the table can
                 // therefore change the result for such ties. Any distance at or above the starting
                 // bound never replaces it.
-                if (tDist < minDist)
+                if (distance < minDist)
                 {
-                    minDist = tDist;
+                    minDist = distance;
                     // The stored entry itself is returned, not a new one built from its values.
                     // The caller receives an element held in dataList.
-                    retVal = dataList[i];
+                    nearest = dataList[i];
                 }
             }
-            return retVal;
+            return nearest;
         }
     }
 }
