@@ -293,7 +293,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             }
             catch (OperationCanceledException ex)
             {
-                int statusCode  = ex.CancellationToken.IsCancellationRequested ? -1002 : -1003;
+                int statusCode  = ex.CancellationToken.IsCancellationRequested ? (int)CustomRequestError.OperationCanceled : (int)CustomRequestError.OperationTimeout;
                 throw ex;
             }
             catch (Exception ex)
