@@ -328,7 +328,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             if (bounds != null)
                 map?.AnimateCamera(CameraUpdateFactory.NewLatLngBounds(bounds, 128));
             else
-                map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), (float)LocationUtils.MAP_ZOOM));
+                map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), LocationUtils.MAP_ZOOM));
         }
 
         #endregion

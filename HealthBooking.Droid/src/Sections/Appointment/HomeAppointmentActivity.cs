@@ -249,14 +249,14 @@ namespace HealthBooking.Droid.Sections.Appointment
                     // GetFormattedDistance takes metres, e.g. 2.35 km becomes 2350.
                     txtDistance.Text = (Xamarin.Essentials.Location.CalculateDistance(currentLocation, userLocation, DistanceUnits.Kilometers) * 1000d).GetFormattedDistance();
 
-                    map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(appointmentData.Location.Latitude, appointmentData.Location.Longitude), (float)LocationUtils.MAP_ZOOM));
+                    map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(appointmentData.Location.Latitude, appointmentData.Location.Longitude), LocationUtils.MAP_ZOOM));
                 }
                 else
                 {
                     var doctorLocation = new Xamarin.Essentials.Location(profile.Location.Latitude, profile.Location.Longitude);
                     txtDistance.Text = (Xamarin.Essentials.Location.CalculateDistance(currentLocation, doctorLocation, DistanceUnits.Kilometers) * 1000d).GetFormattedDistance();
 
-                    map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), (float)LocationUtils.MAP_ZOOM));
+                    map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), LocationUtils.MAP_ZOOM));
                 }
             }
         }

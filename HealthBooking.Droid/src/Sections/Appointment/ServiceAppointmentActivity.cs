@@ -228,7 +228,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             // both the map and a location exist.
             if (map != null && currentLocation != null)
             {
-                map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), (float)LocationUtils.MAP_ZOOM));
+                map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), LocationUtils.MAP_ZOOM));
             }
         }
 
