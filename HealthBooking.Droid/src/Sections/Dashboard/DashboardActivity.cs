@@ -217,7 +217,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
             loading = new LoadingDialog();
 
-            var user = UserManager.Instance.ActiveUser as User;
+            var user = UserManager.Instance.ActiveUser;
 
             textViewTitle.Text = type == SlotType.DOCTOR_AT_HOME ? GetString(Resource.String.dashboard_doctor) : GetString(Resource.String.dashboard_appointment);
 
@@ -309,7 +309,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
             var token = getTokenMethod.Invoke(result).ToString();
             if (!string.IsNullOrEmpty(token))
             {
-                RegisterIdForPushNotifications(token, ((User) UserManager.Instance.ActiveUser).Id);
+                RegisterIdForPushNotifications(token, UserManager.Instance.ActiveUser.Id);
             }
         }
 
@@ -732,7 +732,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
             foreach (var item in result)
             {
-                var appointment = new DoctorData(item.DoctorID, item.Name, item.Image, item.Specialty, item.Languages, item.Comments, item.Slot.DateStart, (float)item.Rating, item.Slot.Cost, item.Slot.Location, item.Slot.Type);
+                var appointment = new DoctorData(item.DoctorID, item.Name, item.Image, item.Specialty, item.Languages, item.Comments, item.Slot.DateStart, item.Rating, item.Slot.Cost, item.Slot.Location, item.Slot.Type);
                 if (currentLocation != null)
                 {
                     var itemLocation = new Xamarin.Essentials.Location(appointment.Location.Latitude, appointment.Location.Longitude);
@@ -809,7 +809,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
             {
                 // Services carry no slot, so the rating is followed by 0 and null, and the
                 // screen's current type is used as the service type.
-                var service = new DoctorData(item.ID, item.Name, item.Image, item.Specialty, item.Languages, item.Comments, (float)item.Rating, 0, null, this.type);
+                var service = new DoctorData(item.ID, item.Name, item.Image, item.Specialty, item.Languages, item.Comments, item.Rating, 0, null, this.type);
                 if (currentLocation != null)
                 {
                     // Wait times and cost come from the device position, not from the service. All
@@ -1059,7 +1059,7 @@ namespace HealthBooking.Droid.Sections.Dashboard
                     // The device coordinates become the search location, with empty name and
                     // address.
                     location = new Location(string.Empty, string.Empty, currentLocation.Latitude, currentLocation.Longitude);
-                    this.map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), (float)LocationUtils.MAP_ZOOM));
+                    this.map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), LocationUtils.MAP_ZOOM));
                     OnSearch();
                 }
             }
@@ -1114,13 +1114,13 @@ namespace HealthBooking.Droid.Sections.Dashboard
                         this.bounds = builder.Build();
                         if (this.bounds == null)
                         {
-                            this.map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), (float)LocationUtils.MAP_ZOOM));
+                            this.map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), LocationUtils.MAP_ZOOM));
                         }
                     }
                 }
             } else if(this.map != null && this.currentLocation != null)
             {
-                this.map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), (float)LocationUtils.MAP_ZOOM));
+                this.map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), LocationUtils.MAP_ZOOM));
             }
         }
 

@@ -364,8 +364,7 @@ namespace HealthBooking.Droid.Sections.Profile
             List<CommentData> data = new List<CommentData>();
             foreach (var item in comments)
             {
-                // The classification is narrowed to float for the rating display in the adapter.
-                data.Add(new CommentData(item.Name, item.UserId, item.Comment, (float)item.Classification));
+                data.Add(new CommentData(item.Name, item.UserId, item.Comment, item.Classification));
             }
 
             commentsAdapter = new CommentsAdapter(this, Resources.GetString(Resource.String.comments), data);
