@@ -222,8 +222,7 @@ namespace HealthBooking.Droid.Sections.Home
                 // Received permission result for location permission.
                 if (grantResults.Length > 0 && grantResults[0] == Android.Content.PM.Permission.Granted)
                 {
-                    Snackbar snackbar = Snackbar.Make(drawerLayout, Resources.GetString(Resource.String.permission_location_available), Snackbar.LengthShort);
-                    snackbar.Show();
+                    Snackbar.Make(drawerLayout, Resources.GetString(Resource.String.permission_location_available), Snackbar.LengthShort).Show();
                 }
                 else
                 {

@@ -137,8 +137,7 @@ namespace HealthBooking.Droid.Sections.Map
                 // way as a denial.
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
-                    var snackbar = Snackbar.Make(expListView, Resources.GetString(Resource.String.PermissionLocationGranted), BaseTransientBottomBar.LengthLong);
-                    snackbar.Show();
+                    Snackbar.Make(expListView, Resources.GetString(Resource.String.PermissionLocationGranted), BaseTransientBottomBar.LengthLong).Show();
                     // Goes straight to the device location here, skipping any saved search that
                     // HandleLocationResult would prefer.
                     await GetCountry();

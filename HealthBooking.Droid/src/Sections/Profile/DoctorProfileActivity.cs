@@ -188,8 +188,7 @@ namespace HealthBooking.Droid.Sections.Profile
             {
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
-                    var snack = Snackbar.Make(recyclerViewSlots, Resources.GetString(Resource.String.location_perm_granted), Snackbar.LengthShort);
-                    snack.Show();
+                    Snackbar.Make(recyclerViewSlots, Resources.GetString(Resource.String.location_perm_granted), Snackbar.LengthShort).Show();
                     HandleKnownLocation();
                 }
                 else
