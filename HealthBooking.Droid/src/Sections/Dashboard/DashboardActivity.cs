@@ -732,19 +732,19 @@ namespace HealthBooking.Droid.Sections.Dashboard
 
             foreach (var item in result)
             {
-                var appointment = new DoctorData(item.DoctorID, item.Name, item.Image, item.Specialty, item.Languages, item.Comments, item.Slot.DateStart, item.Rating, item.Slot.Cost, item.Slot.Location, item.Slot.Type);
+                var doctor = new DoctorData(item.DoctorID, item.Name, item.Image, item.Specialty, item.Languages, item.Comments, item.Slot.DateStart, item.Rating, item.Slot.Cost, item.Slot.Location, item.Slot.Type);
                 if (currentLocation != null)
                 {
-                    var itemLocation = new Xamarin.Essentials.Location(appointment.Location.Latitude, appointment.Location.Longitude);
+                    var itemLocation = new Xamarin.Essentials.Location(doctor.Location.Latitude, doctor.Location.Longitude);
                     // CalculateDistance returns kilometres, and multiplying by 1000 stores metres.
                     // For example, 2.5 km becomes 2500. Distance stays unset when the device
                     // position is unknown.
-                    appointment.Distance = Xamarin.Essentials.Location.CalculateDistance(currentLocation, itemLocation, DistanceUnits.Kilometers) * 1000;
+                    doctor.Distance = Xamarin.Essentials.Location.CalculateDistance(currentLocation, itemLocation, DistanceUnits.Kilometers) * 1000;
                 }
-                doctorList.Add(appointment);
+                doctorList.Add(doctor);
                 // The time of day is dropped so that slots on the same day group under one date.
                 // For example, 10:00 and 15:30 on one day give a single entry in listdate.
-                var date = new DateTime(appointment.AvailabilityDate.Year, appointment.AvailabilityDate.Month, appointment.AvailabilityDate.Day);
+                var date = new DateTime(doctor.AvailabilityDate.Year, doctor.AvailabilityDate.Month, doctor.AvailabilityDate.Day);
                 if (!listdate.Contains(date))
                 {
                     listdate.Add(date);

@@ -482,12 +482,12 @@ namespace HealthBooking.Droid.Sections.Profile
         // Shows the date picker when the birthday field is clicked
         private void ShowDatePicker()
         {
-            DateTime birthdayDate = DateTime.Today;
+            DateTime today = DateTime.Today;
 
             // Android's DatePickerDialog counts months from 0, so a date in March is passed as
             // month 2; the picker opens on today rather than the stored birthday.
-            DatePickerDialog datePickerDialog = new DatePickerDialog(this, OnDateSet, birthdayDate.Year,
-                                                       birthdayDate.Month - 1, birthdayDate.Day);
+            DatePickerDialog datePickerDialog = new DatePickerDialog(this, OnDateSet, today.Year,
+                                                       today.Month - 1, today.Day);
             datePickerDialog.Show();
         }
 
