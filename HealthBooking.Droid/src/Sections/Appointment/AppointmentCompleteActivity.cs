@@ -50,7 +50,7 @@ namespace HealthBooking.Droid.Sections.Appointment
         {
             // Go back to main activity
             var resultIntent = new Intent();
-            // AppointmentActivity finishes itself only on Ok for request 113.
+            // AppointmentActivity finishes itself only on Ok for REQUEST_CONFIRMED_BOOKING.
             SetResult(Result.Ok, resultIntent);
             Finish();
         }
