@@ -54,7 +54,7 @@ namespace HealthBooking.Droid.Sections.Profile
             countryTextView = FindViewById<TextView>(Resource.Id.countryTextView);
             ageTextView = FindViewById<TextView>(Resource.Id.ageTextView);
             emailTextView = FindViewById<TextView>(Resource.Id.emailTextView);
-            languageTextView = FindViewById<TextView>(Resource.Id.languageTextView); ;
+            languageTextView = FindViewById<TextView>(Resource.Id.languageTextView);
             phonenumberTextView = FindViewById<TextView>(Resource.Id.phonenumberTextView);
             nifTextView = FindViewById<TextView>(Resource.Id.nifTextView);
 
