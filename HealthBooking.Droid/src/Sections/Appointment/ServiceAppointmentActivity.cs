@@ -43,10 +43,10 @@ namespace HealthBooking.Droid.Sections.Appointment
         /// Request codes that route results in OnActivityResult; each must stay distinct from the
         /// others.
         /// </summary>
-        private const int RequestLocationId = 106;
+        private const int RequestLocationId = AppCodes.REQUEST_LOCATION;
         private const int StartAppointmentPaymentId = 111;
-        private const int StartAppointmentCompletedId = 113;
-        private const int StartAppointmentAddressId = 116;
+        private const int StartAppointmentCompletedId = AppCodes.REQUEST_CONFIRMED_BOOKING;
+        private const int StartAppointmentAddressId = AppCodes.REQUEST_ADDRESS_BOOKING;
 
         private LoadingDialog loading;
         private Xamarin.Essentials.Location currentLocation;
