@@ -43,10 +43,10 @@ namespace HealthBooking.Droid.Sections.Appointment
         /// Request codes that route results in OnActivityResult; each must stay distinct from the
         /// others.
         /// </summary>
-        private const int RequestLocationId = 106;
+        private const int RequestLocationId = AppCodes.REQUEST_LOCATION;
         private const int StartAppointmentPaymentId = 111;
-        private const int StartAppointmentCompletedId = 113;
-        private const int StartAppointmentAddressId = 116;
+        private const int StartAppointmentCompletedId = AppCodes.REQUEST_CONFIRMED_BOOKING;
+        private const int StartAppointmentAddressId = AppCodes.REQUEST_ADDRESS_BOOKING;
 
         private LoadingDialog loading;
         private Xamarin.Essentials.Location currentLocation;
@@ -228,7 +228,7 @@ namespace HealthBooking.Droid.Sections.Appointment
             // both the map and a location exist.
             if (map != null && currentLocation != null)
             {
-                map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), (float)LocationUtils.MAP_ZOOM));
+                map?.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(currentLocation.Latitude, currentLocation.Longitude), LocationUtils.MAP_ZOOM));
             }
         }
 

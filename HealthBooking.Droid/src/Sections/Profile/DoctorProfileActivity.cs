@@ -188,8 +188,7 @@ namespace HealthBooking.Droid.Sections.Profile
             {
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
-                    var snack = Snackbar.Make(recyclerViewSlots, Resources.GetString(Resource.String.location_perm_granted), Snackbar.LengthShort);
-                    snack.Show();
+                    Snackbar.Make(recyclerViewSlots, Resources.GetString(Resource.String.location_perm_granted), Snackbar.LengthShort).Show();
                     HandleKnownLocation();
                 }
                 else
@@ -364,8 +363,7 @@ namespace HealthBooking.Droid.Sections.Profile
             List<CommentData> data = new List<CommentData>();
             foreach (var item in comments)
             {
-                // The classification is narrowed to float for the rating display in the adapter.
-                data.Add(new CommentData(item.Name, item.UserId, item.Comment, (float)item.Classification));
+                data.Add(new CommentData(item.Name, item.UserId, item.Comment, item.Classification));
             }
 
             commentsAdapter = new CommentsAdapter(this, Resources.GetString(Resource.String.comments), data);
